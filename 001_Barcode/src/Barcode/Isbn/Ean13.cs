@@ -1,0 +1,38 @@
+using global::System;
+
+namespace Barcode.Isbn
+{
+	internal class Ean13 : Ean8
+	{
+		private static int primaryLength = 7;
+
+		private static int supplementLength = 5;
+
+		public Ean13()
+		{
+			hg = 9;
+			hs = true;
+		}
+
+		/// <summary>
+		/// Accepts exactly 13 values: seven digits, the separator value 2752514 at position 7, then
+		/// five add-on digits.
+		/// </summary>
+		public sealed override int[] validate(int[] srcValSeq)
+		{
+			srcValSeq = global::Barcode.Common.FunctionCharFilter.filterFunctionCharacter(srcValSeq, 2752514);
+			int[] array = null;
+			if (srcValSeq.Length == primaryLength + 1 + supplementLength && srcValSeq[primaryLength] == 2752514)
+			{
+				array = new int[primaryLength + 1 + supplementLength];
+				global::System.Array.Copy(srcValSeq, 0, array, 0, array.Length);
+			}
+			return array;
+		}
+
+		public global::ag.EncodedSegment[] translate(int[] codewordSeq, int index)
+		{
+			return jf(f.TextConverter.convertToString(codewordSeq));
+		}
+	}
+}

@@ -1,0 +1,147 @@
+namespace Barcode.Isbn
+{
+	/// <summary>
+	/// EAN-8 encoder. It takes seven data digits plus a computed check digit and lays them out as
+	/// guard, four left digits, centre guard, four right digits, guard.
+	/// </summary>
+	internal class Ean8 : SymbolTables
+	{
+		private static int dataLength = 7;
+
+		public Ean8()
+		{
+			hg = 7;
+			hk = 0.932653f;
+			hw = aa.ak.hf;
+			hx = aa.ak.hf;
+			hy = aa.ak.he;
+			hz = aa.ak.he;
+			ia = 2;
+			ib = 0;
+		}
+
+		/// <summary>
+		/// Returns null unless exactly seven values remain after filtering. Longer or shorter input
+		/// is rejected, not truncated or padded.
+		/// </summary>
+		public override int[] validate(int[] srcValSeq)
+		{
+			srcValSeq = global::Barcode.Common.FunctionCharFilter.filterFunctionCharacter(srcValSeq);
+			int[] array = null;
+			if (srcValSeq.Length == dataLength)
+			{
+				array = new int[dataLength];
+				global::System.Array.Copy(srcValSeq, 0, array, 0, dataLength);
+			}
+			return array;
+		}
+
+		/// <summary>
+		/// Weights run 3,1,3,… starting from the rightmost digit, and non-digits are skipped. For
+		/// 1234567: 21+6+15+4+9+2+3 = 60, so the check digit is 0.
+		/// </summary>
+		public sealed override int[] appendCheckSum(int[] codewordSeq)
+		{
+			int num = codewordSeq.Length;
+			int num2 = 0;
+			for (int i = 0; i < num; i++)
+			{
+				int num3 = codewordSeq[num - 1 - i];
+				int num4 = ((i % 2 == 0) ? 3 : 1);
+				if (num3 >= 48 && num3 <= 57)
+				{
+					num2 += (num3 - 48) * num4;
+				}
+			}
+			// The outer % 10 turns a sum already divisible by 10 into 0 instead of 10.
+			num2 = (10 - num2 % 10) % 10;
+			int[] array = new int[codewordSeq.Length + 1];
+			array[codewordSeq.Length] = num2 + 48;
+			global::System.Array.Copy(codewordSeq, 0, array, 0, codewordSeq.Length);
+			return array;
+		}
+
+		public sealed override global::ag.EncodedSegment[] translate(int[] codewordSeq)
+		{
+			global::ag.EncodedSegment[] array = new global::ag.EncodedSegment[GetBarCount(codewordSeq)];
+			for (int i = 0; i < array.Length; i++)
+			{
+				array[i] = new global::ag.EncodedSegment();
+			}
+			int num = 0;
+			int num2 = 0;
+			num = je(array, num, SymbolTables.it, false, true);
+			// Remembers where the left digits start so that the span from num2 to num can be
+			// passed on after the loop.
+			num2 = num;
+			for (int j = 0; j < 4; j++)
+			{
+				int num3 = codewordSeq[j] - 48;
+				if (num3 >= 0 | (num3 <= 9))
+				{
+					num = je(array, num, SymbolTables.iy[num3], false, false);
+				}
+			}
+			je(array, num2, num, 3, hk);
+			num = je(array, num, SymbolTables.iu, false, false);
+			num2 = num;
+			// The right half reads positions 4-7, so codewordSeq must already include the check
+			// digit.
+			for (int k = 4; k < 8; k++)
+			{
+				int num4 = codewordSeq[k] - 48;
+				if (num4 >= 0 | (num4 <= 9))
+				{
+					num = je(array, num, SymbolTables.ja[num4], false, true);
+				}
+			}
+			je(array, num2, num, 3, hk);
+			je(array, num, SymbolTables.it, true, true);
+			return array;
+		}
+
+		public override global::ag.EncodedSegment[][] encodeCodewordsToBarMatrix(int[] codewordSeq)
+		{
+			global::ag.EncodedSegment[] array = translate(codewordSeq);
+			global::ag.EncodedSegment[][] result = null;
+			if (array != null)
+			{
+				result = new global::ag.EncodedSegment[1][] { array };
+			}
+			return result;
+		}
+
+		private int GetBarCount(int[] codewords)
+		{
+			// Three guard patterns plus eight digit patterns, seven data digits and one check
+			// digit.
+			int num = SymbolTables.it.Length + SymbolTables.iu.Length + SymbolTables.it.Length;
+			num += (dataLength + 1) * SymbolTables.iq;
+			return num;
+		}
+
+		public override global::ag.HumanReadableInfo[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
+		{
+			// The check digit is computed here, so msgSeqVal must hold only the seven data digits.
+			// The text is then split four and four under the two halves.
+			int[] array = appendCheckSum(msgSeqVal);
+			string text = f.TextConverter.convertToString(array);
+			global::ag.HumanReadableInfo[] array2 = new global::ag.HumanReadableInfo[2]
+			{
+				new global::ag.HumanReadableInfo(),
+				new global::ag.HumanReadableInfo()
+			};
+			array2[0].textStr = text.Substring(0, 4);
+			array2[0].startBarId = SymbolTables.it.Length;
+			array2[0].stopBarId = array2[0].startBarId + 4 * SymbolTables.iq;
+			array2[0].distanceX = 0;
+			array2[0].distanceY = hu;
+			array2[1].textStr = text.Substring(4, 4);
+			array2[1].startBarId = SymbolTables.it.Length + 4 * SymbolTables.iq + SymbolTables.iu.Length;
+			array2[1].stopBarId = array2[1].startBarId + 4 * SymbolTables.iq;
+			array2[1].distanceX = 0;
+			array2[1].distanceY = hu;
+			return array2;
+		}
+	}
+}

@@ -1,0 +1,239 @@
+namespace Barcodes.Codabar
+{
+	/// <summary>
+	/// Codabar encoder. Each character is seven alternating bar and space widths, and the data is
+	/// wrapped by a start and a stop character that both default to 'A'.
+	/// </summary>
+	internal class Codabar2 : aa.ak
+	{
+		private static int narrowBar;
+
+		private static int narrowSpace;
+
+		private static int wideBar;
+
+		private static int wideSpace;
+
+		private static int elementsPerChar;
+
+		private static char[] characters;
+
+		private static int[][] patterns;
+
+		private char startCharacter;
+
+		private char stopCharacter;
+
+		public Codabar2()
+		{
+			hg = 0;
+			hw = aa.ak.hd;
+			hx = aa.ak.he;
+			hy = aa.ak.he;
+			hz = aa.ak.he;
+			ia = 2;
+			ib = 0;
+			startCharacter = 'A';
+			stopCharacter = 'A';
+		}
+
+		protected override bool validate(int aCharVal)
+		{
+			if (aCharVal < 48 || aCharVal > 57)
+			{
+				// Besides digits, only - $ : / . + are accepted, so the letters A-D used for start
+				// and stop never pass as data.
+				if (aCharVal != 45 && aCharVal != 36 && aCharVal != 58 && aCharVal != 47 && aCharVal != 46)
+				{
+					return aCharVal == 43;
+				}
+			}
+			return true;
+		}
+
+		public sealed override int[] validate(int[] srcValSeq)
+		{
+			return global::Barcode.Common.FunctionCharFilter.filterFunctionCharacter(srcValSeq);
+		}
+
+		public override int[] convertCodeword(global::Barcode.Common.FunctionCharFilter userInput)
+		{
+			return userInput.getValidMsgValSeq(throwExceptionFlag: true);
+		}
+
+		public sealed override int[] appendCheckSum(int[] codewordSeq)
+		{
+			return codewordSeq;
+		}
+
+		public sealed override global::ag.EncodedSegment[] translate(int[] codewordSeq)
+		{
+			// Element count is (data length + 2) × 7, the two extra characters being start and
+			// stop; 5 data characters give 49 elements.
+			global::ag.EncodedSegment[] array = new global::ag.EncodedSegment[GetBarCount(codewordSeq)];
+			for (int i = 0; i < array.Length; i++)
+			{
+				array[i] = new global::ag.EncodedSegment();
+			}
+			int num = 0;
+			num = AppendPattern(array, num, patterns[IndexOf(startCharacter)], false);
+			for (int j = 0; j < codewordSeq.Length; j++)
+			{
+				int num2 = IndexOf(codewordSeq[j]);
+				if (num2 < 20)
+				{
+					num = AppendPattern(array, num, patterns[num2], false);
+				}
+			}
+			AppendPattern(array, num, patterns[IndexOf(stopCharacter)], true);
+			return array;
+		}
+
+		public override global::ag.EncodedSegment[][] encodeCodewordsToBarMatrix(int[] codewordSeq)
+		{
+			return null;
+		}
+
+		private int IndexOf(int value)
+		{
+			for (int i = 0; i < characters.Length; i++)
+			{
+				if (value == characters[i])
+				{
+					return i;
+				}
+			}
+			return -1;
+		}
+
+		private int GetBarCount(int[] codewords)
+		{
+			int num = 0;
+			num += (codewords.Length + 2) * elementsPerChar;
+			return num;
+		}
+
+		/// <summary>
+		/// Even positions in a pattern are bars and odd positions are spaces. The last element of
+		/// every character except the stop character is flagged for an inter-character gap.
+		/// </summary>
+		private int AppendPattern(global::ag.EncodedSegment[] segments, int position, int[] pattern, bool isLast)
+		{
+			int num = position;
+			for (int i = 0; i < pattern.Length; i++)
+			{
+				if (i % 2 == 0)
+				{
+					segments[num].setType(0);
+				}
+				else
+				{
+					segments[num].setType(1);
+				}
+				segments[num].setModuleWidth(pattern[i]);
+				segments[num].setInterval(i == pattern.Length - 1 && !isLast);
+				num++;
+			}
+			return num;
+		}
+
+		public override global::ag.HumanReadableInfo[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
+		{
+			global::ag.HumanReadableInfo[] array = new global::ag.HumanReadableInfo[1]
+			{
+				new global::ag.HumanReadableInfo()
+			};
+			array[0].textStr = f.TextConverter.convertToString(FilterValidChars(msgSeqVal));
+			array[0].distanceY = hu;
+			return array;
+		}
+
+		/// <summary>
+		/// Counts first and then copies, so the array is sized exactly. Values that fail validate
+		/// are left out of the printed text.
+		/// </summary>
+		private int[] FilterValidChars(int[] values)
+		{
+			int num = 0;
+			for (int i = 0; i < values.Length; i++)
+			{
+				if (validate(values[i]))
+				{
+					num++;
+				}
+			}
+			int[] array = new int[num];
+			num = 0;
+			for (int j = 0; j < values.Length; j++)
+			{
+				if (validate(values[j]))
+				{
+					array[num++] = values[j];
+				}
+			}
+			return array;
+		}
+
+		/// <summary>
+		/// Any letter outside 'A'-'D' falls back to 'A' rather than raising.
+		/// </summary>
+		public void setStartChar(char startChar)
+		{
+			if (startChar >= 'A' && startChar <= 'D')
+			{
+				startCharacter = startChar;
+				return;
+			}
+			startCharacter = 'A';
+		}
+
+		public void setStopChar(char stopChar)
+		{
+			if (stopChar >= 'A' && stopChar <= 'D')
+			{
+				stopCharacter = stopChar;
+				return;
+			}
+			stopCharacter = 'A';
+		}
+
+		static Codabar2()
+		{
+			narrowBar = 1;
+			narrowSpace = 1;
+			wideBar = 2;
+			wideSpace = 2;
+			elementsPerChar = 7;
+			// The position of a character here selects its row in patterns, so both tables must
+			// keep the same order and the same 20 entries.
+			characters = new char[20]
+			{
+				'0', '1', '2', '3', '4', '5', '6', '7', '8', '9',
+				'-', '$', ':', '/', '.', '+', 'A', 'B', 'C', 'D'
+			};
+			patterns = new int[20][]
+			{
+				new int[7] { narrowBar, narrowSpace, narrowBar, narrowSpace, narrowBar, wideSpace, wideBar },
+				new int[7] { narrowBar, narrowSpace, narrowBar, narrowSpace, wideBar, wideSpace, narrowBar },
+				new int[7] { narrowBar, narrowSpace, narrowBar, wideSpace, narrowBar, narrowSpace, wideBar },
+				new int[7] { wideBar, wideSpace, narrowBar, narrowSpace, narrowBar, narrowSpace, narrowBar },
+				new int[7] { narrowBar, narrowSpace, wideBar, narrowSpace, narrowBar, wideSpace, narrowBar },
+				new int[7] { wideBar, narrowSpace, narrowBar, narrowSpace, narrowBar, wideSpace, narrowBar },
+				new int[7] { narrowBar, wideSpace, narrowBar, narrowSpace, narrowBar, narrowSpace, wideBar },
+				new int[7] { narrowBar, wideSpace, narrowBar, narrowSpace, wideBar, narrowSpace, narrowBar },
+				new int[7] { narrowBar, wideSpace, wideBar, narrowSpace, narrowBar, narrowSpace, narrowBar },
+				new int[7] { wideBar, narrowSpace, narrowBar, wideSpace, narrowBar, narrowSpace, narrowBar },
+				new int[7] { narrowBar, narrowSpace, narrowBar, wideSpace, wideBar, narrowSpace, narrowBar },
+				new int[7] { narrowBar, narrowSpace, wideBar, wideSpace, narrowBar, narrowSpace, narrowBar },
+				new int[7] { wideBar, narrowSpace, narrowBar, narrowSpace, wideBar, narrowSpace, wideBar },
+				new int[7] { wideBar, narrowSpace, wideBar, narrowSpace, narrowBar, narrowSpace, wideBar },
+				new int[7] { wideBar, narrowSpace, wideBar, narrowSpace, wideBar, narrowSpace, narrowBar },
+				new int[7] { narrowBar, narrowSpace, wideBar, narrowSpace, wideBar, narrowSpace, wideBar },
+				new int[7] { narrowBar, narrowSpace, wideBar, wideSpace, narrowBar, wideSpace, narrowBar },
+				new int[7] { narrowBar, wideSpace, narrowBar, wideSpace, narrowBar, narrowSpace, wideBar },
+				new int[7] { narrowBar, narrowSpace, narrowBar, wideSpace, narrowBar, wideSpace, wideBar },
+				new int[7] { narrowBar, narrowSpace, narrowBar, wideSpace, wideBar, wideSpace, narrowBar }
+			};
+		}
+	}
+}

@@ -1,0 +1,42 @@
+using System;
+using Bars;
+using Codeword;
+using Gs1Parsing;
+namespace CompositeSymbology;
+internal class CompositeEncoder : SegmentEncoderBase
+{
+    public CompositeEncoder()
+    {
+        ek = 8;
+        ew = true;
+    }
+
+
+    /// <summary>
+    /// Accepts only exactly 7 primary values, the two-digit supplement marker, then 2 supplement
+    /// values; anything else returns null.
+    /// </summary>
+    public sealed override int[] validate(int[] srcValSeq)
+    {
+        srcValSeq = Gs1Message.filterFunctionCharacter(srcValSeq, 2752513);
+        int[] array = null;
+        if (srcValSeq.Length == primaryLength + 1 + supplementLength && srcValSeq[primaryLength] == 2752513)
+        {
+            array = new int[primaryLength + 1 + supplementLength];
+            Array.Copy(srcValSeq, 0, array, 0, array.Length);
+        }
+        return array;
+    }
+
+
+    public BarElement[] translate(int[] codewordSeq, int index)
+    {
+        return gg(CodewordConverter.convertToString(codewordSeq));
+    }
+
+
+    private static int primaryLength = 7;
+
+
+    private static int supplementLength = 2;
+}

@@ -1,0 +1,45 @@
+using System;
+
+namespace CodewordValidation
+{
+	internal class FixedLengthValidator : ValidatorBase
+	{
+		private static int HEADINGDATALEN = 12;
+		private static int SYMBOLLEN = 5;
+
+		public FixedLengthValidator()
+		{
+			symbolType = 12;
+			isInnerSymbol = true;
+		}
+
+		/// <summary>
+		/// Accepts only a sequence of exactly 18 values after filtering (12 + 1 + 5) whose value at
+		/// index 12 is 2752514. Any other input returns null.
+		/// </summary>
+		public sealed override int[] validate(int[] srcValSeq)
+		{
+			// Filtering runs before the length check, so the 18 counts only the values that
+			// remain.
+			srcValSeq = FunctionCharacterFilter.filterFunctionCharacter(srcValSeq, 2752514);
+			int[] validatedSeq = null;
+
+			if (srcValSeq.Length == HEADINGDATALEN + 1 + SYMBOLLEN)
+			{
+
+				if (srcValSeq[HEADINGDATALEN] == 2752514)
+				{
+					validatedSeq = new int[HEADINGDATALEN + 1 + SYMBOLLEN];
+					Array.Copy(srcValSeq, 0, validatedSeq, 0, validatedSeq.Length);
+				}
+			}
+
+			return validatedSeq;
+		}
+
+		public ModuleElement[] translate(int[] codewordSeq, int index)
+		{
+			return convert(StringHelper.convertToString(codewordSeq));
+		}
+	}
+}
