@@ -26,7 +26,7 @@ namespace Charsets
 			// value.
 			return ((val >> 8) & 0xff) * 0xc0 + (val & 0xff);
 		}
-		internal static void EncodeSequence(int[] qrstr, int offset, int length, CodewordBuffer input)
+		internal static void EncodeSequence(int[] qrstr, int offset, int length, global::Barcode.Utilities.CodewordSink input)
 		{
 			for (int i = 0;i < length;i++)
 			{

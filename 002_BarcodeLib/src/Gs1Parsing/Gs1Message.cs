@@ -1,4 +1,5 @@
 using System;
+using Barcode.Common;
 namespace Gs1Parsing;
 /// <summary>
 /// Turns raw GS1 text into a sequence of int values where plain characters keep their code and
@@ -160,7 +161,7 @@ internal class Gs1Message
     private const int AiTagLength = 3;
 
 
-    private FeatureSupport featureSupport;
+    private ParseFlags featureSupport;
 
 
     private bool fnc1InFirstPos;
@@ -184,19 +185,19 @@ internal class Gs1Message
     private int[] supplementaryValSeq;
 
 
-    private CtrlFuncManager ctrlFuncManager;
+    private ControlItemList ctrlFuncManager;
 
 
     public Gs1Message()
     {
-        featureSupport = new FeatureSupport();
+        featureSupport = new ParseFlags();
         fnc1InFirstPos = false;
         rawMessage = "";
         supplementaryMessage = "";
         msgValSeq = null;
         primaryValSeq = null;
         supplementaryValSeq = null;
-        ctrlFuncManager = new CtrlFuncManager();
+        ctrlFuncManager = new ControlItemList();
     }
 
 
@@ -883,13 +884,13 @@ internal class Gs1Message
     }
 
 
-    public FeatureSupport getFeatureSupport()
+    public ParseFlags getFeatureSupport()
     {
         return featureSupport;
     }
 
 
-    public void setFeatureSupport(FeatureSupport featureSupport)
+    public void setFeatureSupport(ParseFlags featureSupport)
     {
         this.featureSupport = featureSupport;
     }
@@ -991,7 +992,7 @@ internal class Gs1Message
     }
 
 
-    public CtrlFuncManager getCtrlFuncMgr()
+    public ControlItemList getCtrlFuncMgr()
     {
         return ctrlFuncManager;
     }

@@ -8,7 +8,7 @@ namespace Pdf417
 		/// Returns codewords from dest[1] onward, with their count in dest[0]; ECI codewords are
 		/// placed where an ECI item starts.
 		/// </summary>
-		public static int[] convert(int[] srcStream, int offset, int dataLen, global::Gs1Parsing.CtrlFuncManager ctrlFuncMgr)
+		public static int[] convert(int[] srcStream, int offset, int dataLen, global::Barcode.Common.ControlItemList ctrlFuncMgr)
 		{
 			int[] dest = new int[dataLen + 1];
 
@@ -19,7 +19,7 @@ namespace Pdf417
 
 			int size = 0;
 
-			global::Gs1Parsing.EciControlItem item = ctrlFuncMgr.getECICtrlItem(offset);
+			global::Barcode.Common.ControlItem item = ctrlFuncMgr.getECICtrlItem(offset);
 			if (item != null)
 			{
 				int[] seq = EciCodewords.getECICodewordSeq(item.getValue());

@@ -21,7 +21,7 @@ namespace CodewordValidation
 		{
 			// Filtering runs before the length check, so the 18 counts only the values that
 			// remain.
-			srcValSeq = FunctionCharacterFilter.filterFunctionCharacter(srcValSeq, 2752514);
+			srcValSeq = Gs1Parsing.Gs1Message.filterFunctionCharacter(srcValSeq, 2752514);
 			int[] validatedSeq = null;
 
 			if (srcValSeq.Length == HEADINGDATALEN + 1 + SYMBOLLEN)
@@ -37,9 +37,9 @@ namespace CodewordValidation
 			return validatedSeq;
 		}
 
-		public ModuleElement[] translate(int[] codewordSeq, int index)
+		public Bars.BarElement[] translate(int[] codewordSeq, int index)
 		{
-			return convert(StringHelper.convertToString(codewordSeq));
+			return convert(Codeword.CodewordConverter.convertToString(codewordSeq));
 		}
 	}
 }

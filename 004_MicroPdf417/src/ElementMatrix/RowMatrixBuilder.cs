@@ -2,7 +2,7 @@ namespace ElementMatrix
 {
 	/// <summary>
 	/// Lays out five rows of 50 modules each. Only rows 1 to 3 get their height set to 1, and rows
-	/// 0 and 4 keep the default height of a new ModuleElement.
+	/// 0 and 4 keep the default height of a new Bars.BarElement.
 	/// </summary>
 	internal class RowMatrixBuilder : AbstractUPCEANComponentEncoder
 	{
@@ -24,25 +24,25 @@ namespace ElementMatrix
 		/// Always returns null because this builder has no single-row form, so callers use
 		/// translate2D.
 		/// </summary>
-		public override ModuleElement[] translate(int[] codewordSeq)
+		public override Bars.BarElement[] translate(int[] codewordSeq)
 		{
 			return null;
 		}
 
-		public ModuleElement[][] translate2D(int[] codewordSeq)
+		public Bars.BarElement[][] translate2D(int[] codewordSeq)
 		{
-			ModuleElement[][] barArray = new ModuleElement[layoutNum][];
+			Bars.BarElement[][] barArray = new Bars.BarElement[layoutNum][];
 			int[][] modArray = new int[layoutNum][];
 
 			int i, j;
 
 			for (i = 0; i < layoutNum; i++)
 			{
-				barArray[i] = new ModuleElement[50];
+				barArray[i] = new Bars.BarElement[50];
 
 				for (j = 0; j < barArray[i].Length; j++)
 				{
-					barArray[i][j] = new ModuleElement();
+					barArray[i][j] = new Bars.BarElement();
 				}
 
 				modArray[i] = new int[50];
@@ -65,7 +65,7 @@ namespace ElementMatrix
 		/// barPatArr needs room for modArray.Length elements from index, and the return value is
 		/// the index after the last element written.
 		/// </summary>
-		private int translate2DArray(ModuleElement[] barPatArr, int index, int[] modArray, bool height)
+		private int translate2DArray(Bars.BarElement[] barPatArr, int index, int[] modArray, bool height)
 		{
 			int count = index;
 
@@ -73,11 +73,11 @@ namespace ElementMatrix
 			{
 				if (modArray[i] == 1)
 				{
-					barPatArr[count].setType(BarTypes.BAR);
+					barPatArr[count].setType(Bars.BarElement.TYPE_BAR);
 				}
 				else
 				{
-					barPatArr[count].setType(BarTypes.SPACE);
+					barPatArr[count].setType(Bars.BarElement.TYPE_SPACE);
 				}
 
 				barPatArr[count].setModuleWidth(1.0f);

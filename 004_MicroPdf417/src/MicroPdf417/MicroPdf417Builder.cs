@@ -55,16 +55,16 @@ namespace MicroPdf417
 		/// Composite rows come from compositeCodewords and linear rows from codewordSeq. If either
 		/// is missing or empty, the result is null.
 		/// </summary>
-		public ModuleElement[][] translate2D(int[] codewordSeq)
+		public Bars.BarElement[][] translate2D(int[] codewordSeq)
 		{
-			ModuleElement[][] compositeMatrix = buildCompositeMatrix(compositeCodewords);
+			Bars.BarElement[][] compositeMatrix = buildCompositeMatrix(compositeCodewords);
 
 			if (compositeMatrix == null || compositeMatrix.Length <= 0 || compositeMatrix[0].Length <= 0)
 			{
 				return null;
 			}
 
-			ModuleElement[][] linearMatrix = buildLinearMatrix(LinearType, codewordSeq);
+			Bars.BarElement[][] linearMatrix = buildLinearMatrix(LinearType, codewordSeq);
 
 			if (linearMatrix == null || linearMatrix.Length <= 0 || linearMatrix[0].Length <= 0)
 			{
@@ -77,7 +77,7 @@ namespace MicroPdf417
 		/// <summary>
 		/// Returns null when LinearType has no composite type or when any step yields nothing.
 		/// </summary>
-		private ModuleElement[][] buildCompositeMatrix(int[] dataCodewords)
+		private Bars.BarElement[][] buildCompositeMatrix(int[] dataCodewords)
 		{
 			if (getCompositeType(LinearType) == 0)
 			{
@@ -113,15 +113,15 @@ namespace MicroPdf417
 				return null;
 			}
 
-			ModuleElement[][] matrix = new ModuleElement[rows][];
+			Bars.BarElement[][] matrix = new Bars.BarElement[rows][];
 
 			for (int r = 0; r < rows; r++)
 			{
-				matrix[r] = new ModuleElement[rowLength];
+				matrix[r] = new Bars.BarElement[rowLength];
 
 				for (int s = 0; s < rowLength; s++)
 				{
-					matrix[r][s] = new ModuleElement();
+					matrix[r][s] = new Bars.BarElement();
 				}
 			}
 
@@ -174,7 +174,7 @@ namespace MicroPdf417
 			return matrix;
 		}
 
-		private ModuleElement[][] buildLinearMatrix(int linearType, int[] codewords)
+		private Bars.BarElement[][] buildLinearMatrix(int linearType, int[] codewords)
 		{
 			LinearEncoder encoder = getLinearEncoder(linearType);
 
@@ -195,7 +195,7 @@ namespace MicroPdf417
 			return encoder.encodeCodewordsToBarMatrix(codewords);
 		}
 
-		private ModuleElement[][] combine(ModuleElement[][] compositeMatrix, ModuleElement[][] linearMatrix)
+		private Bars.BarElement[][] combine(Bars.BarElement[][] compositeMatrix, Bars.BarElement[][] linearMatrix)
 		{
 			CompositeCombiner combiner = new CompositeCombiner(LinearType, 1);
 			return combiner.combine(compositeMatrix, linearMatrix);
@@ -259,7 +259,7 @@ namespace MicroPdf417
 		/// a bar. Each element gets a height of 1 / CCXtoYRatio, and the return value is the index
 		/// after the last element written.
 		/// </summary>
-		private int appendElements(ModuleElement[] elements, int start, int[] widths, bool isStopBar)
+		private int appendElements(Bars.BarElement[] elements, int start, int[] widths, bool isStopBar)
 		{
 			int index = start;
 
@@ -267,11 +267,11 @@ namespace MicroPdf417
 			{
 				if (i % 2 == 0)
 				{
-					elements[index].setType(BarTypes.BAR);
+					elements[index].setType(Bars.BarElement.TYPE_BAR);
 				}
 				else
 				{
-					elements[index].setType(BarTypes.SPACE);
+					elements[index].setType(Bars.BarElement.TYPE_SPACE);
 				}
 
 				elements[index].setModuleWidth(widths[i]);

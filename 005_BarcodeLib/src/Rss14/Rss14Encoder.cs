@@ -29,17 +29,17 @@ namespace Rss14
                 // low 16 bits.
                 bitsString = bitsString + (char)codewordSeq[i];
             }
-            B.BigNumber bi = new B.BigNumber(bitsString);
+            BigMath.BigNumber bi = new BigMath.BigNumber(bitsString);
             if (isComposit)
             {
                 // The composite flag adds G1 before the split.
-                bi = B.BigNumber.add(bi, new B.BigNumber(G1));
+                bi = BigMath.BigNumber.add(bi, new BigMath.BigNumber(G1));
             }
 
             // result[0] comes from div and result[1] from mod by checksumModulo. Each value is
             // then looked up in dbc_outsideChecksum, whose ranges cover 0 to 2013570.
-            B.BigNumber r1 = B.BigNumber.div(bi, new B.BigNumber(checksumModulo));
-            B.BigNumber r2 = B.BigNumber.mod(bi, new B.BigNumber(checksumModulo));
+            BigMath.BigNumber r1 = BigMath.BigNumber.div(bi, new BigMath.BigNumber(checksumModulo));
+            BigMath.BigNumber r2 = BigMath.BigNumber.mod(bi, new BigMath.BigNumber(checksumModulo));
             long[] result = new long[binaryShapes];
             result[0] = r1.longValue();
             result[1] = r2.longValue();

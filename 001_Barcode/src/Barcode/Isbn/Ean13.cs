@@ -20,7 +20,7 @@ namespace Barcode.Isbn
 		/// </summary>
 		public sealed override int[] validate(int[] srcValSeq)
 		{
-			srcValSeq = global::Barcode.Common.FunctionCharFilter.filterFunctionCharacter(srcValSeq, 2752514);
+			srcValSeq = global::Gs1Parsing.Gs1Message.filterFunctionCharacter(srcValSeq, 2752514);
 			int[] array = null;
 			if (srcValSeq.Length == primaryLength + 1 + supplementLength && srcValSeq[primaryLength] == 2752514)
 			{
@@ -30,9 +30,9 @@ namespace Barcode.Isbn
 			return array;
 		}
 
-		public global::ag.EncodedSegment[] translate(int[] codewordSeq, int index)
+		public global::Bars.BarElement[] translate(int[] codewordSeq, int index)
 		{
-			return jf(f.TextConverter.convertToString(codewordSeq));
+			return jf(Codeword.CodewordConverter.convertToString(codewordSeq));
 		}
 	}
 }

@@ -26,7 +26,7 @@ namespace Barcode.Isbn
 		/// </summary>
 		public override int[] validate(int[] srcValSeq)
 		{
-			srcValSeq = global::Barcode.Common.FunctionCharFilter.filterFunctionCharacter(srcValSeq);
+			srcValSeq = global::Gs1Parsing.Gs1Message.filterFunctionCharacter(srcValSeq);
 			int[] array = null;
 			if (srcValSeq.Length == dataLength)
 			{
@@ -61,12 +61,12 @@ namespace Barcode.Isbn
 			return array;
 		}
 
-		public sealed override global::ag.EncodedSegment[] translate(int[] codewordSeq)
+		public sealed override global::Bars.BarElement[] translate(int[] codewordSeq)
 		{
-			global::ag.EncodedSegment[] array = new global::ag.EncodedSegment[GetBarCount(codewordSeq)];
+			global::Bars.BarElement[] array = new global::Bars.BarElement[GetBarCount(codewordSeq)];
 			for (int i = 0; i < array.Length; i++)
 			{
-				array[i] = new global::ag.EncodedSegment();
+				array[i] = new global::Bars.BarElement();
 			}
 			int num = 0;
 			int num2 = 0;
@@ -100,13 +100,13 @@ namespace Barcode.Isbn
 			return array;
 		}
 
-		public override global::ag.EncodedSegment[][] encodeCodewordsToBarMatrix(int[] codewordSeq)
+		public override global::Bars.BarElement[][] encodeCodewordsToBarMatrix(int[] codewordSeq)
 		{
-			global::ag.EncodedSegment[] array = translate(codewordSeq);
-			global::ag.EncodedSegment[][] result = null;
+			global::Bars.BarElement[] array = translate(codewordSeq);
+			global::Bars.BarElement[][] result = null;
 			if (array != null)
 			{
-				result = new global::ag.EncodedSegment[1][] { array };
+				result = new global::Bars.BarElement[1][] { array };
 			}
 			return result;
 		}
@@ -120,16 +120,16 @@ namespace Barcode.Isbn
 			return num;
 		}
 
-		public override global::ag.HumanReadableInfo[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
+		public override global::Bars.HumanReadableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
 		{
 			// The check digit is computed here, so msgSeqVal must hold only the seven data digits.
 			// The text is then split four and four under the two halves.
 			int[] array = appendCheckSum(msgSeqVal);
-			string text = f.TextConverter.convertToString(array);
-			global::ag.HumanReadableInfo[] array2 = new global::ag.HumanReadableInfo[2]
+			string text = Codeword.CodewordConverter.convertToString(array);
+			global::Bars.HumanReadableText[] array2 = new global::Bars.HumanReadableText[2]
 			{
-				new global::ag.HumanReadableInfo(),
-				new global::ag.HumanReadableInfo()
+				new global::Bars.HumanReadableText(),
+				new global::Bars.HumanReadableText()
 			};
 			array2[0].textStr = text.Substring(0, 4);
 			array2[0].startBarId = SymbolTables.it.Length;

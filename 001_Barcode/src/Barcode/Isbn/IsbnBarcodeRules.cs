@@ -28,7 +28,7 @@ namespace Barcode.Isbn
         /// </summary>
         public override int[] validate(int[] srcValSeq )
         {
-            srcValSeq = FunctionCharFilter.filterFunctionCharacter(srcValSeq);
+            srcValSeq = Gs1Parsing.Gs1Message.filterFunctionCharacter(srcValSeq);
             if (srcValSeq.Length != FMT_LEN )
             {
                 return null;
@@ -56,24 +56,24 @@ namespace Barcode.Isbn
         /// After the checksum the text has 13 characters, split into one leading digit and two
         /// groups of six. For example, "9780306406157" gives "9", "780306" and "406157".
         /// </summary>
-        public override ag.HumanReadableInfo[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
+        public override Bars.HumanReadableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
         {
             // fill the checksum digit
             int[] msgSeqVal1 = appendCheckSum(msgSeqVal); 
 
-            string textStr = f.TextConverter.convertToString(msgSeqVal1);
+            string textStr = Codeword.CodewordConverter.convertToString(msgSeqVal1);
 
-            ag.HumanReadableInfo[] hris;
+            Bars.HumanReadableText[] hris;
             // The fourth slot is only allocated when the top line is shown.
             if (showTopText == true)
             {
-                hris = new ag.HumanReadableInfo[4];
+                hris = new Bars.HumanReadableText[4];
             }
             else
             {
-                hris = new ag.HumanReadableInfo[3];
+                hris = new Bars.HumanReadableText[3];
             }
-            hris[0] = new ag.HumanReadableInfo();
+            hris[0] = new Bars.HumanReadableText();
             hris[0].textStr = textStr.Substring(1, DIGIT_NUM_FMT_PART2);
             hris[0].startBarId = SymbolTables.it.Length;
             // The first group starts after the start pattern (it.Length bars) and spans six
@@ -82,7 +82,7 @@ namespace Barcode.Isbn
             hris[0].distanceX = 0;
             hris[0].distanceY = hu;
 
-            hris[1] = new ag.HumanReadableInfo();
+            hris[1] = new Bars.HumanReadableText();
             hris[1].textStr = textStr.Substring(DIGIT_NUM_FMT_PART1 + 1, DIGIT_NUM_FMT_PART2);
             // The second group also skips the middle pattern of iu.Length bars.
             hris[1].startBarId = SymbolTables.it.Length + DIGIT_NUM_FMT_PART2 * SymbolTables.iq + SymbolTables.iu.Length;
@@ -90,17 +90,17 @@ namespace Barcode.Isbn
             hris[1].distanceX = 0;
             hris[1].distanceY = hu;
 
-            hris[2] = new ag.HumanReadableInfo();
+            hris[2] = new Bars.HumanReadableText();
             hris[2].textStr = textStr.Substring(0, 1);
             hris[2].startBarId = 0;
             hris[2].stopBarId = SymbolTables.it.Length;
-            hris[2].position = ag.HumanReadableInfo.TEXT_POSITION_BOTTOMLEFT;
+            hris[2].position = Bars.HumanReadableText.TEXT_POSITION_BOTTOMLEFT;
             hris[2].distanceX = 2;
             hris[2].distanceY = hu;
 
             if (showTopText == true)
             {
-                hris[3] = new ag.HumanReadableInfo();
+                hris[3] = new Bars.HumanReadableText();
                 // For the example above the top line reads "ISBN 978-0-306406-15-7". The substring
                 // offsets need all 13 characters.
                 string topStr = "ISBN ";
@@ -112,7 +112,7 @@ namespace Barcode.Isbn
                 topStr += textStr.Substring(12, 1);
 
                 hris[3].textStr = topStr;
-                hris[3].position = ag.HumanReadableInfo.TEXT_POSITION_TOPCENTER;
+                hris[3].position = Bars.HumanReadableText.TEXT_POSITION_TOPCENTER;
                 hris[3].distanceX = 0;
                 hris[3].distanceY = 0;
                 hris[3].textType = 1;

@@ -24,7 +24,7 @@ namespace Barcode.Isbn
         public sealed override int[] validate(int[] srcValSeq )
         {
             // The separator is passed to the filter so it is kept and can be checked at index 12.
-            srcValSeq = FunctionCharFilter.filterFunctionCharacter(srcValSeq, SUPPLEMENT_SEPARATOR);
+            srcValSeq = Gs1Parsing.Gs1Message.filterFunctionCharacter(srcValSeq, SUPPLEMENT_SEPARATOR);
             int[] valSeq = null;
             if (srcValSeq.Length == DATA_LEN + 1 + SUPPLEMENT_LEN && srcValSeq[DATA_LEN] == SUPPLEMENT_SEPARATOR)
             {
@@ -39,9 +39,9 @@ namespace Barcode.Isbn
             return valSeq;
         }
 
-        public ag.EncodedSegment[] translate(int[] codewordSeq, int index)
+        public Bars.BarElement[] translate(int[] codewordSeq, int index)
         {
-            return jf(f.TextConverter.convertToString(codewordSeq));
+            return jf(Codeword.CodewordConverter.convertToString(codewordSeq));
         }
     }
 }

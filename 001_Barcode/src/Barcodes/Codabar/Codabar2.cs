@@ -53,12 +53,12 @@ namespace Barcodes.Codabar
 
 		public sealed override int[] validate(int[] srcValSeq)
 		{
-			return global::Barcode.Common.FunctionCharFilter.filterFunctionCharacter(srcValSeq);
+			return global::Gs1Parsing.Gs1Message.filterFunctionCharacter(srcValSeq);
 		}
 
-		public override int[] convertCodeword(global::Barcode.Common.FunctionCharFilter userInput)
+		public override int[] convertCodeword(global::Gs1Parsing.Gs1Message userInput)
 		{
-			return userInput.getValidMsgValSeq(throwExceptionFlag: true);
+			return userInput.getValidMsgValSeq(isPrime: true);
 		}
 
 		public sealed override int[] appendCheckSum(int[] codewordSeq)
@@ -66,14 +66,14 @@ namespace Barcodes.Codabar
 			return codewordSeq;
 		}
 
-		public sealed override global::ag.EncodedSegment[] translate(int[] codewordSeq)
+		public sealed override global::Bars.BarElement[] translate(int[] codewordSeq)
 		{
 			// Element count is (data length + 2) × 7, the two extra characters being start and
 			// stop; 5 data characters give 49 elements.
-			global::ag.EncodedSegment[] array = new global::ag.EncodedSegment[GetBarCount(codewordSeq)];
+			global::Bars.BarElement[] array = new global::Bars.BarElement[GetBarCount(codewordSeq)];
 			for (int i = 0; i < array.Length; i++)
 			{
-				array[i] = new global::ag.EncodedSegment();
+				array[i] = new global::Bars.BarElement();
 			}
 			int num = 0;
 			num = AppendPattern(array, num, patterns[IndexOf(startCharacter)], false);
@@ -89,7 +89,7 @@ namespace Barcodes.Codabar
 			return array;
 		}
 
-		public override global::ag.EncodedSegment[][] encodeCodewordsToBarMatrix(int[] codewordSeq)
+		public override global::Bars.BarElement[][] encodeCodewordsToBarMatrix(int[] codewordSeq)
 		{
 			return null;
 		}
@@ -117,7 +117,7 @@ namespace Barcodes.Codabar
 		/// Even positions in a pattern are bars and odd positions are spaces. The last element of
 		/// every character except the stop character is flagged for an inter-character gap.
 		/// </summary>
-		private int AppendPattern(global::ag.EncodedSegment[] segments, int position, int[] pattern, bool isLast)
+		private int AppendPattern(global::Bars.BarElement[] segments, int position, int[] pattern, bool isLast)
 		{
 			int num = position;
 			for (int i = 0; i < pattern.Length; i++)
@@ -137,13 +137,13 @@ namespace Barcodes.Codabar
 			return num;
 		}
 
-		public override global::ag.HumanReadableInfo[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
+		public override global::Bars.HumanReadableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
 		{
-			global::ag.HumanReadableInfo[] array = new global::ag.HumanReadableInfo[1]
+			global::Bars.HumanReadableText[] array = new global::Bars.HumanReadableText[1]
 			{
-				new global::ag.HumanReadableInfo()
+				new global::Bars.HumanReadableText()
 			};
-			array[0].textStr = f.TextConverter.convertToString(FilterValidChars(msgSeqVal));
+			array[0].textStr = Codeword.CodewordConverter.convertToString(FilterValidChars(msgSeqVal));
 			array[0].distanceY = hu;
 			return array;
 		}

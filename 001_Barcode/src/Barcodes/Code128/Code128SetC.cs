@@ -25,7 +25,7 @@ namespace Barcodes.Code128
 		/// </summary>
 		public sealed override int[] validate(int[] srcValSeq)
 		{
-			int[] array = global::Barcode.Common.FunctionCharFilter.filterFunctionCharacter(srcValSeq);
+			int[] array = global::Gs1Parsing.Gs1Message.filterFunctionCharacter(srcValSeq);
 			int[] array2 = array;
 			if (array.Length % 2 != 0)
 			{
@@ -36,9 +36,9 @@ namespace Barcodes.Code128
 			return array2;
 		}
 
-		public sealed override int[] convertCodeword(global::Barcode.Common.FunctionCharFilter userInput)
+		public sealed override int[] convertCodeword(global::Gs1Parsing.Gs1Message userInput)
 		{
-			int[] validMsgValSeq = userInput.getValidMsgValSeq(throwExceptionFlag: true);
+			int[] validMsgValSeq = userInput.getValidMsgValSeq(isPrime: true);
 			// One slot per digit pair plus a leading slot for 105; five digits give 3 + 1 = 4
 			// slots.
 			int[] array = new int[(validMsgValSeq.Length + 1) / 2 + 1];

@@ -14,18 +14,18 @@ namespace Barcodes.Code93
 			return jy(array);
 		}
 
-		public override global::ag.HumanReadableInfo[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
+		public override global::Bars.HumanReadableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
 		{
 			// Whether check values appear in the text is decided by ht, not by hasChecksum.
 			if (ht)
 			{
 				msgSeqVal = appendCheckSum(msgSeqVal);
 			}
-			global::ag.HumanReadableInfo[] array = new global::ag.HumanReadableInfo[1]
+			global::Bars.HumanReadableText[] array = new global::Bars.HumanReadableText[1]
 			{
-				new global::ag.HumanReadableInfo()
+				new global::Bars.HumanReadableText()
 			};
-			array[0].textStr = f.TextConverter.convertToString(msgSeqVal);
+			array[0].textStr = Codeword.CodewordConverter.convertToString(msgSeqVal);
 			array[0].distanceY = hu;
 			return array;
 		}
