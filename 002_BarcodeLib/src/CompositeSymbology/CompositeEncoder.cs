@@ -7,8 +7,8 @@ internal class CompositeEncoder : SegmentEncoderBase
 {
     public CompositeEncoder()
     {
-        ek = 8;
-        ew = true;
+        symbolType = 8;
+        isInnerSymbol = true;
     }
 
 
@@ -31,7 +31,7 @@ internal class CompositeEncoder : SegmentEncoderBase
 
     public BarElement[] translate(int[] codewordSeq, int index)
     {
-        return gg(CodewordConverter.convertToString(codewordSeq));
+        return convert(CodewordConverter.convertToString(codewordSeq));
     }
 
 

@@ -1,23 +1,22 @@
-using aa;
 using Bars;
 using Codeword;
 using Gs1Parsing;
 namespace RssStacked;
-internal class RssExpandedStacked : EncoderBase
+internal class RssExpandedStacked : LinearEncoder
 {
     private int segmentWidth;
 
 
     public RssExpandedStacked()
     {
-        ek = 53;
-        es = false;
-        fa = EncoderBase.eh;
-        fb = EncoderBase.ei;
-        fc = EncoderBase.eh;
-        fd = EncoderBase.ei;
-        fe = 0;
-        ff = 0;
+        symbolType = 53;
+        isVertical = false;
+        outputColor = LinearEncoder.ColorBlack;
+        forgroundColor = LinearEncoder.ColorWhite;
+        backgroundColor = LinearEncoder.ColorBlack;
+        forgroundColorRev = LinearEncoder.ColorWhite;
+        classificationX = 0;
+        classificationY = 0;
         segmentWidth = 2;
     }
 
@@ -255,12 +254,12 @@ internal class RssExpandedStacked : EncoderBase
     {
         HumanReadableText[] texts = new HumanReadableText[1];
         texts[0] = new HumanReadableText();
-        if (hasChecksum && ex)
+        if (hasChecksum && ht)
         {
             msgSeqVal = appendCheckSum(msgSeqVal);
         }
         texts[0].textStr = CodewordConverter.convertToString(msgSeqVal);
-        texts[0].distanceY = ey;
+        texts[0].distanceY = hu;
         return texts;
     }
 

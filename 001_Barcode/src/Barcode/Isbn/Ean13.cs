@@ -10,8 +10,8 @@ namespace Barcode.Isbn
 
 		public Ean13()
 		{
-			hg = 9;
-			hs = true;
+			symbolType = 9;
+			isInnerSymbol = true;
 		}
 
 		/// <summary>
@@ -32,7 +32,7 @@ namespace Barcode.Isbn
 
 		public global::Bars.BarElement[] translate(int[] codewordSeq, int index)
 		{
-			return jf(Codeword.CodewordConverter.convertToString(codewordSeq));
+			return convert(Codeword.CodewordConverter.convertToString(codewordSeq));
 		}
 	}
 }

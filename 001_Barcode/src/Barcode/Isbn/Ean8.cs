@@ -10,14 +10,14 @@ namespace Barcode.Isbn
 
 		public Ean8()
 		{
-			hg = 7;
+			symbolType = 7;
 			hk = 0.932653f;
-			hw = aa.ak.hf;
-			hx = aa.ak.hf;
-			hy = aa.ak.he;
-			hz = aa.ak.he;
-			ia = 2;
-			ib = 0;
+			outputColor = LinearEncoder.hf;
+			forgroundColor = LinearEncoder.hf;
+			backgroundColor = LinearEncoder.he;
+			forgroundColorRev = LinearEncoder.he;
+			classificationX = 2;
+			classificationY = 0;
 		}
 
 		/// <summary>

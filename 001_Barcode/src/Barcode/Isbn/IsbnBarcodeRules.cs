@@ -17,7 +17,7 @@ namespace Barcode.Isbn
 
         public IsbnBarcodeRules()
         {
-            hg = 13;
+            symbolType = 13;
             showTopText = true;
         }
 

@@ -17,8 +17,8 @@ namespace Barcode.Isbn
 
         public IsbnWithSupplement()
         {
-            hg = 14;
-            hs = true;
+            symbolType = 14;
+            isInnerSymbol = true;
         }
 
         public sealed override int[] validate(int[] srcValSeq )
@@ -41,7 +41,7 @@ namespace Barcode.Isbn
 
         public Bars.BarElement[] translate(int[] codewordSeq, int index)
         {
-            return jf(Codeword.CodewordConverter.convertToString(codewordSeq));
+            return convert(Codeword.CodewordConverter.convertToString(codewordSeq));
         }
     }
 }

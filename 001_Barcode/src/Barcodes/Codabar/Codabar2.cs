@@ -4,7 +4,7 @@ namespace Barcodes.Codabar
 	/// Codabar encoder. Each character is seven alternating bar and space widths, and the data is
 	/// wrapped by a start and a stop character that both default to 'A'.
 	/// </summary>
-	internal class Codabar2 : aa.ak
+	internal class Codabar2 : LinearEncoder
 	{
 		private static int narrowBar;
 
@@ -26,13 +26,13 @@ namespace Barcodes.Codabar
 
 		public Codabar2()
 		{
-			hg = 0;
-			hw = aa.ak.hd;
-			hx = aa.ak.he;
-			hy = aa.ak.he;
-			hz = aa.ak.he;
-			ia = 2;
-			ib = 0;
+			symbolType = 0;
+			outputColor = LinearEncoder.hd;
+			forgroundColor = LinearEncoder.he;
+			backgroundColor = LinearEncoder.he;
+			forgroundColorRev = LinearEncoder.he;
+			classificationX = 2;
+			classificationY = 0;
 			startCharacter = 'A';
 			stopCharacter = 'A';
 		}

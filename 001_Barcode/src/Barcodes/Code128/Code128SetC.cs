@@ -7,7 +7,7 @@ namespace Barcodes.Code128
 	{
 		public Code128SetC()
 		{
-			hg = 25;
+			symbolType = 25;
 		}
 
 		protected override bool validate(int aCharVal)

@@ -4,8 +4,8 @@ namespace Barcodes.Code93
 	{
 		public Code932()
 		{
-			hg = 35;
-			hw = aa.ak.hf;
+			symbolType = 35;
+			outputColor = LinearEncoder.hf;
 		}
 
 		public sealed override int[] appendCheckSum(int[] codewordSeq)

@@ -1,0 +1,10 @@
+namespace BarcodeLib.Barcode
+{
+    /// <summary>
+    /// The linear symbologies LinearRS draws.
+    /// </summary>
+    public enum BarcodeType
+    {
+        CODABAR
+    }
+}

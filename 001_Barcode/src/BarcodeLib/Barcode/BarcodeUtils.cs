@@ -1,0 +1,27 @@
+using System.Drawing.Imaging;
+
+namespace BarcodeLib.Barcode
+{
+    /// <summary>
+    /// Turns the demo's and the report items' option texts into settings.
+    /// </summary>
+    public class BarcodeUtils
+    {
+        /// <summary>
+        /// "GIF", "BMP", "JPEG" (or "JPG"), "PNG", "TIFF"; anything else gives the fallback.
+        /// </summary>
+        public static ImageFormat convertString2ImageFormat(string text, ImageFormat fallback)
+        {
+            switch ((text ?? "").Trim().ToUpperInvariant())
+            {
+                case "GIF": return ImageFormat.Gif;
+                case "BMP": return ImageFormat.Bmp;
+                case "JPEG":
+                case "JPG": return ImageFormat.Jpeg;
+                case "PNG": return ImageFormat.Png;
+                case "TIFF": return ImageFormat.Tiff;
+                default: return fallback;
+            }
+        }
+    }
+}
