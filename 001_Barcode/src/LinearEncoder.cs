@@ -52,6 +52,21 @@ internal abstract class LinearEncoder
 	public abstract global::Bars.HumanReadableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum);
 
 	/// <summary>
+	/// Adds new elements with the widths of a pattern, e.g. "131112", bar first; returns the
+	/// index after them.
+	/// </summary>
+	protected static int appendWidths(global::Bars.BarElement[] bars, int index, string widths)
+	{
+		for (int i = 0; i < widths.Length; i++, index++)
+		{
+			bars[index] = new global::Bars.BarElement();
+			bars[index].setType(i % 2 == 0 ? global::Bars.BarElement.TYPE_BAR : global::Bars.BarElement.TYPE_SPACE);
+			bars[index].setModuleWidth(widths[i] - '0');
+		}
+		return index;
+	}
+
+	/// <summary>
 	/// The first value (below the function codes) that validate(int) refuses, or -1.
 	/// </summary>
 	public int findInvalidChar(int[] valSeq)

@@ -9,14 +9,15 @@ namespace BarcodeLib.Tests
 	/// </summary>
 	static class Decoder
 	{
-		public static Result Read(MemoryStream image, params BarcodeFormat[] formats)
+		public static Result Read(MemoryStream image, BarcodeFormat format, bool assumeGs1 = false)
 		{
 			image.Position = 0;
 			using (var bitmap = new Bitmap(image))
 			{
 				var reader = new BarcodeReader();
 				reader.Options.TryHarder = true;
-				reader.Options.PossibleFormats = formats;
+				reader.Options.PossibleFormats = new[] { format };
+				reader.Options.AssumeGS1 = assumeGs1;
 				reader.AutoRotate = true;
 				return reader.Decode(bitmap);
 			}

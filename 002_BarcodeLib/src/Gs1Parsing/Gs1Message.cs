@@ -335,6 +335,10 @@ internal class Gs1Message
             {
                 num2 = parseTildeSequence(array2, i, length);
             }
+            else if (c == '[')
+            {
+                num2 = parseFnc1Sequence(array2, i, length);
+            }
             if (array2[0] > 0)
             {
                 // Skips the escape body; the loop's own increment then steps past the last escape

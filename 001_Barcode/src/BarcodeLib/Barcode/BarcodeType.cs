@@ -5,6 +5,10 @@ namespace BarcodeLib.Barcode
     /// </summary>
     public enum BarcodeType
     {
-        CODABAR
+        CODABAR,
+        CODE93,
+        CODE128,
+        CODE128C,
+        EAN128
     }
 }

@@ -105,6 +105,13 @@ namespace BarcodeLib.Barcode
                     codabar.setStartChar(CodabarStartChar.ToString()[0]);
                     codabar.setStopChar(CodabarStopChar.ToString()[0]);
                     return codabar;
+                case BarcodeType.CODE93:
+                    return new global::Barcodes.Code93.Code932();
+                case BarcodeType.CODE128:
+                case BarcodeType.EAN128:
+                    return new global::Barcodes.Code128.au();
+                case BarcodeType.CODE128C:
+                    return new global::Barcodes.Code128.Code128SetC();
                 default:
                     throw new ArgumentException("Barcode type " + Type + " is not supported.");
             }
@@ -123,6 +130,14 @@ namespace BarcodeLib.Barcode
             LinearEncoder encoder = createEncoder();
             Gs1Message message = new Gs1Message();
             message.getFeatureSupport().setTilde(ProcessTilde);
+            if (Type == BarcodeType.EAN128)
+            {
+                message.getFeatureSupport().setFNC1In1stPos(true);
+                if (!message.IsValidMessage(Data))
+                {
+                    throw new ArgumentException("EAN128 data must start with an AI in brackets, such as \"(01)\".");
+                }
+            }
             message.SetMessage(Data, "", null);
             int[] values = encoder.validate(message.getMsgValSeq());
             if (values == null)
@@ -136,13 +151,21 @@ namespace BarcodeLib.Barcode
             }
             message.setValidMsgValSeq(values);
             int[] codewords = encoder.convertCodeword(message);
-            if (AddCheckSum)
+            if (AddCheckSum || checkSumRequired())
             {
                 codewords = encoder.appendCheckSum(codewords);
             }
             rows = encoder.encodeCodewordsToBarMatrix(codewords) ?? new BarElement[][] { encoder.translate(codewords) };
             encoder.ht = AddCheckSum;
             texts = ShowText ? encoder.convertToHRI(message.getValidMsgValSeq(true), AddCheckSum) : new HumanReadableText[0];
+        }
+
+        /// <summary>
+        /// The symbologies whose check characters are part of the symbol.
+        /// </summary>
+        private bool checkSumRequired()
+        {
+            return Type == BarcodeType.CODE93 || Type == BarcodeType.CODE128 || Type == BarcodeType.CODE128C || Type == BarcodeType.EAN128;
         }
 
         // Layout in pixels: x is the module width, in whole pixels so that every bar of one width
