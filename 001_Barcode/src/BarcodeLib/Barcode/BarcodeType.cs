@@ -9,6 +9,13 @@ namespace BarcodeLib.Barcode
         CODE93,
         CODE128,
         CODE128C,
-        EAN128
+        EAN128,
+        CODE39,
+        CODE2OF5,
+        INTERLEAVED25,
+        ITF14,
+        IDENTCODE,
+        POSTNET,
+        PLANET
     }
 }

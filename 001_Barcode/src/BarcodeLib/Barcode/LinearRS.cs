@@ -112,6 +112,23 @@ namespace BarcodeLib.Barcode
                     return new global::Barcodes.Code128.au();
                 case BarcodeType.CODE128C:
                     return new global::Barcodes.Code128.Code128SetC();
+                case BarcodeType.CODE39:
+                    global::Barcodes.Code39.Code39 code39 = new global::Barcodes.Code39.Code39();
+                    code39.showStartStop = ShowStartStopChar;
+                    return code39;
+                case BarcodeType.CODE2OF5:
+                    return new global::Barcodes.Code25.Industrial25();
+                case BarcodeType.INTERLEAVED25:
+                    return new global::Barcodes.Code25.Interleaved25();
+                case BarcodeType.ITF14:
+                    return new global::Barcodes.Code25.Itf14();
+                case BarcodeType.IDENTCODE:
+                    return new global::Barcodes.Code25.Identcode();
+                case BarcodeType.POSTNET:
+                case BarcodeType.PLANET:
+                    global::Barcodes.Postnet.Postnet postnet = new global::Barcodes.Postnet.Postnet(Type == BarcodeType.PLANET);
+                    postnet.shortBarRatio = BarHeightRatio;
+                    return postnet;
                 default:
                     throw new ArgumentException("Barcode type " + Type + " is not supported.");
             }
@@ -165,7 +182,20 @@ namespace BarcodeLib.Barcode
         /// </summary>
         private bool checkSumRequired()
         {
-            return Type == BarcodeType.CODE93 || Type == BarcodeType.CODE128 || Type == BarcodeType.CODE128C || Type == BarcodeType.EAN128;
+            switch (Type)
+            {
+                case BarcodeType.CODE93:
+                case BarcodeType.CODE128:
+                case BarcodeType.CODE128C:
+                case BarcodeType.EAN128:
+                case BarcodeType.ITF14:
+                case BarcodeType.IDENTCODE:
+                case BarcodeType.POSTNET:
+                case BarcodeType.PLANET:
+                    return true;
+                default:
+                    return false;
+            }
         }
 
         // Layout in pixels: x is the module width, in whole pixels so that every bar of one width
@@ -204,11 +234,49 @@ namespace BarcodeLib.Barcode
         private float moduleWidth(BarElement element)
         {
             float width = element.getModuleWidth();
-            if (width == 2f && Type == BarcodeType.CODABAR)
+            switch (Type)
             {
-                return N;
+                case BarcodeType.CODABAR:
+                case BarcodeType.CODE2OF5:
+                case BarcodeType.CODE39:
+                case BarcodeType.ITF14:
+                case BarcodeType.IDENTCODE:
+                case BarcodeType.INTERLEAVED25:
+                    return width == 2f ? N : width;
             }
             return width;
+        }
+
+        /// <summary>
+        /// Bars above and below the symbol, and for a frame at its sides too, 10 modules away;
+        /// gives the box with them.
+        /// </summary>
+        private RectangleF bearerBars(Graphics g, Brush brush, RectangleF bars)
+        {
+            global::Bars.BearerBar bearer = new global::Bars.BearerBar();
+            bearer.topWidth = bearer.bottomWidth = (int)Math.Round(BearerBarWidth);
+            float quiet = 0f;
+            if (BearerBars == BearerBar.Frame)
+            {
+                bearer.leftWidth = bearer.rightWidth = bearer.topWidth;
+                quiet = 10 * X;
+            }
+            bearer.expand((int)X, (int)X);
+            RectangleF inner = RectangleF.FromLTRB(bars.Left - quiet, bars.Top, bars.Right + quiet, bars.Bottom);
+            bearer.width = (int)inner.Width;
+            bearer.height = (int)inner.Height;
+            RectangleF outer = RectangleF.FromLTRB(inner.Left - bearer.leftWidth, inner.Top - bearer.topWidth, inner.Right + bearer.rightWidth, inner.Bottom + bearer.bottomWidth);
+            if (brush != null)
+            {
+                using (Brush color = new SolidBrush(bearer.color))
+                {
+                    g.FillRectangle(color, outer.Left, outer.Top, outer.Width, bearer.topWidth);
+                    g.FillRectangle(color, outer.Left, inner.Bottom, outer.Width, bearer.bottomWidth);
+                    g.FillRectangle(color, outer.Left, inner.Top, bearer.leftWidth, inner.Height);
+                    g.FillRectangle(color, inner.Right, inner.Top, bearer.rightWidth, inner.Height);
+                }
+            }
+            return outer;
         }
 
         /// <summary>
@@ -227,7 +295,7 @@ namespace BarcodeLib.Barcode
                 {
                     BarElement e = row[i];
                     starts[i] = cx;
-                    float w = moduleWidth(e) * x;
+                    float w = (float)Math.Round(moduleWidth(e) * x, MidpointRounding.AwayFromZero);
                     float eh = e.getModuleHeight() > 0 ? e.getModuleHeight() * x : h * e.getHeightRatio();
                     if (e.getType() == BarElement.TYPE_BAR && brush != null)
                     {
@@ -255,6 +323,11 @@ namespace BarcodeLib.Barcode
                 y += rowHeight;
             }
             RectangleF box = RectangleF.FromLTRB(ox, oy, right, y);
+            if (Type == BarcodeType.ITF14 && BearerBars != BearerBar.None)
+            {
+                box = bearerBars(g, brush, box);
+                y = box.Bottom;
+            }
             using (Font font = pixelFont())
             {
                 foreach (HumanReadableText text in texts)
