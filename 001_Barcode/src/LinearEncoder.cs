@@ -67,6 +67,19 @@ internal abstract class LinearEncoder
 	}
 
 	/// <summary>
+	/// Weights a and b alternate from the rightmost digit.
+	/// </summary>
+	protected static int[] appendWeightedCheck(int[] codewordSeq, int a, int b)
+	{
+		int sum = 0;
+		for (int i = 0; i < codewordSeq.Length; i++)
+		{
+			sum += (codewordSeq[codewordSeq.Length - 1 - i] - '0') * (i % 2 == 0 ? a : b);
+		}
+		return Codeword.CodewordConverter.appendChecksum(codewordSeq, '0' + (10 - sum % 10) % 10);
+	}
+
+	/// <summary>
 	/// The first value (below the function codes) that validate(int) refuses, or -1.
 	/// </summary>
 	public int findInvalidChar(int[] valSeq)

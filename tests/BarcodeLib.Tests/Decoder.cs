@@ -18,6 +18,7 @@ namespace BarcodeLib.Tests
 				reader.Options.TryHarder = true;
 				reader.Options.PossibleFormats = new[] { format };
 				reader.Options.AssumeGS1 = assumeGs1;
+				reader.Options.AllowedEANExtensions = new[] { 2, 5 };
 				reader.AutoRotate = true;
 				return reader.Decode(bitmap);
 			}

@@ -3,7 +3,7 @@ using Bars;
 using Codeword;
 using Gs1Parsing;
 namespace CompositeSymbology;
-internal class CompositeEncoder : SegmentEncoderBase
+internal class CompositeEncoder : Barcode.Isbn.Ean8
 {
     public CompositeEncoder()
     {

@@ -2,7 +2,7 @@ using System;
 
 namespace CodewordValidation
 {
-	internal class FixedLengthValidator : ValidatorBase
+	internal class FixedLengthValidator : Barcode.Isbn.ModuleEncoderBase
 	{
 		private static int HEADINGDATALEN = 12;
 		private static int SYMBOLLEN = 5;

@@ -16,6 +16,12 @@ namespace BarcodeLib.Barcode
         ITF14,
         IDENTCODE,
         POSTNET,
-        PLANET
+        PLANET,
+        EAN8,
+        EAN13,
+        UPCA,
+        UPCE,
+        ISBN,
+        ISSN
     }
 }

@@ -76,6 +76,7 @@ namespace BarcodeLib.Barcode
         internal SizeF DrawnSize { get; private set; }
 
         private BarElement[][] rows;
+        private int mainElements;
         private HumanReadableText[] texts;
 
         public void drawBarcode(Graphics g)
@@ -129,9 +130,36 @@ namespace BarcodeLib.Barcode
                     global::Barcodes.Postnet.Postnet postnet = new global::Barcodes.Postnet.Postnet(Type == BarcodeType.PLANET);
                     postnet.shortBarRatio = BarHeightRatio;
                     return postnet;
+                case BarcodeType.EAN8:
+                    return supplementLength() == 2 ? new global::CompositeSymbology.CompositeEncoder() : supplementLength() == 5 ? new global::Barcode.Isbn.Ean13() : new global::Barcode.Isbn.Ean8();
+                case BarcodeType.EAN13:
+                    return supplementLength() == 5 ? new global::CodewordValidation.FixedLengthValidator() : new global::Barcode.Isbn.ModuleEncoderBase();
+                case BarcodeType.UPCA:
+                    return new global::Barcode.Isbn.Upca();
+                case BarcodeType.UPCE:
+                    global::Barcode.Isbn.Upce upce = new global::Barcode.Isbn.Upce();
+                    upce.numberSystem = UPCENumber;
+                    return upce;
+                case BarcodeType.ISBN:
+                    return supplementLength() == 2 ? new global::Barcode.Isbn.IsbnWithTwoDigitSupplement() : supplementLength() == 5 ? new global::Barcode.Isbn.IsbnWithSupplement() : new global::Barcode.Isbn.IsbnBarcodeRules();
+                case BarcodeType.ISSN:
+                    return new global::Barcode.Isbn.Issn();
                 default:
                     throw new ArgumentException("Barcode type " + Type + " is not supported.");
             }
+        }
+
+        /// <summary>
+        /// The EAN and UPC symbols take SData as their add-on.
+        /// </summary>
+        private bool takesSupplement()
+        {
+            return Type >= BarcodeType.EAN8 && Type <= BarcodeType.ISSN;
+        }
+
+        private int supplementLength()
+        {
+            return takesSupplement() && SData != null ? SData.Length : 0;
         }
 
         /// <summary>
@@ -155,11 +183,11 @@ namespace BarcodeLib.Barcode
                     throw new ArgumentException("EAN128 data must start with an AI in brackets, such as \"(01)\".");
                 }
             }
-            message.SetMessage(Data, "", null);
+            message.SetMessage(Data, takesSupplement() ? SData : "", null);
             int[] values = encoder.validate(message.getMsgValSeq());
             if (values == null)
             {
-                throw new ArgumentException("Data \"" + Data + "\" is not valid for " + Type + ".");
+                throw new ArgumentException("Data \"" + Data + "\"" + (supplementLength() > 0 ? " with supplement \"" + SData + "\"" : "") + " is not valid for " + Type + ".");
             }
             int invalid = encoder.findInvalidChar(values);
             if (invalid >= 0)
@@ -173,8 +201,38 @@ namespace BarcodeLib.Barcode
                 codewords = encoder.appendCheckSum(codewords);
             }
             rows = encoder.encodeCodewordsToBarMatrix(codewords) ?? new BarElement[][] { encoder.translate(codewords) };
+            mainElements = rows[0].Length;
             encoder.ht = AddCheckSum;
             texts = ShowText ? encoder.convertToHRI(message.getValidMsgValSeq(true), AddCheckSum) : new HumanReadableText[0];
+            if (supplementLength() > 0)
+            {
+                addSupplement(((global::Barcode.Isbn.SymbolTables)encoder).translate(message.getValidMsgValSeq(false), 1));
+            }
+        }
+
+        /// <summary>
+        /// The add-on follows the symbol SSeparation away, its digits above it.
+        /// </summary>
+        private void addSupplement(BarElement[] addOn)
+        {
+            BarElement gap = new BarElement();
+            gap.setType(BarElement.TYPE_SPACE);
+            gap.setModuleWidth(SSeparation * BarcodeDrawing.PixelsPerUnit(UOM, Resolution) / X);
+            BarElement[] row = new BarElement[mainElements + 1 + addOn.Length];
+            Array.Copy(rows[0], row, mainElements);
+            row[mainElements] = gap;
+            Array.Copy(addOn, 0, row, mainElements + 1, addOn.Length);
+            rows[0] = row;
+            if (ShowText)
+            {
+                HumanReadableText digits = new HumanReadableText();
+                digits.textStr = SData;
+                digits.startBarId = mainElements + 1;
+                digits.stopBarId = row.Length;
+                digits.position = HumanReadableText.TEXT_POSITION_TOPCENTER;
+                Array.Resize(ref texts, texts.Length + 1);
+                texts[texts.Length - 1] = digits;
+            }
         }
 
         /// <summary>
@@ -192,6 +250,12 @@ namespace BarcodeLib.Barcode
                 case BarcodeType.IDENTCODE:
                 case BarcodeType.POSTNET:
                 case BarcodeType.PLANET:
+                case BarcodeType.EAN8:
+                case BarcodeType.EAN13:
+                case BarcodeType.UPCA:
+                case BarcodeType.UPCE:
+                case BarcodeType.ISBN:
+                case BarcodeType.ISSN:
                     return true;
                 default:
                     return false;
@@ -334,7 +398,7 @@ namespace BarcodeLib.Barcode
                 {
                     SizeF extent = g.MeasureString(text.textStr, font);
                     float from = barX[Math.Min(text.startBarId, barX.Length - 1)];
-                    float to = text.stopBarId < 0 ? barX[barX.Length - 1] : barX[Math.Min(text.stopBarId, barX.Length - 1)];
+                    float to = barX[Math.Min(text.stopBarId < 0 ? mainElements : text.stopBarId, barX.Length - 1)];
                     float tx = (from + to - extent.Width) / 2 + text.distanceX * x;
                     float ty = y + text.distanceY * x;
                     if (text.position == HumanReadableText.TEXT_POSITION_BOTTOMLEFT)

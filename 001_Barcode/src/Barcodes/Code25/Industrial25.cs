@@ -42,19 +42,6 @@ namespace Barcodes.Code25
 			return appendWeightedCheck(codewordSeq, 3, 1);
 		}
 
-		/// <summary>
-		/// Weights a and b alternate from the rightmost digit.
-		/// </summary>
-		internal static int[] appendWeightedCheck(int[] codewordSeq, int a, int b)
-		{
-			int sum = 0;
-			for (int i = 0; i < codewordSeq.Length; i++)
-			{
-				sum += (codewordSeq[codewordSeq.Length - 1 - i] - '0') * (i % 2 == 0 ? a : b);
-			}
-			return Codeword.CodewordConverter.appendChecksum(codewordSeq, '0' + (10 - sum % 10) % 10);
-		}
-
 		public override global::Bars.BarElement[] translate(int[] codewordSeq)
 		{
 			global::Bars.BarElement[] bars = new global::Bars.BarElement[6 + codewordSeq.Length * 10 + 5];

@@ -45,7 +45,7 @@ namespace Barcodes.Postnet
 		/// </summary>
 		public override int[] appendCheckSum(int[] codewordSeq)
 		{
-			return global::Barcodes.Code25.Industrial25.appendWeightedCheck(codewordSeq, 1, 1);
+			return appendWeightedCheck(codewordSeq, 1, 1);
 		}
 
 		public override global::Bars.BarElement[] translate(int[] codewordSeq)

@@ -1,0 +1,86 @@
+namespace Barcode.Isbn
+{
+	/// <summary>
+	/// EAN-13: 12 digits and the check digit; the first digit is set by the parities of the six
+	/// digits of the left half. Takes a 2- or 5-digit add-on too.
+	/// </summary>
+	internal class ModuleEncoderBase : SymbolTables
+	{
+		public ModuleEncoderBase()
+		{
+			symbolType = 10;
+			hk = 0.932653f;
+		}
+
+		public override int[] validate(int[] srcValSeq)
+		{
+			return validateWithAddOn(srcValSeq, 12);
+		}
+
+		/// <summary>
+		/// Weights 3 and 1 from the rightmost digit.
+		/// </summary>
+		public override int[] appendCheckSum(int[] codewordSeq)
+		{
+			return appendWeightedCheck(codewordSeq, 3, 1);
+		}
+
+		public override global::Bars.BarElement[] translate(int[] codewordSeq)
+		{
+			global::Bars.BarElement[] array = new global::Bars.BarElement[it.Length * 2 + iu.Length + 12 * iq];
+			for (int i = 0; i < array.Length; i++)
+			{
+				array[i] = new global::Bars.BarElement();
+			}
+			int parity = parities[codewordSeq[0] - '0'];
+			int num = je(array, 0, it, false, true);
+			int start = num;
+			for (int j = 1; j < 7; j++)
+			{
+				bool even = ((parity >> (6 - j)) & 1) == 1;
+				num = je(array, num, (even ? evenDigits : iy)[codewordSeq[j] - '0'], false, false);
+			}
+			je(array, start, num, global::Bars.BarElement.TYPEEX_ASCENDER, hk);
+			num = je(array, num, iu, false, false);
+			start = num;
+			for (int k = 7; k < 13; k++)
+			{
+				num = je(array, num, ja[codewordSeq[k] - '0'], false, true);
+			}
+			je(array, start, num, global::Bars.BarElement.TYPEEX_ASCENDER, hk);
+			je(array, num, it, true, true);
+			return array;
+		}
+
+		public override global::Bars.BarElement[][] encodeCodewordsToBarMatrix(int[] codewordSeq)
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// The 13 digits split 1, 6, 6: the first left of the start guard, the others under the
+		/// halves.
+		/// </summary>
+		public override global::Bars.HumanReadableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
+		{
+			string text = Codeword.CodewordConverter.convertToString(appendCheckSum(msgSeqVal));
+			global::Bars.HumanReadableText[] texts = new global::Bars.HumanReadableText[3];
+			for (int i = 0; i < 3; i++)
+			{
+				texts[i] = new global::Bars.HumanReadableText();
+				texts[i].distanceY = hu;
+			}
+			texts[0].textStr = text.Substring(1, 6);
+			texts[0].startBarId = it.Length;
+			texts[0].stopBarId = texts[0].startBarId + 6 * iq;
+			texts[1].textStr = text.Substring(7, 6);
+			texts[1].startBarId = it.Length + 6 * iq + iu.Length;
+			texts[1].stopBarId = texts[1].startBarId + 6 * iq;
+			texts[2].textStr = text.Substring(0, 1);
+			texts[2].stopBarId = it.Length;
+			texts[2].position = global::Bars.HumanReadableText.TEXT_POSITION_BOTTOMLEFT;
+			texts[2].distanceX = 2;
+			return texts;
+		}
+	}
+}
