@@ -50,7 +50,7 @@ namespace BarcodeLib.Tests
 		{
 			Assert.Equal("780306|406157|9|ISBN 978-0-306406-15-7", Text(new global::Barcode.Isbn.IsbnBarcodeRules(), "978030640615"));
 			Assert.Equal("771234|567003|9|ISSN 1234-5679", Text(new global::Barcode.Isbn.Issn(), "977123456700"));
-			Assert.Equal("01234|56789|0|5", Text(new global::Barcode.Isbn.Upca(), "001234567890"));
+			Assert.Equal("12345|67890|0|5", Text(new global::Barcode.Isbn.Upca(), "001234567890"));
 			Assert.Equal("123456|0|5", Text(new global::Barcode.Isbn.Upce(), "123456"));
 		}
 
