@@ -48,7 +48,7 @@ namespace WinDemo
             barcode.Mode = BarcodeUtils.convertString2PDF417Mode(this.ctrMode.Text);
             // The items "0" to "8" are parsed and cast, so each number must stay equal to its
             // ErrorCorrectionLevel value.
-            barcode.ECL = (ErrorCorrectionLevel)int.Parse(this.ctrEcl.Text);
+            barcode.ECL = (PDF417ErrorCorrectionLevel)int.Parse(this.ctrEcl.Text);
             // bool.Parse accepts only "True" or "False", case ignored, so these combo items must
             // keep those spellings.
             barcode.Compact = bool.Parse(this.ctrCompact.Text);
@@ -288,13 +288,13 @@ namespace WinDemo
             this.barcode.Columns = 5;
             this.barcode.Compact = false;
             this.barcode.Data = "";
-            this.barcode.ECL = BarcodeLib.Barcode.PDF417.ErrorCorrectionLevel.Level2;
+            this.barcode.ECL = BarcodeLib.Barcode.PDF417ErrorCorrectionLevel.Level2;
             this.barcode.Height = ((float)(10));
             this.barcode.ImageFormat = System.Drawing.Imaging.ImageFormat.Gif;
             this.barcode.LeftMargin = ((float)(10));
             this.barcode.Location = new System.Drawing.Point(51, 26);
             this.barcode.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
-            this.barcode.Mode = BarcodeLib.Barcode.PDF417.CompactionMode.Text;
+            this.barcode.Mode = BarcodeLib.Barcode.PDF417Encoding.Text;
             this.barcode.Name = "barcode";
             this.barcode.ProcessTilde = true;
             this.barcode.Resolution = 96;

@@ -23,5 +23,14 @@ namespace BarcodeLib.Barcode
                 default: return fallback;
             }
         }
+
+        /// <summary>
+        /// "Binary", "Text" or "Numeric", case ignored; anything else gives Text.
+        /// </summary>
+        public static PDF417Encoding convertString2PDF417Mode(string text)
+        {
+            PDF417Encoding mode;
+            return System.Enum.TryParse((text ?? "").Trim(), true, out mode) ? mode : PDF417Encoding.Text;
+        }
     }
 }
