@@ -19,5 +19,12 @@ namespace BarcodeLib.Tests
 			int[] words = TextCompactor.convert(new int[] { 'A', '1', '2', 'B' }, 0, 4);
 			Assert.Equal(new[] { 4, 88, 79, 254, 'B' % 128 + 1 }, words);
 		}
+
+		[Fact]
+		public void X12EndsALeftoverPairAsAsciiAfterTheUnlatch()
+		{
+			int[] words = TextCompactor.convert(new int[] { 'A', '1', '2', 'B', 'C' }, 0, 5);
+			Assert.Equal(new[] { 5, 88, 79, 254, 'B' + 1, 'C' + 1 }, words);
+		}
 	}
 }

@@ -34,8 +34,7 @@ namespace Compaction
 				dataWd[k = k + 1] = s % 256;
 			}
 
-			// A single leftover character becomes 254 followed by its code mod 128 plus 1. A
-			// leftover pair is packed with a zero third value and then 254.
+			// Leftover characters follow the unlatch 254 in ASCII, each as its code mod 128 plus 1.
 			int mod = regLen % 3;
 
 			if (mod == 1)
@@ -45,10 +44,9 @@ namespace Compaction
 			}
 			else if (mod == 2)
 			{
-				int t = reg[regLen - 2] * 1600 + reg[regLen - 1] * 40 + 1;
-				dataWd[k = k + 1] = t / 256;
-				dataWd[k = k + 1] = t % 256;
 				dataWd[k = k + 1] = 254;
+				dataWd[k = k + 1] = srcStream[offset + dataLen - 2] % 128 + 1;
+				dataWd[k = k + 1] = srcStream[offset + dataLen - 1] % 128 + 1;
 			}
 			else
 			{

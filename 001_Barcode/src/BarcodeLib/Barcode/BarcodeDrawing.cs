@@ -86,6 +86,23 @@ namespace BarcodeLib.Barcode
         }
 
         /// <summary>
+        /// Paints the dark modules of a matrix symbol, module pixels each, from (left, top).
+        /// </summary>
+        internal static void PaintModules(Graphics g, bool[][] modules, float module, float left, float top)
+        {
+            for (int y = 0; y < modules.Length; y++)
+            {
+                for (int x = 0; x < modules[y].Length; x++)
+                {
+                    if (modules[y][x])
+                    {
+                        g.FillRectangle(Brushes.Black, left + x * module, top + y * module, module, module);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// A graphics to measure text on before the image exists.
         /// </summary>
         internal static Graphics MeasuringGraphics(int resolution)

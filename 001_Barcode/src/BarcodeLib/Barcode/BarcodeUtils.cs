@@ -32,5 +32,14 @@ namespace BarcodeLib.Barcode
             PDF417Encoding mode;
             return System.Enum.TryParse((text ?? "").Trim(), true, out mode) ? mode : PDF417Encoding.Text;
         }
+
+        /// <summary>
+        /// "ASCII", "C40", "Text", "X12" or "Base256", case ignored; anything else gives ASCII.
+        /// </summary>
+        public static DataMatrixEncoding convertString2DataMatrixEncoding(string text)
+        {
+            DataMatrixEncoding encoding;
+            return System.Enum.TryParse((text ?? "").Trim(), true, out encoding) ? encoding : DataMatrixEncoding.ASCII;
+        }
     }
 }
