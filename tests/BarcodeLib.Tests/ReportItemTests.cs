@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using BarcodeLib.Barcode;
+using Xunit;
+using ZXing;
+
+namespace BarcodeLib.Tests
+{
+	public class ReportItemTests
+	{
+		[Fact]
+		public void TheHostWritesAReadableImageOfEveryItem()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "reporthost-" + Guid.NewGuid());
+			Assert.Equal(0, ReportHost.Program.Main(new[] { folder }));
+			var expected = new Dictionary<string, Tuple<BarcodeFormat, string>>
+			{
+				{ "designer2005-linear", Tuple.Create(BarcodeFormat.CODE_128, "Report 2005") },
+				{ "runtime2005-linear", Tuple.Create(BarcodeFormat.CODE_128, "Report 2005") },
+				{ "designer2005-pdf417", Tuple.Create(BarcodeFormat.PDF_417, "PDF417 in a 2005 report") },
+				{ "runtime2005-pdf417", Tuple.Create(BarcodeFormat.PDF_417, "PDF417 in a 2005 report") },
+				{ "designer2008-linear", Tuple.Create(BarcodeFormat.EAN_13, "5901234123457") },
+				{ "runtime2008-linear", Tuple.Create(BarcodeFormat.EAN_13, "5901234123457") },
+				{ "runtime2008-pdf417", Tuple.Create(BarcodeFormat.PDF_417, "PDF417 in a 2005 report") },
+				{ "runtime2005-datamatrix", Tuple.Create(BarcodeFormat.DATA_MATRIX, "Data Matrix in a report") },
+				{ "runtime2008-datamatrix", Tuple.Create(BarcodeFormat.DATA_MATRIX, "Data Matrix in a report") },
+			};
+			foreach (var item in expected)
+			{
+				var image = new MemoryStream(File.ReadAllBytes(Path.Combine(folder, item.Key + ".png")));
+				Result result = Decoder.Read(image, item.Value.Item1);
+				Assert.True(result != null, item.Key);
+				Assert.Equal(item.Value.Item2, result.Text);
+			}
+		}
+
+		[Fact]
+		public void ADesignerPropertyReachesTheRuntimeItem()
+		{
+			var designer = new BarcodeLib.Barcode.ReportingService08.LinearReportService();
+			designer.InitializeNewComponent();
+			designer.Type = BarcodeType.CODE39;
+			designer.Data = "STORED";
+			designer.ShowStartStopChar = false;
+			byte[] png = ReportHost.Program.Render2005(new BarcodeLib.Barcode.ReportingService05CRI.LinearReportServiceCRI(), designer.CustomProperties);
+			Assert.Equal("STORED", Decoder.Read(new MemoryStream(png), BarcodeFormat.CODE_39).Text);
+		}
+
+		[Fact]
+		public void AValueTheItemCantParseGivesItsError()
+		{
+			var properties = new Dictionary<string, string> { { "Data", "12345" }, { "BarWidth", "wide" } };
+			Assert.Throws<System.FormatException>(() => ReportHost.Program.Render2008(new BarcodeLib.Barcode.ReportingService08CRI.LinearReportServiceCRI(), properties));
+			properties = new Dictionary<string, string> { { "Type", "NOSUCHTYPE" } };
+			Assert.Throws<ArgumentException>(() => ReportHost.Program.Render2005(new BarcodeLib.Barcode.ReportingService05CRI.LinearReportServiceCRI(), properties));
+		}
+	}
+}
