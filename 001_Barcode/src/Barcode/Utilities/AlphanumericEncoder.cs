@@ -61,7 +61,8 @@ namespace Barcode.Utilities
 
 		public static void convert(int[] srcStream, int offset, int dataLen, CodewordSink bufStream, bool gs1Enable)
 		{
-			// The first pass sizes the output. Each '%' is written twice, so each one adds a slot.
+			// The first pass sizes the output. In GS1 data each '%' is written twice, so each one
+			// adds a slot.
 			int extraCount = 0;
 			if (gs1Enable)
 			{
@@ -72,12 +73,12 @@ namespace Barcode.Utilities
 						extraCount++;
 					}
 				}
-			}
-			for (int i = 0; i < dataLen; i++)
-			{
-				if (srcStream[offset + i] == '%')
+				for (int i = 0; i < dataLen; i++)
 				{
-					extraCount++;
+					if (srcStream[offset + i] == '%')
+					{
+						extraCount++;
+					}
 				}
 			}
 			int[] values = new int[dataLen + extraCount];
@@ -93,7 +94,7 @@ namespace Barcode.Utilities
 				{
 					char c = (char)srcStream[offset + k];
 					values[count++] = IndexOfChar(c);
-					if (c == '%')
+					if (c == '%' && gs1Enable)
 					{
 						values[count++] = IndexOfChar('%');
 					}

@@ -41,5 +41,14 @@ namespace BarcodeLib.Barcode
             DataMatrixEncoding encoding;
             return System.Enum.TryParse((text ?? "").Trim(), true, out encoding) ? encoding : DataMatrixEncoding.ASCII;
         }
+
+        /// <summary>
+        /// "Auto", "AlphaNumeric", "Byte", "Numeric" or "Kanji", case ignored; anything else gives Auto.
+        /// </summary>
+        public static QRCode.QRCodeEncoding convertString2QRCodeEncoding(string text)
+        {
+            QRCode.QRCodeEncoding encoding;
+            return System.Enum.TryParse((text ?? "").Trim(), true, out encoding) ? encoding : QRCode.QRCodeEncoding.Auto;
+        }
     }
 }
