@@ -303,7 +303,7 @@ namespace WinDemo
             this.barcode.Size = new System.Drawing.Size(593, 256);
             this.barcode.TabIndex = 0;
             this.barcode.TopMargin = ((float)(10));
-            this.barcode.UOM = BarcodeLib.Barcode.Linear.UnitOfMeasure.PIXEL;
+            this.barcode.UOM = BarcodeLib.Barcode.UnitOfMeasure.PIXEL;
             this.barcode.Width = ((float)(10));
             // 
             // button1

@@ -585,7 +585,7 @@ namespace WinDemo
             this.qrCode.StructuredAppendIndex = 1;
             this.qrCode.TabIndex = 0;
             this.qrCode.TopMargin = 0F;
-            this.qrCode.UOM = BarcodeLib.Barcode.Linear.UnitOfMeasure.PIXEL;
+            this.qrCode.UOM = BarcodeLib.Barcode.UnitOfMeasure.PIXEL;
             this.qrCode.Version = BarcodeLib.Barcode.QRCode.QRCodeVersion.Auto;
             this.qrCode.Width = 9F;
             // 
@@ -721,7 +721,7 @@ namespace WinDemo
 			qrCode.ApplicationIndicator = Byte.Parse(ctrApplicationIndicator.Text);
 			qrCode.ECI = int.Parse(ctrECI.Text);
             qrCode.ProcessTilde = bool.Parse(ctrProcessTilde.Text);		
-			qrCode.UOM = (BarcodeLib.Barcode.Linear.UnitOfMeasure)ctrUOM.SelectedIndex;				
+			qrCode.UOM = (BarcodeLib.Barcode.UnitOfMeasure)ctrUOM.SelectedIndex;				
 			qrCode.ModuleSize = float.Parse(ctrModuleSize.Text);
 			qrCode.TopMargin = float.Parse(ctrTopMargin.Text);
 			qrCode.LeftMargin = float.Parse(ctrLeftMargin.Text);
