@@ -56,7 +56,7 @@ namespace ErrorCorrection
 
 		public static int[][] getModuleMatrix(int[] codewords, int ver)
 		{
-			ConvertedSymbolEncoder coreDrawer = new ConvertedSymbolEncoder();
+			global::Barcode.Utilities.MaskEvaluator coreDrawer = new global::Barcode.Utilities.MaskEvaluator();
 			coreDrawer.setSize(COLROW.sj[ver]);
 			coreDrawer.setCodeword(codewords);
 

@@ -35,8 +35,9 @@ namespace Barcode.Utilities
         }
 
         /// <summary>
-        /// Builds and scores the symbol once per mask 0 to 3. A lower score is better, and -1 means
-        /// no score has been recorded yet.
+        /// Builds and scores the symbol once per mask 0 to 3 and returns the mask of the highest
+        /// score (the more dark modules along both free edges, the better); -1 means no score has
+        /// been recorded yet.
         /// </summary>
         public int evaluate(int ver)
         {
@@ -53,13 +54,12 @@ namespace Barcode.Utilities
                 long score = evaluateMatrix();
                 // The minScore == -1 test lets mask 0 set the first score. On a tie the earlier
                 // mask is kept.
-                if (score < minScore || minScore == -1)
+                if (score > minScore || minScore == -1)
                 {
                     modeType = i;
                     minScore = score;
                 }
             }
-            modeType = 1;
 
             return modeType;
         }
