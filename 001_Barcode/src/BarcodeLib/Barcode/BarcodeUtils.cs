@@ -50,5 +50,37 @@ namespace BarcodeLib.Barcode
             QRCode.QRCodeEncoding encoding;
             return System.Enum.TryParse((text ?? "").Trim(), true, out encoding) ? encoding : QRCode.QRCodeEncoding.Auto;
         }
+    
+        /// <summary>
+        /// The values to encode: BinaryData's bytes when it holds any, else Data through the message
+        /// (tilde escapes and their control items, as the message's settings ask).
+        /// </summary>
+        internal static int[] messageValues(Gs1Parsing.Gs1Message message, string data, byte[] binaryData)
+        {
+            if (binaryData != null && binaryData.Length > 0)
+            {
+                return System.Array.ConvertAll(binaryData, b => (int)b);
+            }
+            if (string.IsNullOrEmpty(data))
+            {
+                throw new System.ArgumentException("Barcode data cannot be empty.");
+            }
+            message.SetMessage(data, "", null);
+            return Gs1Parsing.Gs1Message.filterFunctionCharacter(message.getMsgValSeq());
+        }
+
+        /// <summary>
+        /// Refuses a value beyond a byte, naming the symbology.
+        /// </summary>
+        internal static void refuseBeyondBytes(int[] values, string symbology)
+        {
+            foreach (int value in values)
+            {
+                if (value > 255)
+                {
+                    throw new System.ArgumentException("Character '" + (char)value + "' can't be encoded in " + symbology + ".");
+                }
+            }
+        }
     }
 }

@@ -68,31 +68,11 @@ namespace BarcodeLib.Barcode
 
         private SizeF encode()
         {
-            int[] values;
-            global::Barcode.Common.ControlItemList items = new global::Barcode.Common.ControlItemList();
-            if (BinaryData != null && BinaryData.Length > 0)
-            {
-                values = Array.ConvertAll(BinaryData, b => (int)b);
-            }
-            else
-            {
-                if (string.IsNullOrEmpty(Data))
-                {
-                    throw new ArgumentException("Barcode data cannot be empty.");
-                }
-                Gs1Message message = new Gs1Message();
-                message.getFeatureSupport().setTilde(ProcessTilde);
-                message.SetMessage(Data, "", null);
-                values = Gs1Message.filterFunctionCharacter(message.getMsgValSeq());
-                items = message.getCtrlFuncMgr();
-                foreach (int value in values)
-                {
-                    if (value > 255)
-                    {
-                        throw new ArgumentException("Character '" + (char)value + "' can't be encoded in Data Matrix.");
-                    }
-                }
-            }
+            Gs1Message message = new Gs1Message();
+            message.getFeatureSupport().setTilde(ProcessTilde);
+            int[] values = BarcodeUtils.messageValues(message, Data, BinaryData);
+            global::Barcode.Common.ControlItemList items = message.getCtrlFuncMgr();
+            BarcodeUtils.refuseBeyondBytes(values, "Data Matrix");
             if (!Enum.IsDefined(typeof(DataMatrixFormat), Format))
             {
                 throw new ArgumentException("Format " + (int)Format + " is not a Data Matrix size.");

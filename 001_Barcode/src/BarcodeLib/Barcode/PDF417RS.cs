@@ -80,31 +80,11 @@ namespace BarcodeLib.Barcode
         /// </summary>
         private SizeF encode()
         {
-            int[] values;
-            global::Barcode.Common.ControlItemList items = new global::Barcode.Common.ControlItemList();
-            if (BinaryData != null && BinaryData.Length > 0)
-            {
-                values = Array.ConvertAll(BinaryData, b => (int)b);
-            }
-            else
-            {
-                if (string.IsNullOrEmpty(Data))
-                {
-                    throw new ArgumentException("Barcode data cannot be empty.");
-                }
-                Gs1Message message = new Gs1Message();
-                message.getFeatureSupport().setTilde(ProcessTilde);
-                message.SetMessage(Data, "", null);
-                values = Gs1Message.filterFunctionCharacter(message.getMsgValSeq());
-                items = message.getCtrlFuncMgr();
-                foreach (int value in values)
-                {
-                    if (value > 255)
-                    {
-                        throw new ArgumentException("Character '" + (char)value + "' can't be encoded in PDF417.");
-                    }
-                }
-            }
+            Gs1Message message = new Gs1Message();
+            message.getFeatureSupport().setTilde(ProcessTilde);
+            int[] values = BarcodeUtils.messageValues(message, Data, BinaryData);
+            global::Barcode.Common.ControlItemList items = message.getCtrlFuncMgr();
+            BarcodeUtils.refuseBeyondBytes(values, "PDF417");
             global::Pdf417.Pdf417Encoder encoder = new global::Pdf417.Pdf417Encoder();
             encoder.mode = (int)Encoding;
             encoder.ecLevel = (int)ECL;

@@ -48,39 +48,25 @@ namespace BarcodeLib.Barcode.QRCode
         /// </summary>
         private SizeF encode()
         {
-            int[] values;
-            global::Barcode.Common.ControlItemList items = new global::Barcode.Common.ControlItemList();
-            if (BinaryData != null && BinaryData.Length > 0)
+            Gs1Message message = new Gs1Message();
+            message.getFeatureSupport().setTilde(ProcessTilde);
+            if (FNC1Mode == QRCodeFNC1Mode.UCCEAN && (BinaryData == null || BinaryData.Length == 0))
             {
-                values = Array.ConvertAll(BinaryData, b => (int)b);
+                message.getFeatureSupport().setFNC1In1stPos(true);
+                if (!message.IsValidMessage(Data ?? ""))
+                {
+                    throw new ArgumentException("UCC/EAN data must start with an AI in brackets, such as \"(01)\".");
+                }
             }
-            else
+            int[] values = BarcodeUtils.messageValues(message, Data, BinaryData);
+            global::Barcode.Common.ControlItemList items = message.getCtrlFuncMgr();
+            System.Text.Encoding shiftJis = System.Text.Encoding.GetEncoding("shift_jis");
+            for (int i = 0; i < values.Length; i++)
             {
-                if (string.IsNullOrEmpty(Data))
+                if (values[i] > 255 && values[i] < 65536)
                 {
-                    throw new ArgumentException("Barcode data cannot be empty.");
-                }
-                Gs1Message message = new Gs1Message();
-                message.getFeatureSupport().setTilde(ProcessTilde);
-                if (FNC1Mode == QRCodeFNC1Mode.UCCEAN)
-                {
-                    message.getFeatureSupport().setFNC1In1stPos(true);
-                    if (!message.IsValidMessage(Data))
-                    {
-                        throw new ArgumentException("UCC/EAN data must start with an AI in brackets, such as \"(01)\".");
-                    }
-                }
-                message.SetMessage(Data, "", null);
-                values = Gs1Message.filterFunctionCharacter(message.getMsgValSeq());
-                items = message.getCtrlFuncMgr();
-                System.Text.Encoding shiftJis = System.Text.Encoding.GetEncoding("shift_jis");
-                for (int i = 0; i < values.Length; i++)
-                {
-                    if (values[i] > 255 && values[i] < 65536)
-                    {
-                        byte[] bytes = shiftJis.GetBytes(new char[] { (char)values[i] });
-                        values[i] = bytes.Length == 2 ? bytes[0] << 8 | bytes[1] : values[i];
-                    }
+                    byte[] bytes = shiftJis.GetBytes(new char[] { (char)values[i] });
+                    values[i] = bytes.Length == 2 ? bytes[0] << 8 | bytes[1] : values[i];
                 }
             }
             global::Barcode.QR.QREncoder encoder = new global::Barcode.QR.QREncoder();
