@@ -23,6 +23,15 @@ namespace BarcodeLib.Barcode
         }
 
         /// <summary>
+        /// A module of size (in the unit of measure) in whole pixels, at least one, so that every
+        /// bar or module of one width comes out alike.
+        /// </summary>
+        internal static float ModulePixels(float size, UnitOfMeasure uom, int resolution)
+        {
+            return Math.Max(1f, (float)Math.Round(size * PixelsPerUnit(uom, resolution)));
+        }
+
+        /// <summary>
         /// The box after rotation: a quarter turn swaps width and height.
         /// </summary>
         internal static SizeF RotatedSize(SizeF size, RotateOrientation rotate)

@@ -64,7 +64,7 @@ namespace BarcodeLib.Barcode
             BarcodeDrawing.Save(stream, encode(), Rotate, ResizeImage, ImageWidth, ImageHeight, UOM, Resolution, ImageFormat, paint);
         }
 
-        private float X { get { return Math.Max(1f, (float)Math.Round(ModuleSize * BarcodeDrawing.PixelsPerUnit(UOM, Resolution))); } }
+        private float X { get { return BarcodeDrawing.ModulePixels(ModuleSize, UOM, Resolution); } }
 
         private SizeF encode()
         {

@@ -262,9 +262,8 @@ namespace BarcodeLib.Barcode
             }
         }
 
-        // Layout in pixels: x is the module width, in whole pixels so that every bar of one width
-        // comes out alike; h the bar height.
-        private float X { get { return Math.Max(1f, (float)Math.Round(BarWidth * BarcodeDrawing.PixelsPerUnit(UOM, Resolution))); } }
+        // Layout in pixels: x is the module width, h the bar height.
+        private float X { get { return BarcodeDrawing.ModulePixels(BarWidth, UOM, Resolution); } }
         private float H { get { return BarHeight * BarcodeDrawing.PixelsPerUnit(UOM, Resolution); } }
         private RectangleF bounds;
 

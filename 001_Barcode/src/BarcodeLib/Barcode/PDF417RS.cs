@@ -73,7 +73,7 @@ namespace BarcodeLib.Barcode
             BarcodeDrawing.Save(stream, encode(), Rotate, ResizeImage, ImageWidth, ImageHeight, UOM, Resolution, ImageFormat, paint);
         }
 
-        private float X { get { return Math.Max(1f, (float)Math.Round(BarWidth * BarcodeDrawing.PixelsPerUnit(UOM, Resolution))); } }
+        private float X { get { return BarcodeDrawing.ModulePixels(BarWidth, UOM, Resolution); } }
 
         /// <summary>
         /// The rows, and the size in pixels with the margins.

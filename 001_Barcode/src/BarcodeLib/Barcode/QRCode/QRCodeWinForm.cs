@@ -40,7 +40,7 @@ namespace BarcodeLib.Barcode.QRCode
 
         private bool[][] modules;
 
-        private float X { get { return Math.Max(1f, (float)Math.Round(ModuleSize * BarcodeDrawing.PixelsPerUnit(UOM, Resolution))); } }
+        private float X { get { return BarcodeDrawing.ModulePixels(ModuleSize, UOM, Resolution); } }
 
         /// <summary>
         /// The data values (Shift JIS codes for characters beyond Latin-1), the symbol, and its
