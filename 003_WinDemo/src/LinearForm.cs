@@ -151,7 +151,7 @@ namespace WinDemo
 			// 
 			ctrType.DropDownStyle = ComboBoxStyle.DropDownList;
 			ctrType.FormattingEnabled = true;
-			ctrType.Items.AddRange(new object[] { "CODABAR", "CODE93", "CODE128", "CODE128C", "EAN128", "CODE39", "CODE2OF5", "INTERLEAVED25", "ITF14", "IDENTCODE", "POSTNET", "PLANET", "EAN8", "EAN13", "UPCA", "UPCE", "ISBN", "ISSN" });
+			ctrType.Items.AddRange(new object[] { "CODABAR", "CODE93", "CODE128", "CODE128C", "EAN128", "CODE39", "CODE2OF5", "INTERLEAVED25", "ITF14", "IDENTCODE", "POSTNET", "PLANET", "EAN8", "EAN13", "UPCA", "UPCE", "ISBN", "ISSN", "RSSLIMITED", "RSS14STACKEDOMNI", "RSSEXPANDEDSTACKED" });
 			ctrType.Location = new System.Drawing.Point(140, 310);
 			ctrType.Name = "ctrType";
 			ctrType.Size = new System.Drawing.Size(180, 21);

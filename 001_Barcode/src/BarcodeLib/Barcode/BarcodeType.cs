@@ -22,6 +22,9 @@ namespace BarcodeLib.Barcode
         UPCA,
         UPCE,
         ISBN,
-        ISSN
+        ISSN,
+        RSSLIMITED,
+        RSS14STACKEDOMNI,
+        RSSEXPANDEDSTACKED
     }
 }

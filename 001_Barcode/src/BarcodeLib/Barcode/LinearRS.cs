@@ -144,6 +144,8 @@ namespace BarcodeLib.Barcode
                     return supplementLength() == 2 ? new global::Barcode.Isbn.IsbnWithTwoDigitSupplement() : supplementLength() == 5 ? new global::Barcode.Isbn.IsbnWithSupplement() : new global::Barcode.Isbn.IsbnBarcodeRules();
                 case BarcodeType.ISSN:
                     return new global::Barcode.Isbn.Issn();
+                case BarcodeType.RSSLIMITED:
+                    return new global::Rss14.RssLimitedEncoder();
                 default:
                     throw new ArgumentException("Barcode type " + Type + " is not supported.");
             }
