@@ -24,5 +24,34 @@ namespace BarcodeLib.Tests
 			Assert.Equal(BarElement.TYPE_SPACE, bars[0].getType());
 			Assert.Equal("(01)15012345678907", new Rss14.RssLimitedEncoder().convertToHRI(Values("1501234567890"), false)[0].textStr);
 		}
+
+		static MemoryStream Draw(LinearRS linear)
+		{
+			var image = new MemoryStream();
+			linear.drawBarcode(image);
+			return image;
+		}
+
+		[Fact]
+		public void RssStackedOmniReadsBack()
+		{
+			var linear = new LinearRS { Type = BarcodeType.RSS14STACKEDOMNI, Data = "0001234567890" };
+			Result result = Decoder.Read(Draw(linear), BarcodeFormat.RSS_14);
+			Assert.NotNull(result);
+			Assert.Equal("00012345678905", result.Text);
+		}
+
+		[Fact]
+		public void RssStackedOmniSeparatorsInvertTheRowsAndAlternateOverTheFinders()
+		{
+			BarElement[][] rows = new ElementMatrix.RowMatrixBuilder().translate2D(Values("0001234567890"));
+			string[] modules = rows.Select(row => string.Concat(row.Select(e => e.getType() == BarElement.TYPE_BAR ? '1' : '0'))).ToArray();
+			Assert.Equal("01010100100000000100111111100001011100101101111010", modules[0]);
+			Assert.Equal("00001011011111111010000000010100100011010010000000", modules[1]);
+			Assert.Equal("00000101010101010101010101010101010101010101010000", modules[2]);
+			Assert.Equal("00000110101001111010000000101000110011000010000000", modules[3]);
+			Assert.Equal("10111001010110000101111111000111001100111101110101", modules[4]);
+			Assert.Equal(new[] { 0f, 1f, 1f, 1f, 0f }, rows.Select(row => row[0].getModuleHeight()));
+		}
 	}
 }

@@ -146,6 +146,8 @@ namespace BarcodeLib.Barcode
                     return new global::Barcode.Isbn.Issn();
                 case BarcodeType.RSSLIMITED:
                     return new global::Rss14.RssLimitedEncoder();
+                case BarcodeType.RSS14STACKEDOMNI:
+                    return new global::ElementMatrix.RowMatrixBuilder();
                 default:
                     throw new ArgumentException("Barcode type " + Type + " is not supported.");
             }
@@ -202,7 +204,7 @@ namespace BarcodeLib.Barcode
             {
                 codewords = encoder.appendCheckSum(codewords);
             }
-            rows = encoder.encodeCodewordsToBarMatrix(codewords) ?? new BarElement[][] { encoder.translate(codewords) };
+            rows = encoder.encodeCodewordsToBarMatrix(codewords) ?? translate2D(encoder, codewords) ?? new BarElement[][] { encoder.translate(codewords) };
             mainElements = rows[0].Length;
             encoder.ht = AddCheckSum;
             texts = ShowText ? encoder.convertToHRI(message.getValidMsgValSeq(true), AddCheckSum) : new HumanReadableText[0];
@@ -210,6 +212,18 @@ namespace BarcodeLib.Barcode
             {
                 addSupplement(((global::Barcode.Isbn.SymbolTables)encoder).translate(message.getValidMsgValSeq(false), 1));
             }
+        }
+
+        /// <summary>
+        /// The rows of the stacked RSS symbols, which have no single-row form; null for the others.
+        /// </summary>
+        private static BarElement[][] translate2D(LinearEncoder encoder, int[] codewords)
+        {
+            if (encoder is global::ElementMatrix.RowMatrixBuilder omni)
+            {
+                return omni.translate2D(codewords);
+            }
+            return null;
         }
 
         /// <summary>
