@@ -53,5 +53,70 @@ namespace BarcodeLib.Tests
 			Assert.Equal("10111001010110000101111111000111001100111101110101", modules[4]);
 			Assert.Equal(new[] { 0f, 1f, 1f, 1f, 0f }, rows.Select(row => row[0].getModuleHeight()));
 		}
+
+		const string Expanded = "(01)98898765432106(3202)012345(15)991231";
+
+		/// <summary>
+		/// The rows as the drawing lays them out: 3 pixels a module, a symbol row 34 modules high.
+		/// </summary>
+		static MemoryStream Paint(BarElement[][] rows)
+		{
+			int width = rows.Max(row => row.Length) * 3 + 60;
+			int height = rows.Sum(row => row[0].getModuleHeight() > 0 ? 3 : 102) + 60;
+			using (var bitmap = new System.Drawing.Bitmap(width, height))
+			using (var g = System.Drawing.Graphics.FromImage(bitmap))
+			{
+				g.Clear(System.Drawing.Color.White);
+				int y = 30;
+				foreach (BarElement[] row in rows)
+				{
+					int h = row[0].getModuleHeight() > 0 ? 3 : 102;
+					for (int i = 0; i < row.Length; i++)
+					{
+						if (row[i].getType() == BarElement.TYPE_BAR)
+						{
+							g.FillRectangle(System.Drawing.Brushes.Black, 30 + i * 3, y, 3, h);
+						}
+					}
+					y += h;
+				}
+				var image = new MemoryStream();
+				bitmap.Save(image, System.Drawing.Imaging.ImageFormat.Png);
+				return image;
+			}
+		}
+
+		[Fact]
+		public void RssExpandedStackedReadsBack()
+		{
+			Result result = Decoder.Read(Draw(new LinearRS { Type = BarcodeType.RSSEXPANDEDSTACKED, Data = Expanded }), BarcodeFormat.RSS_EXPANDED);
+			Assert.NotNull(result);
+			Assert.Equal(Expanded, result.Text);
+		}
+
+		[Theory]
+		[InlineData(4, Expanded)]
+		[InlineData(6, "(21)ABC12345678(10)ab%-/")]
+		public void RssExpandedStackedReadsBackAtOtherSegmentWidths(int segments, string data)
+		{
+			var encoder = new RssStacked.RssExpandedStacked();
+			encoder.setSegmentWidth(segments);
+			BarElement[][] rows = encoder.translate2D(RssStacked.E.encodeMessage(Values(data)));
+			Result result = Decoder.Read(Paint(rows), BarcodeFormat.RSS_EXPANDED);
+			Assert.NotNull(result);
+			Assert.Equal(data, result.Text);
+		}
+
+		[Theory]
+		[InlineData(BarcodeType.RSSLIMITED, "2501234567890", "is not valid for RSSLIMITED")]
+		[InlineData(BarcodeType.RSS14STACKEDOMNI, "12345", "is not valid for RSS14STACKEDOMNI")]
+		[InlineData(BarcodeType.RSSEXPANDEDSTACKED, "12345", "must start with an AI in brackets")]
+		[InlineData(BarcodeType.RSSEXPANDEDSTACKED, "(10)A#B", "Character '#' can't be encoded")]
+		[InlineData(BarcodeType.RSSEXPANDEDSTACKED, "(10)ABCDEFGHIJKLMNOPQRSTUVWXYZABCDEFGHIJKLMN", "too long")]
+		public void RssDataOfTheWrongFormIsRefused(BarcodeType type, string data, string message)
+		{
+			var error = Assert.Throws<ArgumentException>(() => Draw(new LinearRS { Type = type, Data = data }));
+			Assert.Contains(message, error.Message);
+		}
 	}
 }

@@ -100,12 +100,12 @@ internal class RssExpandedStacked : LinearEncoder
             {
                 reversed = !evenRow;
             }
-            // A partial last row always runs left to right and starts one module later with a
-            // light-light-dark start.
+            // A partial last row always runs left to right; one that would run right to left
+            // starts one module later with a light-light-dark start.
             if (lastRow && partialLastRow)
             {
+                shiftedStart = reversed;
                 reversed = false;
-                shiftedStart = true;
             }
 
             int[] current = modules[r * 4];
@@ -131,9 +131,9 @@ internal class RssExpandedStacked : LinearEncoder
                 {
                     int col = reversed ? rowWidth - 1 - pos : pos;
                     pos++;
-                    // Even elements give light modules and odd ones dark, since light is 0 and
-                    // dark is 1.
-                    current[col] = element % 2;
+                    // Even elements of the symbol give light modules and odd ones dark, since
+                    // light is 0 and dark is 1.
+                    current[col] = widthIndex % 2;
                     if (!lastRow)
                     {
                         // Separator rows next to a symbol row start as its inverse.
@@ -161,8 +161,10 @@ internal class RssExpandedStacked : LinearEncoder
                 }
             }
 
-            current[pos++] = evenRow ? lightModule : darkModule;
-            current[pos] = evenRow ? darkModule : lightModule;
+            // The right guard inverts the element beside it, then repeats it.
+            int beside = current[pos - 1];
+            current[pos++] = beside == lightModule ? darkModule : lightModule;
+            current[pos] = beside;
             if (lastRow)
             {
                 // Columns past the end of a short last row are marked unused so the separator

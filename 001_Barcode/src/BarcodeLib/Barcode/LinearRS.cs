@@ -148,6 +148,8 @@ namespace BarcodeLib.Barcode
                     return new global::Rss14.RssLimitedEncoder();
                 case BarcodeType.RSS14STACKEDOMNI:
                     return new global::ElementMatrix.RowMatrixBuilder();
+                case BarcodeType.RSSEXPANDEDSTACKED:
+                    return new global::RssStacked.RssExpandedStacked();
                 default:
                     throw new ArgumentException("Barcode type " + Type + " is not supported.");
             }
@@ -179,12 +181,13 @@ namespace BarcodeLib.Barcode
             LinearEncoder encoder = createEncoder();
             Gs1Message message = new Gs1Message();
             message.getFeatureSupport().setTilde(ProcessTilde);
-            if (Type == BarcodeType.EAN128)
+            // RSS Expanded reads the AI brackets itself.
+            if (Type == BarcodeType.EAN128 || Type == BarcodeType.RSSEXPANDEDSTACKED)
             {
-                message.getFeatureSupport().setFNC1In1stPos(true);
+                message.getFeatureSupport().setFNC1In1stPos(Type == BarcodeType.EAN128);
                 if (!message.IsValidMessage(Data))
                 {
-                    throw new ArgumentException("EAN128 data must start with an AI in brackets, such as \"(01)\".");
+                    throw new ArgumentException(Type + " data must start with an AI in brackets, such as \"(01)\".");
                 }
             }
             message.SetMessage(Data, takesSupplement() ? SData : "", null);
@@ -222,6 +225,10 @@ namespace BarcodeLib.Barcode
             if (encoder is global::ElementMatrix.RowMatrixBuilder omni)
             {
                 return omni.translate2D(codewords);
+            }
+            if (encoder is global::RssStacked.RssExpandedStacked expanded)
+            {
+                return expanded.translate2D(codewords);
             }
             return null;
         }
