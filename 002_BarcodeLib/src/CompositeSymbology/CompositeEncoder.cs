@@ -29,6 +29,18 @@ internal class CompositeEncoder : Barcode.Isbn.Ean8
     }
 
 
+    /// <summary>
+    /// Set when the symbol is the linear part of a composite symbol.
+    /// </summary>
+    public void setCompositeSymbol(bool compositeSymbol)
+    {
+        this.compositeSymbol = compositeSymbol;
+    }
+
+
+    private bool compositeSymbol;
+
+
     public BarElement[] translate(int[] codewordSeq, int index)
     {
         return convert(CodewordConverter.convertToString(codewordSeq));

@@ -1,3 +1,4 @@
+using CompositeSymbology;
 using ElementMatrix;
 
 namespace MicroPdf417
@@ -5,10 +6,11 @@ namespace MicroPdf417
 	internal class MicroPdf417Builder : BaseSymbol
 	{
 		/// <summary>
-		/// Indexed by ccbVersion. The composite bit length is (entry - 1) * 8, so version 0 gives
-		/// 16 bits and version 1 gives 48.
+		/// Indexed by ccbVersion, one of the 17 CC-A sizes of MicroPdf417Tables. The composite bit
+		/// length is (entry - 1) * 8, the whole bytes that its data codewords hold, so version 0
+		/// gives 56 bits and version 1 gives 72.
 		/// </summary>
-		private static int[] ccbDataCodewords = { 3, 7, 10, 13, 18, 22, 8, 14, 21, 27, 33, 38, 43, 6, 10, 15, 20, 27, 39, 54, 68, 82, 97, 8, 13, 20, 27, 34, 45, 63, 85, 106, 128, 150 };
+		private static int[] ccbDataCodewords = { 8, 10, 12, 14, 15, 18, 21, 10, 13, 15, 18, 21, 10, 14, 18, 21, 25 };
 
 		private int ccbVersion;
 
@@ -86,17 +88,17 @@ namespace MicroPdf417
 
 			int version = ccbVersion;
 			int bitLength = (ccbDataCodewords[version] - 1) * 8;
-			byte[] bitStream = ConvertedSymbolEncoder.convertDataToBitStr(dataCodewords, bitLength);
+			byte[] bitStream = global::Barcode.Utilities.MaskEvaluator.convertDataToBitStr(dataCodewords, bitLength);
 
 			if (bitStream == null)
 			{
 				return null;
 			}
 
-			int[] codewords = CodewordMatrixEncoder.conversion(bitStream);
+			int[] codewords = RadixEncoder.base928RadixConversion(bitStream);
 			int columns = MicroPdf417Tables.MICROPDF417_SIZE[version][0];
 			int rows = MicroPdf417Tables.MICROPDF417_SIZE[version][1];
-			int[][] codewordMatrix = CodewordMatrixEncoder.generateCodewordMatrix(codewords, rows, columns, version);
+			int[][] codewordMatrix = RadixEncoder.generateCodewordMatrix(codewords, rows, columns, version);
 
 			if (codewordMatrix == null)
 			{

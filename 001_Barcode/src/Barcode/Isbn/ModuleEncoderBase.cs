@@ -54,7 +54,7 @@ namespace Barcode.Isbn
 
 		public override global::Bars.BarElement[][] encodeCodewordsToBarMatrix(int[] codewordSeq)
 		{
-			return null;
+			return new global::Bars.BarElement[][] { translate(codewordSeq) };
 		}
 
 		/// <summary>

@@ -20,6 +20,24 @@ namespace Barcode.Utilities
 
         private int[][] modMatrixM;
 
+        /// <summary>
+        /// Each value as 8 bits, most significant first, then 0 bits up to bitLength: one byte a
+        /// bit, 1 for set; null when the values need more than bitLength bits.
+        /// </summary>
+        public static byte[] convertDataToBitStr(int[] data, int bitLength)
+        {
+            if (data == null || data.Length * 8 > bitLength)
+            {
+                return null;
+            }
+            byte[] bits = new byte[bitLength];
+            for (int i = 0; i < data.Length * 8; i++)
+            {
+                bits[i] = (byte)(data[i / 8] >> (7 - i % 8) & 1);
+            }
+            return bits;
+        }
+
         public MaskEvaluator()
         {
             mode = -1;
