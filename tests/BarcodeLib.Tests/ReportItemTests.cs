@@ -38,13 +38,22 @@ namespace BarcodeLib.Tests
 		[Fact]
 		public void ADesignerPropertyReachesTheRuntimeItem()
 		{
-			var designer = new BarcodeLib.Barcode.ReportingService08.LinearReportService();
-			designer.InitializeNewComponent();
-			designer.Type = BarcodeType.CODE39;
-			designer.Data = "STORED";
-			designer.ShowStartStopChar = false;
-			byte[] png = ReportHost.Program.Render2005(new BarcodeLib.Barcode.ReportingService05CRI.LinearReportServiceCRI(), designer.CustomProperties);
-			Assert.Equal("STORED", Decoder.Read(new MemoryStream(png), BarcodeFormat.CODE_39).Text);
+			var designer2005 = new BarcodeLib.Barcode.ReportingService05.LinearReportService();
+			designer2005.InitializeNewComponent();
+			designer2005.Type = BarcodeType.UPCE;
+			designer2005.Data = "123456";
+			designer2005.UPCENumber = 1;
+			var designer2008 = new BarcodeLib.Barcode.ReportingService08.LinearReportService();
+			designer2008.InitializeNewComponent();
+			designer2008.Type = BarcodeType.UPCE;
+			designer2008.Data = "123456";
+			designer2008.UPCENumber = 1;
+			byte[] png2005 = ReportHost.Program.Render2005(new BarcodeLib.Barcode.ReportingService05CRI.LinearReportServiceCRI(), designer2005.CustomProperties);
+			byte[] png2008 = ReportHost.Program.Render2008(new BarcodeLib.Barcode.ReportingService08CRI.LinearReportServiceCRI(), designer2008.CustomProperties);
+			foreach (byte[] png in new[] { png2005, png2008 })
+			{
+				Assert.Equal("11234562", Decoder.Read(new MemoryStream(png), BarcodeFormat.UPC_E).Text);
+			}
 		}
 
 		[Fact]

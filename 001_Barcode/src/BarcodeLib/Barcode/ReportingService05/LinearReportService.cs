@@ -336,6 +336,7 @@ namespace BarcodeLib.Barcode.ReportingService05
             set
             {
                 barcodergn.UPCENumber = value;
+                setProperty(CustomProperties, "UPCENumber", barcodergn.UPCENumber + "");
             }
         }
 

@@ -150,7 +150,7 @@ namespace BarcodeLib.Barcode.ReportingService08
 		[Category("Others"), Description("Separation between the barcode and the supplement symbology. Only available for EAN8, EAN13, UPCA, UPCE, ISBN and ISSN.")]
 		public float SSeparation { get { return barcode2008.SSeparation; } set { barcode2008.SSeparation = value; SetParameter(this.CustomProperties, "SSeparation", barcode2008.SSeparation.ToString()); } }
 		[Category("Others"), Description("Determine the encoding system in UPC-E. UPCE Number System. Valid values are 0 and 1.")]
-		public int UPCENumber { get { return barcode2008.UPCENumber; } set { barcode2008.UPCENumber = value; } }
+		public int UPCENumber { get { return barcode2008.UPCENumber; } set { barcode2008.UPCENumber = value; SetParameter(this.CustomProperties, "UPCENumber", barcode2008.UPCENumber.ToString()); } }
 		[Category("Others"), Description("The space between two characters in Code 39 whose value is a multiple of X.")]
 		public float InterGap { get { return barcode2008.InterGap; } set { barcode2008.InterGap = value; SetParameter(this.CustomProperties, "InterGap", barcode2008.InterGap.ToString()); } }
 		/// <summary>
