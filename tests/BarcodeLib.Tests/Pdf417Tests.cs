@@ -69,6 +69,7 @@ namespace BarcodeLib.Tests
 
 		[Theory]
 		[InlineData(3, 1, "The data is too large for a PDF417 symbol of 3 rows and 1 columns.")]
+		[InlineData(32, 30, "The data is too large for a PDF417 symbol of 32 rows and 30 columns.")]
 		[InlineData(2, 5, "Rows must be 0 (chosen from the data) or 3 to 90.")]
 		[InlineData(0, 31, "Columns must be 1 to 30.")]
 		public void RefusesWhatDoesNotFit(int rows, int columns, string message)

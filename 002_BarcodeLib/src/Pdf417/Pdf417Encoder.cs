@@ -219,7 +219,7 @@ namespace Pdf417
 			int ecCount = 2 << ecLevel;
 			int needed = 1 + data.Count + ecCount;
 			int rowCount = rows != 0 ? rows : Math.Max(3, (needed + columns - 1) / columns);
-			if (needed > rowCount * columns || rowCount > 90 || needed > 928)
+			if (needed > rowCount * columns || rowCount > 90 || rowCount * columns > 928)
 			{
 				throw new ArgumentException("The data is too large for a PDF417 symbol of " + (rows != 0 ? rows + " rows and " : "") + columns + " columns.");
 			}
