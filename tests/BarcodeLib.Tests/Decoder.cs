@@ -9,7 +9,7 @@ namespace BarcodeLib.Tests
 	/// </summary>
 	static class Decoder
 	{
-		public static Result Read(MemoryStream image, BarcodeFormat format, bool assumeGs1 = false)
+		public static Result Read(MemoryStream image, BarcodeFormat format, bool assumeGs1 = false, string characterSet = null)
 		{
 			image.Position = 0;
 			using (var bitmap = new Bitmap(image))
@@ -18,6 +18,7 @@ namespace BarcodeLib.Tests
 				reader.Options.TryHarder = true;
 				reader.Options.PossibleFormats = new[] { format };
 				reader.Options.AssumeGS1 = assumeGs1;
+				reader.Options.CharacterSet = characterSet;
 				reader.Options.AllowedEANExtensions = new[] { 2, 5 };
 				reader.AutoRotate = true;
 				return reader.Decode(bitmap);

@@ -79,6 +79,26 @@ namespace BarcodeLib.Tests
 			Assert.Equal("]Q3", result.ResultMetadata[ResultMetadataType.SYMBOLOGY_IDENTIFIER]);
 		}
 
+		[Fact]
+		public void DotsGs1SeparatorsAndKanjiAmongOtherCharactersAreEncoded()
+		{
+			var dot = Symbol("HTTP://A.B");
+			dot.Encoding = QRCodeEncoding.AlphaNumeric;
+			Assert.Equal("HTTP://A.B", Read(dot).Text);
+			foreach (QRCodeEncoding encoding in new[] { QRCodeEncoding.AlphaNumeric, QRCodeEncoding.Byte })
+			{
+				var gs1 = Symbol("(10)ABC123(17)140704");
+				gs1.FNC1Mode = QRCodeFNC1Mode.UCCEAN;
+				gs1.Encoding = encoding;
+				Result result = Read(gs1);
+				Assert.Equal("10ABC123\u001d17140704", result.Text);
+				Assert.Equal("]Q3", result.ResultMetadata[ResultMetadataType.SYMBOLOGY_IDENTIFIER]);
+			}
+			var image = new MemoryStream();
+			Symbol("ABC\u6f22\u5b57").SaveAsImage(image);
+			Assert.Equal("ABC\u6f22\u5b57", Decoder.Read(image, BarcodeFormat.QR_CODE, characterSet: "Shift_JIS").Text);
+		}
+
 		[Theory]
 		[InlineData("This is far too long for version one", QRCodeEncoding.Auto, QRCodeVersion.V1, "The data is too large for QR Code version 1.")]
 		[InlineData("abc", QRCodeEncoding.Numeric, QRCodeVersion.Auto, "The data can't be encoded in Numeric mode.")]

@@ -290,6 +290,16 @@ namespace Barcode.QR
 		/// </summary>
 		internal bool[][] encode(int[] values, ControlItemList items)
 		{
+			// Data that is not all Kanji gives Byte mode each Kanji's two Shift JIS bytes.
+			if (!global::Charsets.Gb18030Helper.AllInRange(values))
+			{
+				List<int> bytes = new List<int>();
+				foreach (int value in values)
+				{
+					bytes.AddRange(global::Charsets.Gb18030Helper.IsTwoByteRange(value) ? new int[] { value >> 8, value & 0xFF } : new int[] { value });
+				}
+				values = bytes.ToArray();
+			}
 			int m = chooseMode(values);
 			int v = version;
 			CodewordSink bits = null;

@@ -53,7 +53,9 @@ namespace Barcode.Utilities
 				case 42:
 				case 43:
 				case 45:
+				case 46:
 				case 47:
+				case 1704224:
 					return true;
 			}
 			return value == 58;

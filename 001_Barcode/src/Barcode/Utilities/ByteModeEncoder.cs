@@ -15,7 +15,8 @@ namespace Barcode.Utilities
 		}
 
 		/// <summary>
-		/// Accepts plain bytes 0-255 plus two reserved ranges, 1704194-1704199 and 1704210-1704215.
+		/// Accepts plain bytes 0-255 plus two reserved ranges, 1704194-1704199 and 1704210-1704215,
+		/// and the separator 1704224.
 		/// </summary>
 		internal static bool IsByteValue(int value)
 		{
@@ -27,7 +28,7 @@ namespace Barcode.Utilities
 			{
 				return true;
 			}
-			return value >= 0 && value <= 255;
+			return (value >= 0 && value <= 255) || value == 1704224;
 		}
 
 		internal static void AppendByteSegment(int[] source, int offset, int length, CodewordSink sink, global::Barcode.Common.ControlItemList controlItems, bool gs1Enable)
