@@ -53,11 +53,18 @@ namespace BarcodeLib.Tests
 		}
 
 		[Fact]
-		public void IdentcodeAddsItsCheckDigitAndGroupsItsText()
+		public void IdentcodeAndItf14ShowTheCheckDigitOfTheBarsInTheText()
 		{
 			var identcode = new Barcodes.Code25.Identcode();
 			int[] values = "56310243031".Select(c => (int)c).ToArray();
 			Assert.Equal("56.310 243.031 3", identcode.convertToHRI(values, false)[0].textStr);
+			var itf14 = new Barcodes.Code25.Itf14();
+			values = "1540014128876".Select(c => (int)c).ToArray();
+			foreach (bool addCheckSum in new[] { false, true })
+			{
+				itf14.ht = addCheckSum;
+				Assert.Equal("15400141288763", itf14.convertToHRI(values, addCheckSum)[0].textStr);
+			}
 		}
 
 		[Theory]

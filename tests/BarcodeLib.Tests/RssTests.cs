@@ -41,16 +41,21 @@ namespace BarcodeLib.Tests
 			Assert.Equal("00012345678905", result.Text);
 		}
 
-		[Fact]
-		public void RssStackedOmniSeparatorsInvertTheRowsAndAlternateOverTheFinders()
+		/// <summary>
+		/// The rows as zint 2.11.1 (Debian) dumps them for the same data.
+		/// </summary>
+		[Theory]
+		[InlineData("0001234567890", "01010100100000000100111111100001011100101101111010", "00001011011111111010000000010100100011010010000000",
+			"00000110101001111010000000101000110011000010000000", "10111001010110000101111111000111001100111101110101")]
+		[InlineData("2001234567890", "01010001110100000100111111100001010011011011111010", "00001110001011111010000000010100101100100100000000",
+			"00001111101101011010010101010000111001001001110000", "10110000010010100101100000000111000110110110001101")]
+		[InlineData("6990688022098", "01010100111100001100011111111001010000100111001010", "00001011000011110010100000000100101111011000110000",
+			"00001100011101001010000000000100110100011000000000", "10100011100010110101111111110111001011100111110101")]
+		public void RssStackedOmniSeparatorsInvertTheRowsAndAlternateOverTheFinders(string data, string top, string topSeparator, string bottomSeparator, string bottom)
 		{
-			BarElement[][] rows = new ElementMatrix.RowMatrixBuilder().translate2D(Values("0001234567890"));
+			BarElement[][] rows = new ElementMatrix.RowMatrixBuilder().translate2D(Values(data));
 			string[] modules = rows.Select(row => string.Concat(row.Select(e => e.getType() == BarElement.TYPE_BAR ? '1' : '0'))).ToArray();
-			Assert.Equal("01010100100000000100111111100001011100101101111010", modules[0]);
-			Assert.Equal("00001011011111111010000000010100100011010010000000", modules[1]);
-			Assert.Equal("00000101010101010101010101010101010101010101010000", modules[2]);
-			Assert.Equal("00000110101001111010000000101000110011000010000000", modules[3]);
-			Assert.Equal("10111001010110000101111111000111001100111101110101", modules[4]);
+			Assert.Equal(new[] { top, topSeparator, "00000101010101010101010101010101010101010101010000", bottomSeparator, bottom }, modules);
 			Assert.Equal(new[] { 0f, 1f, 1f, 1f, 0f }, rows.Select(row => row[0].getModuleHeight()));
 		}
 

@@ -20,6 +20,13 @@ namespace ElementMatrix
 			}
 			separate(modArray[1], modArray[0], 18);
 			separate(modArray[3], modArray[4], 17);
+			// Over a right finder of value 3 (1, 1, 9, 1, 3 in this row) the one dark module among
+			// the 13 over the finder's end stands over the start of its 3-wide bar.
+			if (elemWidthSeq[33] == 9 && elemWidthSeq[35] == 3)
+			{
+				modArray[3][28] = 0;
+				modArray[3][29] = 1;
+			}
 		}
 
 		private static int placeElements(int[] row, int pos, int[] widths, int from, int to, int dark)

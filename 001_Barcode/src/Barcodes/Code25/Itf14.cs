@@ -15,5 +15,10 @@ namespace Barcodes.Code25
 			srcValSeq = base.validate(srcValSeq);
 			return srcValSeq.Length == 13 ? srcValSeq : null;
 		}
+
+		public override global::Bars.HumanReadableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
+		{
+			return base.convertToHRI(appendCheckSum(msgSeqVal), false);
+		}
 	}
 }
