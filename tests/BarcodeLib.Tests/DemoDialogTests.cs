@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -45,6 +46,38 @@ namespace BarcodeLib.Tests
 			{
 				Field<Button>(form, "button1").PerformClick();
 			}
+		}
+
+		[Fact]
+		public void TheMainWindowsButtonsOpenTheirDialogsAndCloseClosesIt()
+		{
+			var main = new WinDemo.MainForm();
+			main.Show();
+			var opened = new System.Collections.Generic.List<Type>();
+			// each button's dialog is modal: it is closed as soon as its loop is idle
+			EventHandler closeDialog = (sender, e) =>
+			{
+				foreach (Form dialog in Application.OpenForms.OfType<Form>().Where(form => form.Modal).ToArray())
+				{
+					opened.Add(dialog.GetType());
+					dialog.Close();
+				}
+			};
+			Application.Idle += closeDialog;
+			try
+			{
+				foreach (string button in new[] { "btnLinear", "btnPDF417", "button2", "btnDataMatrix" })
+				{
+					Field<Button>(main, button).PerformClick();
+				}
+			}
+			finally
+			{
+				Application.Idle -= closeDialog;
+			}
+			Assert.Equal(new[] { typeof(WinDemo.LinearForm), typeof(WinDemo.PDF417Form), typeof(WinDemo.QRCodeForm), typeof(WinDemo.DataMatrixForm) }, opened);
+			Field<Button>(main, "button1").PerformClick();
+			Assert.True(main.IsDisposed);
 		}
 
 		[Fact]
