@@ -123,7 +123,7 @@ namespace WinDemo
 			ctrData.Name = "ctrData";
 			ctrData.Size = new System.Drawing.Size(180, 20);
 			ctrData.TabIndex = 0;
-			ctrData.Text = "BarcodeLib.com";
+			ctrData.Text = "Code 128";
 			// 
 			// label2
 			// 
@@ -398,7 +398,7 @@ namespace WinDemo
 			ctrUOM.SelectedIndex = 0;
 			//SET THE BARCODE TO DEFAULT AND DRAW THE BARCODE
 			linear.Type = BarcodeType.CODE128;
-			linear.Data = "BarcodeLib.com";
+			linear.Data = "Code 128";
 			linear.Refresh();
 		}
 

@@ -47,7 +47,7 @@ namespace WinDemo
             // match what the converter expects.
             barcode.Mode = BarcodeUtils.convertString2PDF417Mode(this.ctrMode.Text);
             // The items "0" to "8" are parsed and cast, so each number must stay equal to its
-            // ErrorCorrectionLevel value.
+            // PDF417ErrorCorrectionLevel value.
             barcode.ECL = (PDF417ErrorCorrectionLevel)int.Parse(this.ctrEcl.Text);
             // bool.Parse accepts only "True" or "False", case ignored, so these combo items must
             // keep those spellings.
