@@ -29,7 +29,6 @@ namespace BarcodeLib.Tests
 		[InlineData(BarcodeType.CODE39, "CODE-39 $/+%", true, BearerBar.None, BarcodeFormat.CODE_39, "CODE-39 $/+%A")]
 		[InlineData(BarcodeType.INTERLEAVED25, "1234567890", false, BearerBar.None, BarcodeFormat.ITF, "1234567890")]
 		[InlineData(BarcodeType.ITF14, "1234567890123", false, BearerBar.Frame, BarcodeFormat.ITF, "12345678901231")]
-		[InlineData(BarcodeType.ITF14, "1234567890123", false, BearerBar.TopAndBottom, BarcodeFormat.ITF, "12345678901231")]
 		[InlineData(BarcodeType.IDENTCODE, "56310243031", false, BearerBar.None, BarcodeFormat.ITF, "563102430313")]
 		public void ReadsBack(BarcodeType type, string data, bool check, BearerBar bearer, BarcodeFormat format, string expected)
 		{

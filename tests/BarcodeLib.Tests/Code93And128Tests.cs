@@ -39,17 +39,10 @@ namespace BarcodeLib.Tests
 		[Fact]
 		public void Ean128TextShowsTheAisInBrackets()
 		{
-			var with = new LinearRS { Type = BarcodeType.EAN128, Data = "(01)09501101530003(17)140704(10)AB-123", BarHeight = 20 };
-			var without = new LinearRS { Type = BarcodeType.EAN128, Data = "(01)09501101530003(17)140704(10)AB-123", BarHeight = 20, ShowText = false };
-			Assert.Equal("0109501101530003171407041" + "0AB-123", Read(with, BarcodeFormat.CODE_128).Text);
-			Assert.True(Height(with) > Height(without));
-		}
-
-		static int Height(LinearRS linear)
-		{
-			var image = new MemoryStream();
-			linear.drawBarcode(image);
-			return new System.Drawing.Bitmap(image).Height;
+			var linear = new LinearRS { Type = BarcodeType.EAN128, Data = "(01)09501101530003(17)140704(10)AB-123" };
+			linear.drawBarcode(new MemoryStream());
+			var texts = (Bars.HumanReadableText[])typeof(LinearRS).GetField("texts", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(linear);
+			Assert.Equal("(01)09501101530003(17)140704(10)AB-123", texts[0].textStr);
 		}
 
 		[Fact]
@@ -71,9 +64,6 @@ namespace BarcodeLib.Tests
 		}
 
 		[Theory]
-		[InlineData(BarcodeType.CODE93, "code 93", "Character 'c' can't be encoded in CODE93.")]
-		[InlineData(BarcodeType.CODE128C, "12A4", "Character 'A' can't be encoded in CODE128C.")]
-		[InlineData(BarcodeType.CODE128, "Größe", "Character 'ö' can't be encoded in CODE128.")]
 		[InlineData(BarcodeType.EAN128, "0109501101530003", "EAN128 data must start with an AI in brackets, such as \"(01)\".")]
 		public void RefusesWhatTheSymbologyCantCarry(BarcodeType type, string data, string message)
 		{

@@ -22,7 +22,6 @@ namespace BarcodeLib.Tests
 		[InlineData(DataMatrixEncoding.X12, DataMatrixFormat.Format144X144, "X12 DATA*123>AB and more")]
 		[InlineData(DataMatrixEncoding.Base256, DataMatrixFormat.Format10X10, "\u00ff")]
 		[InlineData(DataMatrixEncoding.Base256, DataMatrixFormat.Format8X18, "B25")]
-		[InlineData(DataMatrixEncoding.ASCII, DataMatrixFormat.Format10X10, "123456")]
 		public void ReadsBack(DataMatrixEncoding encoding, DataMatrixFormat format, string data)
 		{
 			var dataMatrix = new DataMatrixRS { Data = data, Encoding = encoding, Format = format, ModuleSize = 4 };

@@ -112,6 +112,12 @@ namespace BarcodeLib.Tests
 			using (var bitmap = new Bitmap(300, 100))
 			{
 				control.DrawToBitmap(bitmap, new Rectangle(0, 0, 300, 100));
+				// the message is the only red the control paints
+				int red = 0;
+				for (int x = 0; x < 300; x++)
+					for (int y = 0; y < 100; y++)
+						if (bitmap.GetPixel(x, y).R > 2 * bitmap.GetPixel(x, y).G + 40) red++;
+				Assert.True(red > 20, red.ToString());
 				control.Data = "123";
 				var image = new MemoryStream();
 				control.SaveAsImage(image);

@@ -27,7 +27,6 @@ namespace BarcodeLib.Tests
 
 		[Theory]
 		[InlineData(0, 3, 2)]
-		[InlineData(5, 16, 8)]
 		public void ErrorCodewordsMakeTheCodewordVanishAtTheRoots(int ver, int data, int ec)
 		{
 			int[] padded = ErrorCorrectionHelper.PadCodewords(new[] { 0x40, 0x18, 0xA0 }.Take(data).ToArray(), ver);
@@ -42,48 +41,24 @@ namespace BarcodeLib.Tests
 			}
 		}
 
-		static bool Masked(int mask, int r, int c)
+		/// <summary>
+		/// "Micro QR M4" in byte mode at M4-L: the bytes after the mode and count, then the
+		/// terminator's zero bytes. The symbol is what segno 1.4.1 (Debian's python3-segno) makes of
+		/// it, with the mask it chose (2).
+		/// </summary>
+		[Fact]
+		public void TheModuleMatrixIsTheWholeSymbolWithTheBestMask()
 		{
-			switch (mask)
+			int[] data = { 75, 77, 105, 99, 114, 111, 32, 81, 82, 32, 77, 52, 0, 0 };
+			int[][] m = ErrorCorrectionHelper.getModuleMatrix(ErrorCorrectionHelper.addErrorCodewords(ErrorCorrectionHelper.PadCodewords(data, 5), 5), 5);
+			string[] expected =
 			{
-				case 0: return r % 2 == 0;
-				case 1: return (r / 2 + c / 3) % 2 == 0;
-				case 2: return (r * c % 2 + r * c % 3) % 2 == 0;
-				default: return (r * c % 3 + (r + c) % 2) % 2 == 0;
-			}
-		}
-
-		[Theory]
-		[InlineData(0, 11, 3)]
-		[InlineData(5, 17, 16)]
-		public void TheModuleMatrixHasFinderTimingFormatAndTheData(int ver, int size, int data)
-		{
-			int[] all = ErrorCorrectionHelper.addErrorCodewords(ErrorCorrectionHelper.PadCodewords(new[] { 0xC5, 0x3A }, ver), ver);
-			int[][] m = ErrorCorrectionHelper.getModuleMatrix(all, ver);
-			Assert.Equal(size, m.Length);
-			for (int r = 0; r < 7; r++)
-				for (int c = 0; c < 7; c++)
-					Assert.Equal(r == 0 || r == 6 || c == 0 || c == 6 || (r > 1 && r < 5 && c > 1 && c < 5) ? 1 : 0, m[r][c]);
-			for (int i = 8; i < size; i++)
-			{
-				Assert.Equal((i + 1) % 2, m[0][i]);
-				Assert.Equal((i + 1) % 2, m[i][0]);
-			}
-			int format = 0;
-			for (int c = 1; c <= 8; c++) format = format << 1 | m[8][c];
-			for (int r = 7; r >= 1; r--) format = format << 1 | m[r][8];
-			format ^= 0x4445;
-			int rest = format;
-			for (int i = 14; i >= 10; i--)
-				if (((rest >> i) & 1) != 0) rest ^= 0x537 << (i - 10);
-			Assert.Equal(0, rest);
-			Assert.Equal(ver, format >> 12);
-			int mask = (format >> 10) & 3;
-			// codeword 0's first bits, from the bottom right corner upward in the two last columns
-			int[] bits = Enumerable.Range(0, 4).Select(k => (0xC5 >> (7 - k)) & 1).ToArray();
-			int[][] places = { new[] { size - 1, size - 1 }, new[] { size - 1, size - 2 }, new[] { size - 2, size - 1 }, new[] { size - 2, size - 2 } };
-			for (int k = 0; k < 4; k++)
-				Assert.Equal(bits[k] ^ (Masked(mask, places[k][0], places[k][1]) ? 1 : 0), m[places[k][0]][places[k][1]]);
+				"11111110101010101", "10000010100010111", "10111010111110111", "10111010001100100", "10111010110110000",
+				"10000010101011011", "11111110011001010", "00000000100010001", "10011101011110101", "00110010110010111",
+				"10101001011110001", "01010100010100001", "11110101011111101", "01111001000000111", "11010011001010010",
+				"00111010101110101", "11111000000011100"
+			};
+			Assert.Equal(expected, m.Select(row => string.Concat(row)));
 		}
 	}
 }

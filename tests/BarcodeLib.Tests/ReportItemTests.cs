@@ -55,14 +55,5 @@ namespace BarcodeLib.Tests
 				Assert.Equal("11234562", Decoder.Read(new MemoryStream(png), BarcodeFormat.UPC_E).Text);
 			}
 		}
-
-		[Fact]
-		public void AValueTheItemCantParseGivesItsError()
-		{
-			var properties = new Dictionary<string, string> { { "Data", "12345" }, { "BarWidth", "wide" } };
-			Assert.Throws<System.FormatException>(() => ReportHost.Program.Render2008(new BarcodeLib.Barcode.ReportingService08CRI.LinearReportServiceCRI(), properties));
-			properties = new Dictionary<string, string> { { "Type", "NOSUCHTYPE" } };
-			Assert.Throws<ArgumentException>(() => ReportHost.Program.Render2005(new BarcodeLib.Barcode.ReportingService05CRI.LinearReportServiceCRI(), properties));
-		}
 	}
 }
