@@ -116,7 +116,10 @@ namespace BarcodeLib.Tests
 				int red = 0;
 				for (int x = 0; x < 300; x++)
 					for (int y = 0; y < 100; y++)
-						if (bitmap.GetPixel(x, y).R > 2 * bitmap.GetPixel(x, y).G + 40) red++;
+					{
+						Color pixel = bitmap.GetPixel(x, y);
+						if (pixel.R > 2 * pixel.G + 40) red++;
+					}
 				Assert.True(red > 20, red.ToString());
 				control.Data = "123";
 				var image = new MemoryStream();
