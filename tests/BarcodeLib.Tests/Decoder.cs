@@ -2,6 +2,9 @@ using System.Drawing;
 using System.IO;
 using ZXing;
 
+// libgdiplus draws text through pango, which crashes when two test classes draw at once under Mono.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace BarcodeLib.Tests
 {
 	/// <summary>
