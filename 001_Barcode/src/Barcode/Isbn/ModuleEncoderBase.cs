@@ -52,11 +52,6 @@ namespace Barcode.Isbn
 			return array;
 		}
 
-		public override global::Bars.BarElement[][] encodeCodewordsToBarMatrix(int[] codewordSeq)
-		{
-			return new global::Bars.BarElement[][] { translate(codewordSeq) };
-		}
-
 		/// <summary>
 		/// The 13 digits split 1, 6, 6: the first left of the start guard, the others under the
 		/// halves.

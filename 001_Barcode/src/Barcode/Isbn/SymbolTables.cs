@@ -147,6 +147,11 @@ namespace Barcode.Isbn
 			return bars;
 		}
 
+		public override global::Bars.BarElement[][] encodeCodewordsToBarMatrix(int[] codewordSeq)
+		{
+			return new global::Bars.BarElement[][] { translate(codewordSeq) };
+		}
+
 		public global::Bars.BarElement[] translate(int[] codewordSeq, int index)
 		{
 			return convert(Codeword.CodewordConverter.convertToString(codewordSeq));

@@ -76,11 +76,6 @@ namespace Barcode.Isbn
 			return array;
 		}
 
-		public override global::Bars.BarElement[][] encodeCodewordsToBarMatrix(int[] codewordSeq)
-		{
-			return new global::Bars.BarElement[][] { translate(codewordSeq) };
-		}
-
 		/// <summary>
 		/// The number system left of the start guard, the six digits, the check digit under the
 		/// end guard.
