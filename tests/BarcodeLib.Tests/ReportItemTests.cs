@@ -4,6 +4,8 @@ using System.IO;
 using BarcodeLib.Barcode;
 using Xunit;
 using ZXing;
+using Rendering2005 = Microsoft.ReportingServices.ReportRendering;
+using Rendering2008 = Microsoft.ReportingServices.OnDemandReportRendering;
 
 namespace BarcodeLib.Tests
 {
@@ -53,6 +55,29 @@ namespace BarcodeLib.Tests
 			foreach (byte[] png in new[] { png2005, png2008 })
 			{
 				Assert.Equal("11234562", Decoder.Read(new MemoryStream(png), BarcodeFormat.UPC_E).Text);
+			}
+		}
+
+		[Fact]
+		public void APropertyThatEvaluatesToNullGivesTheDefault()
+		{
+			var none = new Dictionary<string, string>();
+			foreach (Type type in new[] { typeof(Barcode.ReportingService05CRI.LinearReportServiceCRI), typeof(Barcode.ReportingService05CRI.PDF417ReportServiceCRI), typeof(Barcode.ReportingService05CRI.DataMatrixReportServiceCRI) })
+			{
+				byte[] png = ReportHost.Program.Render2005((Rendering2005.ICustomReportItem)Activator.CreateInstance(type), new Dictionary<string, string> { { "Data", null } });
+				Assert.Equal(ReportHost.Program.Render2005((Rendering2005.ICustomReportItem)Activator.CreateInstance(type), none), png);
+			}
+			foreach (Type type in new[] { typeof(Barcode.ReportingService08CRI.LinearReportServiceCRI), typeof(Barcode.ReportingService08CRI.PDF417ReportServiceCRI), typeof(Barcode.ReportingService08CRI.DataMatrixReportServiceCRI) })
+			{
+				// an expression whose value is null, such as an empty data field
+				var report = new Rendering2008.CustomReportItem { Name = "Barcode" };
+				report.CustomProperties.Add("Data", "=Fields!Code.Value");
+				report.CustomProperties["Data"].Value.IsExpression = true;
+				var item = (Rendering2008.ICustomReportItem)Activator.CreateInstance(type);
+				item.GenerateReportItemDefinition(report);
+				item.EvaluateReportItemInstance(report);
+				byte[] png = ((Rendering2008.Image)report.GeneratedReportItem).ImageInstance.ImageData;
+				Assert.Equal(ReportHost.Program.Render2008((Rendering2008.ICustomReportItem)Activator.CreateInstance(type), none), png);
 			}
 		}
 	}

@@ -24,14 +24,14 @@ public class DataMatrixReportServiceCRI : ICustomReportItem
     public DataMatrixReportServiceCRI() { }
 
     /// <summary>
-    /// Returns the property value as text; a missing collection, a missing property or an empty
-    /// string all fall back to the default.
+    /// Returns the property value as text; a missing collection, a missing property, a null value
+    /// or an empty string all fall back to the default.
     /// </summary>
     private string getValue(CustomPropertyCollection pc, string name, string defaultVal) {
         if (pc == null)
             return defaultVal;
         CustomProperty cp = pc[name];
-        if (cp == null)
+        if (cp == null || cp.Value == null)
             return defaultVal;
         if (cp.Value.GetType() == typeof(string))
         {

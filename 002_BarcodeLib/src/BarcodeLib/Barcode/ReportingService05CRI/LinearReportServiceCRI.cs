@@ -19,8 +19,8 @@ namespace BarcodeLib.Barcode.ReportingService05CRI
 		private Image generatedImage;
 		private ImageMapAreasCollection maps;
 		/// <summary>
-		/// Same fallback rules as the PDF417 item: no collection, no property or an empty string
-		/// gives the default.
+		/// Same fallback rules as the PDF417 item: no collection, no property, a null value or an
+		/// empty string gives the default.
 		/// </summary>
 		private string GetProperty(CustomPropertyCollection properties, string name, string defaultValue)
 		{
@@ -29,7 +29,7 @@ namespace BarcodeLib.Barcode.ReportingService05CRI
 				return defaultValue;
 			}
 			CustomProperty item = properties[name];
-			if (item == null)
+			if (item == null || item.Value == null)
 			{
 				return defaultValue;
 			}

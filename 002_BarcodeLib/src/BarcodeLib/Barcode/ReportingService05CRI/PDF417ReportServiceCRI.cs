@@ -17,8 +17,8 @@ namespace BarcodeLib.Barcode.ReportingService05CRI
 		private Image generatedImage;
 		private ImageMapAreasCollection maps;
 		/// <summary>
-		/// A missing collection, a missing property or an empty string gives the default; any other
-		/// value is turned into a string.
+		/// A missing collection, a missing property, a null value or an empty string gives the
+		/// default; any other value is turned into a string.
 		/// </summary>
 		private string GetProperty(CustomPropertyCollection properties, string name, string defaultValue)
 		{
@@ -27,7 +27,7 @@ namespace BarcodeLib.Barcode.ReportingService05CRI
 				return defaultValue;
 			}
 			CustomProperty item = properties[name];
-			if (item == null)
+			if (item == null || item.Value == null)
 			{
 				return defaultValue;
 			}

@@ -17,7 +17,8 @@ namespace BarcodeLib.Barcode.ReportingService08CRI
     {
         /// <summary>
         /// An expression property returns its evaluated instance value and a literal returns its
-        /// design value. An absent property or a null collection returns defValue.
+        /// design value. An absent property, a null value or a null collection returns
+        /// defValue.
         /// </summary>
         private string ReportSvrGetPropertyValue(CustomPropertyCollection customProperties, string propName, string defValue)
         {
@@ -25,7 +26,7 @@ namespace BarcodeLib.Barcode.ReportingService08CRI
             {
                 CustomProperty cp = customProperties[propName];
                 if (cp != null)
-                    return cp.Value.IsExpression ? cp.Instance.Value.ToString() : cp.Value.Value.ToString();
+                    return (cp.Value.IsExpression ? cp.Instance.Value : cp.Value.Value)?.ToString() ?? defValue;
                 else
                     return defValue;
             }

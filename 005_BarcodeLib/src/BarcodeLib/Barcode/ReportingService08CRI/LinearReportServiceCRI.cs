@@ -17,7 +17,8 @@ namespace BarcodeLib.Barcode.ReportingService08CRI
     {
         /// <summary>
         /// Expression properties give their evaluated instance value and literals give their design
-        /// value. A missing property, or no collection at all, gives defValue.
+        /// value. A missing property, a null value, or no collection at all, gives
+        /// defValue.
         /// </summary>
         private string ReportSvrGetPropertyValue(CustomPropertyCollection customProperties, string propName, string defValue)
         {
@@ -25,7 +26,7 @@ namespace BarcodeLib.Barcode.ReportingService08CRI
             {
                 CustomProperty cp = customProperties[propName];
                 if (cp != null)
-                    return cp.Value.IsExpression ? cp.Instance.Value.ToString() : cp.Value.Value.ToString();
+                    return (cp.Value.IsExpression ? cp.Instance.Value : cp.Value.Value)?.ToString() ?? defValue;
                 else
                     return defValue;
             }

@@ -17,7 +17,8 @@ namespace BarcodeLib.Barcode.ReportingService08CRI
     {
         /// <summary>
         /// An expression property yields its evaluated instance value and a literal yields its
-        /// design-time value. A missing property, or a null collection, yields defValue.
+        /// design-time value. A missing property, a null value, or a null collection,
+        /// yields defValue.
         /// </summary>
         private string ReportSvrGetPropertyValue(CustomPropertyCollection customProperties, string propName, string defValue)
         {
@@ -25,7 +26,7 @@ namespace BarcodeLib.Barcode.ReportingService08CRI
             {
                 CustomProperty cp = customProperties[propName];
                 if (cp != null)
-                    return cp.Value.IsExpression ? cp.Instance.Value.ToString() : cp.Value.Value.ToString();
+                    return (cp.Value.IsExpression ? cp.Instance.Value : cp.Value.Value)?.ToString() ?? defValue;
                 else
                     return defValue;
             }
