@@ -95,6 +95,11 @@ namespace BarcodeLib.Barcode.ReportingService05CRI
 			// If no font of that name is installed, System.Drawing substitutes a default family
 			// instead of failing.
 			Font font = new Font(fontName, fontSize, fontStyle);
+			// The font of an earlier Process is released; the shared default is not this item's.
+			if (linear.TextFont != LinearRS.DefaultTextFont)
+			{
+				linear.TextFont.Dispose();
+			}
 			linear.TextFont = font;
 			linear.SData = this.GetProperty(customProperties, "SData", LinearRS.DefaultSData);
 			linear.SSeparation = float.Parse(this.GetProperty(customProperties, "SSeparation", LinearRS.DefaultSSeparation.ToString()));

@@ -116,6 +116,9 @@ namespace BarcodeLib.Barcode.ReportingService08CRI
                 fstyle |= FontStyle.Underline;
             // The Font constructor throws ArgumentException when the size is zero or negative.
             Font fnt = new Font(fn, fs, fstyle);
+            // The font of an earlier evaluation is released; the shared default is not this item's.
+            if (req.TextFont != LinearRS.DefaultTextFont)
+                req.TextFont.Dispose();
             req.TextFont = fnt;
             req.SData = ReportSvrGetPropertyValue(customProperties, "SData", LinearRS.DefaultSData);
             req.SSeparation = float.Parse(ReportSvrGetPropertyValue(customProperties, "SSeparation", LinearRS.DefaultSSeparation.ToString()));
