@@ -469,7 +469,7 @@ internal class Gs1Message
                         num3 = 1704199;
                         break;
                 }
-                ctrlFuncManager.addCtrlItem(num3, 0, i);
+                ctrlFuncManager.addCtrlItem(num3, 0, num);
                 if (num != 0)
                 {
                     array[num++] = num3;
@@ -509,8 +509,9 @@ internal class Gs1Message
         int num3 = 0;
         int num4 = 0;
         // The first value must be one of the fixed AI codes that the first AI receives in
-        // parseAiMessage; it sets how many AI digits follow.
-        int num5 = msgValSeq[0];
+        // parseAiMessage; it sets how many AI digits follow. Anything else, or no value, leaves
+        // msgValSeq null.
+        int num5 = msgValSeq.Length > 0 ? msgValSeq[0] : 0;
         switch (num5)
         {
             case 1704210:
@@ -535,6 +536,7 @@ internal class Gs1Message
         if (num4 == 0)
         {
             msgValSeq = null;
+            return;
         }
         array[num] = msgValSeq[0];
         num3++;
