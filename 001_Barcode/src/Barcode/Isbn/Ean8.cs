@@ -77,7 +77,7 @@ namespace Barcode.Isbn
 			for (int j = 0; j < 4; j++)
 			{
 				int num3 = codewordSeq[j] - 48;
-				if (num3 >= 0 | (num3 <= 9))
+				if (num3 >= 0 && num3 <= 9)
 				{
 					num = je(array, num, SymbolTables.iy[num3], false, false);
 				}
@@ -90,7 +90,7 @@ namespace Barcode.Isbn
 			for (int k = 4; k < 8; k++)
 			{
 				int num4 = codewordSeq[k] - 48;
-				if (num4 >= 0 | (num4 <= 9))
+				if (num4 >= 0 && num4 <= 9)
 				{
 					num = je(array, num, SymbolTables.ja[num4], false, true);
 				}
