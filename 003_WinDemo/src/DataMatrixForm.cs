@@ -556,7 +556,7 @@ namespace WinDemo
 				if (xValue < 0)
 					throw (new FormatException());
 			}
-			catch (FormatException) { ErrorMessage = "int only for resolution."; ctrResolution.Focus(); }
+			catch (Exception) { ErrorMessage = "int only for resolution."; ctrResolution.Focus(); }
 
 			// Every check runs, so only the last failing field's message is shown and that field
 			// keeps focus.

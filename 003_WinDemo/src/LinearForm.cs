@@ -446,7 +446,7 @@ namespace WinDemo
 				if (xValue < 0)
 					throw (new FormatException());
 			}
-			catch (FormatException) { ErrorMessage = "int only for resolution."; ctrResolution.Focus(); }
+			catch (Exception) { ErrorMessage = "int only for resolution."; ctrResolution.Focus(); }
 
 			if (!ErrorMessage.Equals(""))
 			{

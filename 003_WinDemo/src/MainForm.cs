@@ -9,7 +9,7 @@ namespace WinDemo
 {
     /// <summary>
     /// Each button opens one barcode dialog with ShowDialog, blocking this window until that dialog
-    /// closes.
+    /// closes, and then disposes it.
     /// </summary>
     public class MainForm:  Form
     {
@@ -27,14 +27,14 @@ namespace WinDemo
 
         private void btnLinear_Click(object sender, EventArgs e)
         {
-            var frm = new LinearForm();
-            frm.ShowDialog();
+            using (var frm = new LinearForm())
+                frm.ShowDialog();
         }
 
         private void btnDataMatrix_Click(object sender, EventArgs e)
         {
-            var frm = new DataMatrixForm();
-            frm.ShowDialog();
+            using (var frm = new DataMatrixForm())
+                frm.ShowDialog();
         }
 
         private void button1_Click(object sender, EventArgs e)
@@ -55,8 +55,8 @@ namespace WinDemo
 
         private void btnPDF417_Click(object sender, EventArgs e)
         {
-            var frm = new PDF417Form();
-            frm.ShowDialog();
+            using (var frm = new PDF417Form())
+                frm.ShowDialog();
         }
 
         /// <summary>
@@ -64,8 +64,8 @@ namespace WinDemo
         /// </summary>
         private void button2_Click_1(object sender, EventArgs e)
         {
-            var frm = new QRCodeForm();
-            frm.ShowDialog();
+            using (var frm = new QRCodeForm())
+                frm.ShowDialog();
         }
 
         protected override void Dispose(bool disposing)

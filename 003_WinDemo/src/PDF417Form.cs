@@ -109,7 +109,7 @@ namespace WinDemo
                 if (rows != 0 && (rows < 3 || rows > 90))
                     throw new FormatException();
             }
-            catch (FormatException)
+            catch (Exception)
             {
                 error = "Valid values for rows, 0 (decided by system), and 3 - 90.";
                 ctrRows.Focus();
@@ -121,7 +121,7 @@ namespace WinDemo
                 if (columns < 1 || columns > 30)
                     throw new FormatException();
             }
-            catch (FormatException)
+            catch (Exception)
             {
                 error = "Valid values for columns, 1 - 30.";
                 ctrColumns.Focus();
@@ -177,7 +177,7 @@ namespace WinDemo
                 if (resolution < 0)
                     throw new FormatException();
             }
-            catch (FormatException)
+            catch (Exception)
             {
                 error = "int only for resolution.";
                 ctrResolution.Focus();

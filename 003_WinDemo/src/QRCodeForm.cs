@@ -715,8 +715,11 @@ namespace WinDemo
 			qrCode.Version = (QRCodeVersion)ctrVersion.SelectedIndex;
 			qrCode.ECL = (ErrorCorrectionLevel)ctrECL.SelectedIndex;
             qrCode.EnableStructuredAppend = bool.Parse(ctrStructuredAppend.Text);
-            qrCode.StructuredAppendCount = int.Parse(ctrStructuredAppendCount.Text);
-            qrCode.StructuredAppendIndex = int.Parse(ctrStructuredAppendIndex.Text);						
+            if (qrCode.EnableStructuredAppend)
+            {
+                qrCode.StructuredAppendCount = int.Parse(ctrStructuredAppendCount.Text);
+                qrCode.StructuredAppendIndex = int.Parse(ctrStructuredAppendIndex.Text);
+            }
 			qrCode.FNC1Mode = (QRCodeFNC1Mode)ctrFNC1Mode.SelectedIndex;
 			qrCode.ApplicationIndicator = Byte.Parse(ctrApplicationIndicator.Text);
 			qrCode.ECI = int.Parse(ctrECI.Text);
@@ -835,14 +838,14 @@ namespace WinDemo
                     throw new FormatException();
                 }
             }
-            catch (FormatException)
+            catch (Exception)
             {
                 err = "int only for resolution.";
                 ctrResolution.Focus();
             }
 
-			// Count and index are checked only when structured append is "True". drawBarcode still
-			// parses both fields either way, which works with their default texts "0" and "1".
+			// Count and index are checked only when structured append is "True", the only case in
+			// which drawBarcode parses them.
 			if(ctrStructuredAppend.Text.Equals("True"))
 			{
 				try
@@ -852,7 +855,7 @@ namespace WinDemo
 					{
 						throw new FormatException();
 					}
-				}catch(FormatException)
+				}catch(Exception)
 				{
 					err = "Append Count must be integer and greater than 0.";
 					ctrStructuredAppendCount.Focus();
@@ -865,7 +868,7 @@ namespace WinDemo
 					{
 						throw new FormatException();
 					}
-				}catch(FormatException)
+				}catch(Exception)
 				{
 					err = "Append Index must start with 1.";
 					ctrStructuredAppendIndex.Focus();
@@ -881,7 +884,7 @@ namespace WinDemo
 				{
 					throw new FormatException();
 				}
-			}catch(FormatException)
+			}catch(Exception)
 			{
 				err = "Application Indicator is from 0 to 255.";
 				ctrApplicationIndicator.Focus();
@@ -896,7 +899,7 @@ namespace WinDemo
 				{
 					throw new FormatException();
 				}
-			}catch(FormatException)
+			}catch(Exception)
 			{
 				err = "ECI is from 0 to 999999, and -1 (not applied).";
 				ctrECI.Focus();

@@ -48,13 +48,13 @@ namespace BarcodeLib.Tests
 			}
 		}
 
-		[Fact]
-		public void TheMainWindowsButtonsOpenTheirDialogsAndCloseClosesIt()
+		/// <summary>
+		/// Runs act; each modal dialog it opens is closed as soon as its loop is idle. Gives the
+		/// types of the dialogs closed.
+		/// </summary>
+		static System.Collections.Generic.List<Type> ClosingEachModalDialog(Action act)
 		{
-			var main = new WinDemo.MainForm();
-			main.Show();
 			var opened = new System.Collections.Generic.List<Type>();
-			// each button's dialog is modal: it is closed as soon as its loop is idle
 			EventHandler closeDialog = (sender, e) =>
 			{
 				foreach (Form dialog in Application.OpenForms.OfType<Form>().Where(form => form.Modal).ToArray())
@@ -66,15 +66,27 @@ namespace BarcodeLib.Tests
 			Application.Idle += closeDialog;
 			try
 			{
-				foreach (string button in new[] { "btnLinear", "btnPDF417", "button2", "btnDataMatrix" })
-				{
-					Field<Button>(main, button).PerformClick();
-				}
+				act();
 			}
 			finally
 			{
 				Application.Idle -= closeDialog;
 			}
+			return opened;
+		}
+
+		[Fact]
+		public void TheMainWindowsButtonsOpenTheirDialogsAndCloseClosesIt()
+		{
+			var main = new WinDemo.MainForm();
+			main.Show();
+			var opened = ClosingEachModalDialog(() =>
+			{
+				foreach (string button in new[] { "btnLinear", "btnPDF417", "button2", "btnDataMatrix" })
+				{
+					Field<Button>(main, button).PerformClick();
+				}
+			});
 			Assert.Equal(new[] { typeof(WinDemo.LinearForm), typeof(WinDemo.PDF417Form), typeof(WinDemo.QRCodeForm), typeof(WinDemo.DataMatrixForm) }, opened);
 			Field<Button>(main, "button1").PerformClick();
 			Assert.True(main.IsDisposed);
@@ -102,6 +114,22 @@ namespace BarcodeLib.Tests
 		public void DataMatrixDialogDrawsWhatIsTyped()
 		{
 			Assert.Equal("Data Matrix dialog", DrawAndRead(new WinDemo.DataMatrixForm(), "Data Matrix dialog", "dataMatrix", BarcodeFormat.DATA_MATRIX).Text);
+		}
+
+		[Fact]
+		public void AResolutionTooLargeForAnIntIsRefusedWithAMessage()
+		{
+			var messages = ClosingEachModalDialog(() =>
+			{
+				foreach (Form form in new Form[] { new WinDemo.LinearForm(), new WinDemo.PDF417Form(), new WinDemo.QRCodeForm(), new WinDemo.DataMatrixForm() })
+				{
+					form.Show();
+					Field<TextBox>(form, "ctrResolution").Text = "9999999999";
+					Field<Button>(form, "ctrDrawBarcode").PerformClick();
+					Field<Button>(form, "button1").PerformClick();
+				}
+			});
+			Assert.Equal(4, messages.Count);
 		}
 	}
 }
