@@ -7,8 +7,6 @@ internal abstract class LinearEncoder
 {
 	public const int ColorBlack = 0;
 	public const int ColorWhite = 1;
-	public const int hd = 0;
-	public const int he = 1;
 	public const int hf = 2;
 
 	public int symbolType;
@@ -24,12 +22,12 @@ internal abstract class LinearEncoder
 	/// <summary>
 	/// Whether the check characters appear in the text.
 	/// </summary>
-	public bool ht;
+	public bool showCheckSumInText;
 
 	/// <summary>
 	/// Distance between the bars and the text, in modules.
 	/// </summary>
-	public float hu;
+	public float textDistance;
 
 	/// <summary>
 	/// Whether one character value can be encoded.

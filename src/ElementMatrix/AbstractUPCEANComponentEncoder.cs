@@ -36,7 +36,7 @@ namespace ElementMatrix
 		{
 			Bars.HumanReadableText[] texts = new Bars.HumanReadableText[] { new Bars.HumanReadableText() };
 			texts[0].textStr = "(01)" + Codeword.CodewordConverter.convertToString(appendWeightedCheck(msgSeqVal, 3, 1));
-			texts[0].distanceY = hu;
+			texts[0].distanceY = textDistance;
 			return texts;
 		}
 	}

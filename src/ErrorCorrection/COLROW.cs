@@ -5,6 +5,6 @@ namespace ErrorCorrection
 	/// </summary>
 	internal class COLROW
 	{
-		internal static int[] sj = { 11, 13, 13, 15, 15, 17, 17, 17 };
+		internal static int[] sizes = { 11, 13, 13, 15, 15, 17, 17, 17 };
 	}
 }

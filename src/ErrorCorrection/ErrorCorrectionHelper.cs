@@ -57,7 +57,7 @@ namespace ErrorCorrection
 		public static int[][] getModuleMatrix(int[] codewords, int ver)
 		{
 			global::Barcode.Utilities.MaskEvaluator coreDrawer = new global::Barcode.Utilities.MaskEvaluator();
-			coreDrawer.setSize(COLROW.sj[ver]);
+			coreDrawer.setSize(COLROW.sizes[ver]);
 			coreDrawer.setCodeword(codewords);
 
 			int min = coreDrawer.evaluate(ver);

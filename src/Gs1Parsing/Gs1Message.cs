@@ -499,7 +499,7 @@ internal class Gs1Message
 
     /// <summary>
     /// Rebuilds the sequence, adding a separator before each later AI when the previous AI number
-    /// passes ad.an.hf.
+    /// passes ApplicationIdentifiers.isVariableLength.
     /// </summary>
     private void insertSeparators()
     {
@@ -578,7 +578,7 @@ internal class Gs1Message
             }
             if (num4 > 0)
             {
-                if (ad.an.hf(num2))
+                if (ApplicationIdentifiers.isVariableLength(num2))
                 {
                     array[num++] = 1704224;
                 }

@@ -36,7 +36,7 @@ internal class RssExpandedStacked : LinearEncoder
 
     public override int[] convertCodeword(Gs1Message userInput)
     {
-        return E.encodeMessage(userInput.getValidMsgValSeq(true));
+        return RssExpandedEncoder.encodeMessage(userInput.getValidMsgValSeq(true));
     }
 
 
@@ -88,7 +88,7 @@ internal class RssExpandedStacked : LinearEncoder
             modules[row] = new int[rowWidth];
         }
 
-        int[] widths = E.getSymbolElementWidths(codewordSeq);
+        int[] widths = RssExpandedEncoder.getSymbolElementWidths(codewordSeq);
         for (int r = 0; r < rowCount; r++)
         {
             bool evenRow = r % 2 == 0;
@@ -256,12 +256,12 @@ internal class RssExpandedStacked : LinearEncoder
     {
         HumanReadableText[] texts = new HumanReadableText[1];
         texts[0] = new HumanReadableText();
-        if (hasChecksum && ht)
+        if (hasChecksum && showCheckSumInText)
         {
             msgSeqVal = appendCheckSum(msgSeqVal);
         }
         texts[0].textStr = CodewordConverter.convertToString(msgSeqVal);
-        texts[0].distanceY = hu;
+        texts[0].distanceY = textDistance;
         return texts;
     }
 

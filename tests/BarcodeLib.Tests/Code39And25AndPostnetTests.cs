@@ -61,7 +61,7 @@ namespace BarcodeLib.Tests
 			values = "1540014128876".Select(c => (int)c).ToArray();
 			foreach (bool addCheckSum in new[] { false, true })
 			{
-				itf14.ht = addCheckSum;
+				itf14.showCheckSumInText = addCheckSum;
 				Assert.Equal("15400141288763", itf14.convertToHRI(values, addCheckSum)[0].textStr);
 			}
 		}

@@ -59,7 +59,7 @@ namespace BarcodeLib.Tests
 			var code93 = new Barcodes.Code93.Code932();
 			int[] values = Array.ConvertAll("TEST93".ToCharArray(), c => (int)c);
 			Assert.Equal("TEST93", code93.convertToHRI(values, false)[0].textStr);
-			code93.ht = true;
+			code93.showCheckSumInText = true;
 			Assert.Equal("TEST93+6", code93.convertToHRI(values, true)[0].textStr);
 		}
 

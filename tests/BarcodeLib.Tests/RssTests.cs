@@ -106,7 +106,7 @@ namespace BarcodeLib.Tests
 		{
 			var encoder = new RssStacked.RssExpandedStacked();
 			encoder.setSegmentWidth(segments);
-			BarElement[][] rows = encoder.translate2D(RssStacked.E.encodeMessage(Values(data)));
+			BarElement[][] rows = encoder.translate2D(RssStacked.RssExpandedEncoder.encodeMessage(Values(data)));
 			Result result = Decoder.Read(Paint(rows), BarcodeFormat.RSS_EXPANDED);
 			Assert.NotNull(result);
 			Assert.Equal(data, result.Text);

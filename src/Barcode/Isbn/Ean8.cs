@@ -11,11 +11,11 @@ namespace Barcode.Isbn
 		public Ean8()
 		{
 			symbolType = 7;
-			hk = 0.932653f;
+			digitBarHeightRatio = 0.932653f;
 			outputColor = LinearEncoder.hf;
 			forgroundColor = LinearEncoder.hf;
-			backgroundColor = LinearEncoder.he;
-			forgroundColorRev = LinearEncoder.he;
+			backgroundColor = LinearEncoder.ColorWhite;
+			forgroundColorRev = LinearEncoder.ColorWhite;
 			classificationX = 2;
 			classificationY = 0;
 		}
@@ -70,7 +70,7 @@ namespace Barcode.Isbn
 			}
 			int num = 0;
 			int num2 = 0;
-			num = je(array, num, SymbolTables.it, false, true);
+			num = appendPattern(array, num, SymbolTables.normalGuard, false, true);
 			// Remembers where the left digits start so that the span from num2 to num can be
 			// passed on after the loop.
 			num2 = num;
@@ -79,11 +79,11 @@ namespace Barcode.Isbn
 				int num3 = codewordSeq[j] - 48;
 				if (num3 >= 0 && num3 <= 9)
 				{
-					num = je(array, num, SymbolTables.iy[num3], false, false);
+					num = appendPattern(array, num, SymbolTables.oddDigits[num3], false, false);
 				}
 			}
-			je(array, num2, num, 3, hk);
-			num = je(array, num, SymbolTables.iu, false, false);
+			setTypeEx(array, num2, num, global::Bars.BarElement.TYPEEX_ASCENDER, digitBarHeightRatio);
+			num = appendPattern(array, num, SymbolTables.centreGuard, false, false);
 			num2 = num;
 			// The right half reads positions 4-7, so codewordSeq must already include the check
 			// digit.
@@ -92,11 +92,11 @@ namespace Barcode.Isbn
 				int num4 = codewordSeq[k] - 48;
 				if (num4 >= 0 && num4 <= 9)
 				{
-					num = je(array, num, SymbolTables.ja[num4], false, true);
+					num = appendPattern(array, num, SymbolTables.rightDigits[num4], false, true);
 				}
 			}
-			je(array, num2, num, 3, hk);
-			je(array, num, SymbolTables.it, true, true);
+			setTypeEx(array, num2, num, global::Bars.BarElement.TYPEEX_ASCENDER, digitBarHeightRatio);
+			appendPattern(array, num, SymbolTables.normalGuard, true, true);
 			return array;
 		}
 
@@ -115,8 +115,8 @@ namespace Barcode.Isbn
 		{
 			// Three guard patterns plus eight digit patterns, seven data digits and one check
 			// digit.
-			int num = SymbolTables.it.Length + SymbolTables.iu.Length + SymbolTables.it.Length;
-			num += (dataLength + 1) * SymbolTables.iq;
+			int num = SymbolTables.normalGuard.Length + SymbolTables.centreGuard.Length + SymbolTables.normalGuard.Length;
+			num += (dataLength + 1) * SymbolTables.digitElements;
 			return num;
 		}
 
@@ -132,15 +132,15 @@ namespace Barcode.Isbn
 				new global::Bars.HumanReadableText()
 			};
 			array2[0].textStr = text.Substring(0, 4);
-			array2[0].startBarId = SymbolTables.it.Length;
-			array2[0].stopBarId = array2[0].startBarId + 4 * SymbolTables.iq;
+			array2[0].startBarId = SymbolTables.normalGuard.Length;
+			array2[0].stopBarId = array2[0].startBarId + 4 * SymbolTables.digitElements;
 			array2[0].distanceX = 0;
-			array2[0].distanceY = hu;
+			array2[0].distanceY = textDistance;
 			array2[1].textStr = text.Substring(4, 4);
-			array2[1].startBarId = SymbolTables.it.Length + 4 * SymbolTables.iq + SymbolTables.iu.Length;
-			array2[1].stopBarId = array2[1].startBarId + 4 * SymbolTables.iq;
+			array2[1].startBarId = SymbolTables.normalGuard.Length + 4 * SymbolTables.digitElements + SymbolTables.centreGuard.Length;
+			array2[1].stopBarId = array2[1].startBarId + 4 * SymbolTables.digitElements;
 			array2[1].distanceX = 0;
-			array2[1].distanceY = hu;
+			array2[1].distanceY = textDistance;
 			return array2;
 		}
 	}

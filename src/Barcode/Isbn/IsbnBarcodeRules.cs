@@ -75,28 +75,28 @@ namespace Barcode.Isbn
             }
             hris[0] = new Bars.HumanReadableText();
             hris[0].textStr = textStr.Substring(1, DIGIT_NUM_FMT_PART2);
-            hris[0].startBarId = SymbolTables.it.Length;
-            // The first group starts after the start pattern (it.Length bars) and spans six
-            // symbols of iq bars each.
-            hris[0].stopBarId = hris[0].startBarId + DIGIT_NUM_FMT_PART2 * SymbolTables.iq;
+            hris[0].startBarId = SymbolTables.normalGuard.Length;
+            // The first group starts after the start pattern (normalGuard.Length bars) and spans six
+            // symbols of digitElements bars each.
+            hris[0].stopBarId = hris[0].startBarId + DIGIT_NUM_FMT_PART2 * SymbolTables.digitElements;
             hris[0].distanceX = 0;
-            hris[0].distanceY = hu;
+            hris[0].distanceY = textDistance;
 
             hris[1] = new Bars.HumanReadableText();
             hris[1].textStr = textStr.Substring(DIGIT_NUM_FMT_PART1 + 1, DIGIT_NUM_FMT_PART2);
-            // The second group also skips the middle pattern of iu.Length bars.
-            hris[1].startBarId = SymbolTables.it.Length + DIGIT_NUM_FMT_PART2 * SymbolTables.iq + SymbolTables.iu.Length;
-            hris[1].stopBarId = hris[1].startBarId + DIGIT_NUM_FMT_PART2 * SymbolTables.iq;
+            // The second group also skips the middle pattern of centreGuard.Length bars.
+            hris[1].startBarId = SymbolTables.normalGuard.Length + DIGIT_NUM_FMT_PART2 * SymbolTables.digitElements + SymbolTables.centreGuard.Length;
+            hris[1].stopBarId = hris[1].startBarId + DIGIT_NUM_FMT_PART2 * SymbolTables.digitElements;
             hris[1].distanceX = 0;
-            hris[1].distanceY = hu;
+            hris[1].distanceY = textDistance;
 
             hris[2] = new Bars.HumanReadableText();
             hris[2].textStr = textStr.Substring(0, 1);
             hris[2].startBarId = 0;
-            hris[2].stopBarId = SymbolTables.it.Length;
+            hris[2].stopBarId = SymbolTables.normalGuard.Length;
             hris[2].position = Bars.HumanReadableText.TEXT_POSITION_BOTTOMLEFT;
             hris[2].distanceX = 2;
-            hris[2].distanceY = hu;
+            hris[2].distanceY = textDistance;
 
             if (showTopText == true)
             {

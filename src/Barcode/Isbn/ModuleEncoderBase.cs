@@ -9,7 +9,7 @@ namespace Barcode.Isbn
 		public ModuleEncoderBase()
 		{
 			symbolType = 10;
-			hk = 0.932653f;
+			digitBarHeightRatio = 0.932653f;
 		}
 
 		public override int[] validate(int[] srcValSeq)
@@ -27,28 +27,28 @@ namespace Barcode.Isbn
 
 		public override global::Bars.BarElement[] translate(int[] codewordSeq)
 		{
-			global::Bars.BarElement[] array = new global::Bars.BarElement[it.Length * 2 + iu.Length + 12 * iq];
+			global::Bars.BarElement[] array = new global::Bars.BarElement[normalGuard.Length * 2 + centreGuard.Length + 12 * digitElements];
 			for (int i = 0; i < array.Length; i++)
 			{
 				array[i] = new global::Bars.BarElement();
 			}
 			int parity = parities[codewordSeq[0] - '0'];
-			int num = je(array, 0, it, false, true);
+			int num = appendPattern(array, 0, normalGuard, false, true);
 			int start = num;
 			for (int j = 1; j < 7; j++)
 			{
 				bool even = ((parity >> (6 - j)) & 1) == 1;
-				num = je(array, num, (even ? evenDigits : iy)[codewordSeq[j] - '0'], false, false);
+				num = appendPattern(array, num, (even ? evenDigits : oddDigits)[codewordSeq[j] - '0'], false, false);
 			}
-			je(array, start, num, global::Bars.BarElement.TYPEEX_ASCENDER, hk);
-			num = je(array, num, iu, false, false);
+			setTypeEx(array, start, num, global::Bars.BarElement.TYPEEX_ASCENDER, digitBarHeightRatio);
+			num = appendPattern(array, num, centreGuard, false, false);
 			start = num;
 			for (int k = 7; k < 13; k++)
 			{
-				num = je(array, num, ja[codewordSeq[k] - '0'], false, true);
+				num = appendPattern(array, num, rightDigits[codewordSeq[k] - '0'], false, true);
 			}
-			je(array, start, num, global::Bars.BarElement.TYPEEX_ASCENDER, hk);
-			je(array, num, it, true, true);
+			setTypeEx(array, start, num, global::Bars.BarElement.TYPEEX_ASCENDER, digitBarHeightRatio);
+			appendPattern(array, num, normalGuard, true, true);
 			return array;
 		}
 
@@ -63,16 +63,16 @@ namespace Barcode.Isbn
 			for (int i = 0; i < 3; i++)
 			{
 				texts[i] = new global::Bars.HumanReadableText();
-				texts[i].distanceY = hu;
+				texts[i].distanceY = textDistance;
 			}
 			texts[0].textStr = text.Substring(1, 6);
-			texts[0].startBarId = it.Length;
-			texts[0].stopBarId = texts[0].startBarId + 6 * iq;
+			texts[0].startBarId = normalGuard.Length;
+			texts[0].stopBarId = texts[0].startBarId + 6 * digitElements;
 			texts[1].textStr = text.Substring(7, 6);
-			texts[1].startBarId = it.Length + 6 * iq + iu.Length;
-			texts[1].stopBarId = texts[1].startBarId + 6 * iq;
+			texts[1].startBarId = normalGuard.Length + 6 * digitElements + centreGuard.Length;
+			texts[1].stopBarId = texts[1].startBarId + 6 * digitElements;
 			texts[2].textStr = text.Substring(0, 1);
-			texts[2].stopBarId = it.Length;
+			texts[2].stopBarId = normalGuard.Length;
 			texts[2].position = global::Bars.HumanReadableText.TEXT_POSITION_BOTTOMLEFT;
 			texts[2].distanceX = 2;
 			return texts;

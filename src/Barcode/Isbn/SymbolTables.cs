@@ -4,29 +4,29 @@ namespace Barcode.Isbn
 {
 	/// <summary>
 	/// The EAN and UPC tables: guards, the digits' widths (L, G, R; four elements each) and the
-	/// parities; the je helpers that lay them out, and convert, the bars of a 2- or 5-digit add-on.
+	/// parities; the helpers that lay them out, and convert, the bars of a 2- or 5-digit add-on.
 	/// </summary>
 	internal abstract class SymbolTables : LinearEncoder
 	{
 		/// <summary>
 		/// Start and end guard.
 		/// </summary>
-		internal static int[] it = new int[] { 1, 1, 1 };
+		internal static int[] normalGuard = new int[] { 1, 1, 1 };
 
 		/// <summary>
 		/// Centre guard.
 		/// </summary>
-		internal static int[] iu = new int[] { 1, 1, 1, 1, 1 };
+		internal static int[] centreGuard = new int[] { 1, 1, 1, 1, 1 };
 
 		/// <summary>
 		/// Elements per digit.
 		/// </summary>
-		internal static int iq = 4;
+		internal static int digitElements = 4;
 
 		/// <summary>
 		/// Odd parity (L) digits, space first.
 		/// </summary>
-		internal static int[][] iy = new int[][]
+		internal static int[][] oddDigits = new int[][]
 		{
 			new int[] { 3, 2, 1, 1 }, new int[] { 2, 2, 2, 1 }, new int[] { 2, 1, 2, 2 }, new int[] { 1, 4, 1, 1 }, new int[] { 1, 1, 3, 2 },
 			new int[] { 1, 2, 3, 1 }, new int[] { 1, 1, 1, 4 }, new int[] { 1, 3, 1, 2 }, new int[] { 1, 2, 1, 3 }, new int[] { 3, 1, 1, 2 }
@@ -35,12 +35,12 @@ namespace Barcode.Isbn
 		/// <summary>
 		/// Right-hand (R) digits: the L widths, bar first.
 		/// </summary>
-		internal static int[][] ja = iy;
+		internal static int[][] rightDigits = oddDigits;
 
 		/// <summary>
 		/// Even parity (G) digits: the L widths reversed.
 		/// </summary>
-		internal static int[][] evenDigits = iy.Select(widths => widths.Reverse().ToArray()).ToArray();
+		internal static int[][] evenDigits = oddDigits.Select(widths => widths.Reverse().ToArray()).ToArray();
 
 		/// <summary>
 		/// For each leading digit (EAN-13) or check digit (UPC-E, number system 0), which of six
@@ -56,7 +56,7 @@ namespace Barcode.Isbn
 		/// <summary>
 		/// The height ratio of the digits' bars, below the guards'.
 		/// </summary>
-		public float hk = 1f;
+		public float digitBarHeightRatio = 1f;
 
 		protected override bool validate(int aCharVal)
 		{
@@ -72,7 +72,7 @@ namespace Barcode.Isbn
 		/// Gives the elements from index on the widths of pattern, bar or space first; isLast says
 		/// the pattern closes the symbol. Returns the index after them.
 		/// </summary>
-		protected int je(global::Bars.BarElement[] array, int index, int[] pattern, bool isLast, bool firstIsBar)
+		protected int appendPattern(global::Bars.BarElement[] array, int index, int[] pattern, bool isLast, bool firstIsBar)
 		{
 			for (int i = 0; i < pattern.Length; i++, index++)
 			{
@@ -85,7 +85,7 @@ namespace Barcode.Isbn
 		/// <summary>
 		/// Gives the elements from to to an extended type and its height ratio.
 		/// </summary>
-		protected void je(global::Bars.BarElement[] array, int from, int to, int typeEx, float ratio)
+		protected void setTypeEx(global::Bars.BarElement[] array, int from, int to, int typeEx, float ratio)
 		{
 			for (int i = from; i < to; i++)
 			{
@@ -134,15 +134,15 @@ namespace Barcode.Isbn
 			{
 				bars[i] = new global::Bars.BarElement();
 			}
-			int index = je(bars, 0, new int[] { 1, 1, 2 }, false, true);
+			int index = appendPattern(bars, 0, new int[] { 1, 1, 2 }, false, true);
 			for (int i = 0; i < digits.Length; i++)
 			{
 				if (i > 0)
 				{
-					index = je(bars, index, new int[] { 1, 1 }, false, false);
+					index = appendPattern(bars, index, new int[] { 1, 1 }, false, false);
 				}
 				bool even = ((parity >> (digits.Length - 1 - i)) & 1) == 1;
-				index = je(bars, index, (even ? evenDigits : iy)[digits[i] - '0'], i == digits.Length - 1, false);
+				index = appendPattern(bars, index, (even ? evenDigits : oddDigits)[digits[i] - '0'], i == digits.Length - 1, false);
 			}
 			return bars;
 		}

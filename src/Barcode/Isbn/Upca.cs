@@ -34,7 +34,7 @@ namespace Barcode.Isbn
 			global::Bars.HumanReadableText check = new global::Bars.HumanReadableText();
 			check.textStr = text.Substring(12);
 			check.startBarId = texts[1].stopBarId;
-			check.distanceY = hu;
+			check.distanceY = textDistance;
 			return new global::Bars.HumanReadableText[] { texts[0], texts[1], texts[2], check };
 		}
 	}

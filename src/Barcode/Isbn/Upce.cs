@@ -19,7 +19,7 @@ namespace Barcode.Isbn
 		public Upce()
 		{
 			symbolType = 15;
-			hk = 0.932653f;
+			digitBarHeightRatio = 0.932653f;
 		}
 
 		public override int[] validate(int[] srcValSeq)
@@ -59,20 +59,20 @@ namespace Barcode.Isbn
 
 		public override global::Bars.BarElement[] translate(int[] codewordSeq)
 		{
-			global::Bars.BarElement[] array = new global::Bars.BarElement[it.Length + 6 * iq + endGuard.Length];
+			global::Bars.BarElement[] array = new global::Bars.BarElement[normalGuard.Length + 6 * digitElements + endGuard.Length];
 			for (int i = 0; i < array.Length; i++)
 			{
 				array[i] = new global::Bars.BarElement();
 			}
 			int parity = numberSystem0Parities[codewordSeq[6] - '0'] ^ (numberSystem == 1 ? 0x3F : 0);
-			int num = je(array, 0, it, false, true);
+			int num = appendPattern(array, 0, normalGuard, false, true);
 			for (int j = 0; j < 6; j++)
 			{
 				bool even = ((parity >> (5 - j)) & 1) == 1;
-				num = je(array, num, (even ? evenDigits : iy)[codewordSeq[j] - '0'], false, false);
+				num = appendPattern(array, num, (even ? evenDigits : oddDigits)[codewordSeq[j] - '0'], false, false);
 			}
-			je(array, it.Length, num, global::Bars.BarElement.TYPEEX_ASCENDER, hk);
-			je(array, num, endGuard, true, false);
+			setTypeEx(array, normalGuard.Length, num, global::Bars.BarElement.TYPEEX_ASCENDER, digitBarHeightRatio);
+			appendPattern(array, num, endGuard, true, false);
 			return array;
 		}
 
@@ -87,13 +87,13 @@ namespace Barcode.Isbn
 			for (int i = 0; i < 3; i++)
 			{
 				texts[i] = new global::Bars.HumanReadableText();
-				texts[i].distanceY = hu;
+				texts[i].distanceY = textDistance;
 			}
 			texts[0].textStr = text.Substring(0, 6);
-			texts[0].startBarId = it.Length;
-			texts[0].stopBarId = it.Length + 6 * iq;
+			texts[0].startBarId = normalGuard.Length;
+			texts[0].stopBarId = normalGuard.Length + 6 * digitElements;
 			texts[1].textStr = numberSystem.ToString();
-			texts[1].stopBarId = it.Length;
+			texts[1].stopBarId = normalGuard.Length;
 			texts[1].position = global::Bars.HumanReadableText.TEXT_POSITION_BOTTOMLEFT;
 			texts[1].distanceX = 2;
 			texts[2].textStr = text.Substring(6);

@@ -239,7 +239,7 @@ namespace Barcode.QR
 			}
 			if (eci >= 0)
 			{
-				bm.getECICodewordSeq(sink, eci);
+				EciHeader.getECICodewordSeq(sink, eci);
 			}
 			if (fnc1 == 1)
 			{
@@ -256,7 +256,7 @@ namespace Barcode.QR
 				ControlItem item = items.getECICtrlItem(start);
 				if (item != null)
 				{
-					bm.getECICodewordSeq(sink, item.getValue());
+					EciHeader.getECICodewordSeq(sink, item.getValue());
 				}
 				int end = start + 1;
 				while (end < values.Length && items.getECICtrlItem(end) == null)

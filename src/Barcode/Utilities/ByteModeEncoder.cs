@@ -39,7 +39,7 @@ namespace Barcode.Utilities
 				global::Barcode.Common.ControlItem item = controlItems.getECICtrlItem(offset + i);
 				if (item != null)
 				{
-					bm.getECICodewordSeq(sink, item.getValue());
+					EciHeader.getECICodewordSeq(sink, item.getValue());
 				}
 				// Values in the first reserved range become byte 29 only when gs1Enable is set and
 				// are dropped otherwise. The second range writes nothing.

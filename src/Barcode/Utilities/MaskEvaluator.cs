@@ -65,7 +65,7 @@ namespace Barcode.Utilities
             for (int i = 0; i < 4; i++)
             {
                 mode = i;
-                posMatrix = BytePosMatrixBuilder.GetBytePosMatrix(ver, mode, VersionData.re[ver]);
+                posMatrix = BytePosMatrixBuilder.GetBytePosMatrix(ver, mode, VersionData.versions[ver]);
                 createInvertData(ver);
                 mask();
                 geneFinalMatrix();
@@ -85,7 +85,7 @@ namespace Barcode.Utilities
         public int[][] getModuleMatrix(int modeType, int ver)
         {
             mode = modeType;
-            posMatrix = BytePosMatrixBuilder.GetBytePosMatrix(ver, mode, VersionData.re[ver]);
+            posMatrix = BytePosMatrixBuilder.GetBytePosMatrix(ver, mode, VersionData.versions[ver]);
             createInvertData(ver);
             mask();
             geneFinalMatrix();

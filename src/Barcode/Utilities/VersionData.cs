@@ -6,7 +6,7 @@ namespace Barcode.Utilities
 	/// </summary>
 	internal class VersionData
 	{
-		internal static int[][] re = new int[][]
+		internal static int[][] versions = new int[][]
 		{
 			new int[] { 11, 3, 2, 2 }, new int[] { 13, 5, 5, -1 }, new int[] { 13, 4, 6, -1 }, new int[] { 15, 11, 6, 10 },
 			new int[] { 15, 9, 8, 8 }, new int[] { 17, 16, 8, -1 }, new int[] { 17, 14, 10, -1 }, new int[] { 17, 10, 14, -1 }

@@ -110,7 +110,7 @@ namespace BarcodeLib.Barcode
                     return new global::Barcodes.Code93.Code932();
                 case BarcodeType.CODE128:
                 case BarcodeType.EAN128:
-                    return new global::Barcodes.Code128.au();
+                    return new global::Barcodes.Code128.Code128();
                 case BarcodeType.CODE128C:
                     return new global::Barcodes.Code128.Code128SetC();
                 case BarcodeType.CODE39:
@@ -209,7 +209,7 @@ namespace BarcodeLib.Barcode
             }
             rows = encoder.encodeCodewordsToBarMatrix(codewords) ?? translate2D(encoder, codewords) ?? new BarElement[][] { encoder.translate(codewords) };
             mainElements = rows[0].Length;
-            encoder.ht = AddCheckSum;
+            encoder.showCheckSumInText = AddCheckSum;
             texts = ShowText ? encoder.convertToHRI(message.getValidMsgValSeq(true), AddCheckSum) : new HumanReadableText[0];
             if (supplementLength() > 0)
             {

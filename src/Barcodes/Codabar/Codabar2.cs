@@ -27,10 +27,10 @@ namespace Barcodes.Codabar
 		public Codabar2()
 		{
 			symbolType = 0;
-			outputColor = LinearEncoder.hd;
-			forgroundColor = LinearEncoder.he;
-			backgroundColor = LinearEncoder.he;
-			forgroundColorRev = LinearEncoder.he;
+			outputColor = LinearEncoder.ColorBlack;
+			forgroundColor = LinearEncoder.ColorWhite;
+			backgroundColor = LinearEncoder.ColorWhite;
+			forgroundColorRev = LinearEncoder.ColorWhite;
 			classificationX = 2;
 			classificationY = 0;
 			startCharacter = 'A';
@@ -144,7 +144,7 @@ namespace Barcodes.Codabar
 				new global::Bars.HumanReadableText()
 			};
 			array[0].textStr = Codeword.CodewordConverter.convertToString(FilterValidChars(msgSeqVal));
-			array[0].distanceY = hu;
+			array[0].distanceY = textDistance;
 			return array;
 		}
 

@@ -3,7 +3,7 @@ namespace Barcodes.Code128
 	/// <summary>
 	/// Code 128 character set C, which packs two decimal digits into each codeword.
 	/// </summary>
-	internal class Code128SetC : au
+	internal class Code128SetC : Code128
 	{
 		public Code128SetC()
 		{

@@ -65,13 +65,13 @@ namespace Barcodes.Code25
 
 		public override global::Bars.HumanReadableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
 		{
-			if (hasChecksum && ht)
+			if (hasChecksum && showCheckSumInText)
 			{
 				msgSeqVal = appendCheckSum(msgSeqVal);
 			}
 			global::Bars.HumanReadableText[] texts = new global::Bars.HumanReadableText[] { new global::Bars.HumanReadableText() };
 			texts[0].textStr = Codeword.CodewordConverter.convertToString(msgSeqVal);
-			texts[0].distanceY = hu;
+			texts[0].distanceY = textDistance;
 			return texts;
 		}
 	}

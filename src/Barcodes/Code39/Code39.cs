@@ -89,14 +89,14 @@ namespace Barcodes.Code39
 
 		public override global::Bars.HumanReadableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
 		{
-			if (hasChecksum && ht)
+			if (hasChecksum && showCheckSumInText)
 			{
 				msgSeqVal = appendCheckSum(msgSeqVal);
 			}
 			string text = Codeword.CodewordConverter.convertToString(msgSeqVal);
 			global::Bars.HumanReadableText[] texts = new global::Bars.HumanReadableText[] { new global::Bars.HumanReadableText() };
 			texts[0].textStr = showStartStop ? "*" + text + "*" : text;
-			texts[0].distanceY = hu;
+			texts[0].distanceY = textDistance;
 			return texts;
 		}
 	}

@@ -1,6 +1,6 @@
 namespace Barcodes.Code93
 {
-	internal class Code932 : aq
+	internal class Code932 : Code93Base
 	{
 		public Code932()
 		{
@@ -10,14 +10,14 @@ namespace Barcodes.Code93
 
 		public sealed override int[] appendCheckSum(int[] codewordSeq)
 		{
-			int[] array = jz(codewordSeq);
-			return jy(array);
+			int[] array = appendCheckC(codewordSeq);
+			return appendCheckK(array);
 		}
 
 		public override global::Bars.HumanReadableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
 		{
-			// Whether check values appear in the text is decided by ht, not by hasChecksum.
-			if (ht)
+			// Whether check values appear in the text is decided by showCheckSumInText, not by hasChecksum.
+			if (showCheckSumInText)
 			{
 				msgSeqVal = appendCheckSum(msgSeqVal);
 			}
@@ -26,7 +26,7 @@ namespace Barcodes.Code93
 				new global::Bars.HumanReadableText()
 			};
 			array[0].textStr = Codeword.CodewordConverter.convertToString(msgSeqVal);
-			array[0].distanceY = hu;
+			array[0].distanceY = textDistance;
 			return array;
 		}
 	}

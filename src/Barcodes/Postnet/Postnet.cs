@@ -78,7 +78,7 @@ namespace Barcodes.Postnet
 		{
 			global::Bars.HumanReadableText[] texts = new global::Bars.HumanReadableText[] { new global::Bars.HumanReadableText() };
 			texts[0].textStr = Codeword.CodewordConverter.convertToString(msgSeqVal);
-			texts[0].distanceY = hu;
+			texts[0].distanceY = textDistance;
 			return texts;
 		}
 	}

@@ -3,7 +3,7 @@ namespace Barcode.Utilities
 	/// <summary>
 	/// QR Code ECI header.
 	/// </summary>
-	internal class bm
+	internal class EciHeader
 	{
 		/// <summary>
 		/// Writes mode 0111, then the assignment number: 0-127 in 8 bits, up to 16383 as 10 and 14

@@ -8,7 +8,7 @@ namespace Barcodes.Code128
 	/// C), code set changes and shifts between them, FNC1 (102) where the data asks for it; the
 	/// mod 103 check and the stop pattern close the symbol.
 	/// </summary>
-	internal class au : LinearEncoder
+	internal class Code128 : LinearEncoder
 	{
 		private const int FNC1 = 102, SHIFT = 98, CODE_C = 99, CODE_B = 100, CODE_A = 101, START_A = 103;
 
@@ -31,7 +31,7 @@ namespace Barcodes.Code128
 
 		private const string stop = "2331112";
 
-		public au()
+		public Code128()
 		{
 			symbolType = 24;
 		}
@@ -253,7 +253,7 @@ namespace Barcodes.Code128
 			}
 			global::Bars.HumanReadableText[] texts = new global::Bars.HumanReadableText[] { new global::Bars.HumanReadableText() };
 			texts[0].textStr = text.ToString();
-			texts[0].distanceY = hu;
+			texts[0].distanceY = textDistance;
 			return texts;
 		}
 

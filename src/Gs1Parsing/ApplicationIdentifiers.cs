@@ -1,9 +1,9 @@
-namespace ad
+namespace Gs1Parsing
 {
 	/// <summary>
 	/// GS1 Application Identifier lengths.
 	/// </summary>
-	internal class an
+	internal class ApplicationIdentifiers
 	{
 		/// <summary>
 		/// The two leading digits of the AIs whose element strings have a predefined length (GS1
@@ -18,7 +18,7 @@ namespace ad
 		/// True when the AI (its number, e.g. 10 for "(10)" or 3103 for "(3103)") has no
 		/// predefined length.
 		/// </summary>
-		internal static bool hf(int ai)
+		internal static bool isVariableLength(int ai)
 		{
 			int prefix = ai;
 			while (prefix >= 100)

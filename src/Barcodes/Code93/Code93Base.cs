@@ -2,9 +2,9 @@ namespace Barcodes.Code93
 {
 	/// <summary>
 	/// Code 93: 47 characters of three bars and three spaces in nine modules, start and stop '*'
-	/// and a termination bar. jz and jy append the check characters C and K.
+	/// and a termination bar. appendCheckC and appendCheckK append the check characters C and K.
 	/// </summary>
-	internal abstract class aq : LinearEncoder
+	internal abstract class Code93Base : LinearEncoder
 	{
 		/// <summary>
 		/// Values of the four shift characters ($) (%) (/) (+): above the text range, so the text
@@ -52,7 +52,7 @@ namespace Barcodes.Code93
 		/// <summary>
 		/// Appends C: the character values weighted 1 to 20 from the right, repeating, mod 47.
 		/// </summary>
-		protected int[] jz(int[] codewordSeq)
+		protected int[] appendCheckC(int[] codewordSeq)
 		{
 			return appendCheck(codewordSeq, 20);
 		}
@@ -60,7 +60,7 @@ namespace Barcodes.Code93
 		/// <summary>
 		/// Appends K: as C, over the data and C, with weights 1 to 15.
 		/// </summary>
-		protected int[] jy(int[] codewordSeq)
+		protected int[] appendCheckK(int[] codewordSeq)
 		{
 			return appendCheck(codewordSeq, 15);
 		}

@@ -5,7 +5,7 @@ namespace RssStacked;
 /// The RSS Expanded encoder: GS1 data with its AIs in brackets to the encodation bits (the
 /// general-purpose method) and 12-bit symbol character values, and those to element widths.
 /// </summary>
-internal class E
+internal class RssExpandedEncoder
 {
     private const int Fnc1 = -1;
 
@@ -85,7 +85,7 @@ internal class E
                 data.Add(msgValSeq[i]);
                 continue;
             }
-            if (i > 0 && ad.an.hf(ai))
+            if (i > 0 && Gs1Parsing.ApplicationIdentifiers.isVariableLength(ai))
             {
                 data.Add(Fnc1);
             }
