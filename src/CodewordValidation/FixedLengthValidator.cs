@@ -21,13 +21,13 @@ namespace CodewordValidation
 		{
 			// Filtering runs before the length check, so the 18 counts only the values that
 			// remain.
-			srcValSeq = Gs1Parsing.Gs1Message.filterFunctionCharacter(srcValSeq, 2752514);
+			srcValSeq = Gs1Parsing.Gs1Message.filterFunctionCharacter(srcValSeq, Gs1Parsing.Gs1Message.SupplementaryFiveDigitCode);
 			int[] validatedSeq = null;
 
 			if (srcValSeq.Length == HEADINGDATALEN + 1 + SYMBOLLEN)
 			{
 
-				if (srcValSeq[HEADINGDATALEN] == 2752514)
+				if (srcValSeq[HEADINGDATALEN] == Gs1Parsing.Gs1Message.SupplementaryFiveDigitCode)
 				{
 					validatedSeq = new int[HEADINGDATALEN + 1 + SYMBOLLEN];
 					Array.Copy(srcValSeq, 0, validatedSeq, 0, validatedSeq.Length);

@@ -18,9 +18,9 @@ internal class CompositeEncoder : Barcode.Isbn.Ean8
     /// </summary>
     public sealed override int[] validate(int[] srcValSeq)
     {
-        srcValSeq = Gs1Message.filterFunctionCharacter(srcValSeq, 2752513);
+        srcValSeq = Gs1Message.filterFunctionCharacter(srcValSeq, Gs1Message.SupplementaryTwoDigitCode);
         int[] array = null;
-        if (srcValSeq.Length == primaryLength + 1 + supplementLength && srcValSeq[primaryLength] == 2752513)
+        if (srcValSeq.Length == primaryLength + 1 + supplementLength && srcValSeq[primaryLength] == Gs1Message.SupplementaryTwoDigitCode)
         {
             array = new int[primaryLength + 1 + supplementLength];
             Array.Copy(srcValSeq, 0, array, 0, array.Length);

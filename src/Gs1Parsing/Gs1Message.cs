@@ -68,7 +68,7 @@ internal class Gs1Message
     internal const int SupplementaryTwoDigitCode = 2752513;
 
 
-    internal const int MessageEncoder = 2752514;
+    internal const int SupplementaryFiveDigitCode = 2752514;
 
 
     internal const int SupplementaryOtherCode = 2752527;
@@ -77,7 +77,7 @@ internal class Gs1Message
     internal const int NumericControlCode = 2752768;
 
 
-    internal const int ControlCodeG = 2753024;
+    internal const int EciCode = 2753024;
 
 
     internal const int Fnc1Code = 2753536;
@@ -92,10 +92,10 @@ internal class Gs1Message
     internal const int NumericSeparatorCode = 2754560;
 
 
-    internal const int ControlCodeCapI = 2756608;
+    internal const int MacroCode = 2756608;
 
 
-    internal const int ControlCodeJ = 2756609;
+    internal const int FileIdCode = 2756609;
 
 
     internal const int RpCode = 2760704;
@@ -322,16 +322,16 @@ internal class Gs1Message
     /// </summary>
     private void parseMessage()
     {
-        int[] array = new int[8000];
+        int[] array = new int[MaxSequenceLength];
         int num = 0;
         int length = rawMessage.Length;
         for (int i = 0; i < length; i++)
         {
             char c = rawMessage[i];
             int num2 = 0;
-            int[] array2 = new int[11];
+            int[] array2 = new int[ControlBufferSize];
             array2[0] = 0;
-            if (featureSupport.IsTilde() && c == '~')
+            if (featureSupport.IsTilde() && c == TildeChar)
             {
                 num2 = parseTildeSequence(array2, i, length);
             }
@@ -354,7 +354,7 @@ internal class Gs1Message
                 }
                 // Only numeric escapes put a value into the sequence; other controls are recorded
                 // but emit nothing.
-                if (array2[1] == 2752768 || array2[1] == 2754560)
+                if (array2[1] == NumericControlCode || array2[1] == NumericSeparatorCode)
                 {
                     array[num++] = array2[2];
                 }
@@ -371,15 +371,15 @@ internal class Gs1Message
             featureSupport.setSupplementaryLen(supplementaryMessage.Length);
             if (supplementaryMessage.Length == 2)
             {
-                array[num++] = 2752513;
+                array[num++] = SupplementaryTwoDigitCode;
             }
             else if (supplementaryMessage.Length == 5)
             {
-                array[num++] = 2752514;
+                array[num++] = SupplementaryFiveDigitCode;
             }
             else
             {
-                array[num++] = 2752527;
+                array[num++] = SupplementaryOtherCode;
             }
             for (int j = 0; j < supplementaryMessage.Length; j++)
             {
@@ -397,16 +397,16 @@ internal class Gs1Message
     /// </summary>
     private void parseAiMessage()
     {
-        int[] array = new int[8000];
+        int[] array = new int[MaxSequenceLength];
         int num = 0;
         int length = rawMessage.Length;
         for (int i = 0; i < length; i++)
         {
             char c = rawMessage[i];
             int num2 = 0;
-            int[] array2 = new int[11];
+            int[] array2 = new int[ControlBufferSize];
             array2[0] = 0;
-            if (featureSupport.IsTilde() && c == '~')
+            if (featureSupport.IsTilde() && c == TildeChar)
             {
                 num2 = parseTildeSequence(array2, i, length);
             }
@@ -421,11 +421,11 @@ internal class Gs1Message
                 {
                     ctrlFuncManager.addCtrlItem(array2[1], array2[2], num);
                 }
-                if (array2[1] == 2752768 || array2[1] == 2754560)
+                if (array2[1] == NumericControlCode || array2[1] == NumericSeparatorCode)
                 {
                     array[num++] = array2[2];
                 }
-                if (array2[1] >= 1704194 && array2[1] <= 1704199)
+                if (array2[1] >= VariableAi2Code && array2[1] <= VariableAi7Code)
                 {
                     // The first AI in the sequence gets its code plus 16, which moves it from the
                     // variable into the matching fixed code range, e.g. 1704194 + 16 = 1704210.
@@ -447,26 +447,26 @@ internal class Gs1Message
                     j++;
                 }
                 // Bracket contents of length outside 2 to 7 fall back to the 2-digit AI code.
-                int num3 = 1704194;
+                int num3 = VariableAi2Code;
                 switch (j)
                 {
                     case 2:
-                        num3 = 1704194;
+                        num3 = VariableAi2Code;
                         break;
                     case 3:
-                        num3 = 1704195;
+                        num3 = VariableAi3Code;
                         break;
                     case 4:
-                        num3 = 1704196;
+                        num3 = VariableAi4Code;
                         break;
                     case 5:
-                        num3 = 1704197;
+                        num3 = VariableAi5Code;
                         break;
                     case 6:
-                        num3 = 1704198;
+                        num3 = VariableAi6Code;
                         break;
                     case 7:
-                        num3 = 1704199;
+                        num3 = VariableAi7Code;
                         break;
                 }
                 ctrlFuncManager.addCtrlItem(num3, 0, num);
@@ -503,7 +503,7 @@ internal class Gs1Message
     /// </summary>
     private void insertSeparators()
     {
-        int[] array = new int[8000];
+        int[] array = new int[MaxSequenceLength];
         int num = 0;
         int num2 = 0;
         int num3 = 0;
@@ -514,22 +514,22 @@ internal class Gs1Message
         int num5 = msgValSeq.Length > 0 ? msgValSeq[0] : 0;
         switch (num5)
         {
-            case 1704210:
+            case FixedAi2Code:
                 num4 = 2;
                 break;
-            case 1704211:
+            case FixedAi3Code:
                 num4 = 3;
                 break;
-            case 1704212:
+            case FixedAi4Code:
                 num4 = 4;
                 break;
-            case 1704213:
+            case FixedAi5Code:
                 num4 = 5;
                 break;
-            case 1704214:
+            case FixedAi6Code:
                 num4 = 6;
                 break;
-            case 1704215:
+            case FixedAi7Code:
                 num4 = 7;
                 break;
         }
@@ -546,7 +546,7 @@ internal class Gs1Message
             int num6 = msgValSeq[num3++];
             array[num++] = num6;
             // Builds the AI number from its digit characters, e.g. '0','1' gives 1.
-            num2 *= 10;
+            num2 *= Radix;
             num2 += num6 - 48;
         }
         while (num3 < msgValSeq.Length)
@@ -557,22 +557,22 @@ internal class Gs1Message
             int num8 = num7;
             switch (num8)
             {
-                case 1704194:
+                case VariableAi2Code:
                     num4 = 2;
                     break;
-                case 1704195:
+                case VariableAi3Code:
                     num4 = 3;
                     break;
-                case 1704196:
+                case VariableAi4Code:
                     num4 = 4;
                     break;
-                case 1704197:
+                case VariableAi5Code:
                     num4 = 5;
                     break;
-                case 1704198:
+                case VariableAi6Code:
                     num4 = 6;
                     break;
-                case 1704199:
+                case VariableAi7Code:
                     num4 = 7;
                     break;
             }
@@ -580,14 +580,14 @@ internal class Gs1Message
             {
                 if (ApplicationIdentifiers.isVariableLength(num2))
                 {
-                    array[num++] = 1704224;
+                    array[num++] = SeparatorCode;
                 }
                 num2 = 0;
                 for (int j = 0; j < num4; j++)
                 {
                     num7 = msgValSeq[num3++];
                     array[num++] = num7;
-                    num2 *= 10;
+                    num2 *= Radix;
                     num2 += num7 - 48;
                 }
             }
@@ -613,7 +613,7 @@ internal class Gs1Message
                 int[] array = new int[]
                 {
                     2,
-                    2752768,
+                    NumericControlCode,
                     num
                 };
                 Array.Copy(array, 0, s, 0, array.Length);
@@ -629,7 +629,7 @@ internal class Gs1Message
                     int[] array2 = new int[]
                     {
                         2,
-                        2752768,
+                        NumericControlCode,
                         num
                     };
                     Array.Copy(array2, 0, s, 0, array2.Length);
@@ -644,7 +644,7 @@ internal class Gs1Message
                     int[] array3 = new int[]
                     {
                         1,
-                        2754560,
+                        NumericSeparatorCode,
                         num
                     };
                     Array.Copy(array3, 0, s, 0, array3.Length);
@@ -658,36 +658,36 @@ internal class Gs1Message
                 int[] array4 = new int[]
                 {
                     2,
-                    2753024,
+                    EciCode,
                     num
                 };
                 Array.Copy(array4, 0, s, 0, array4.Length);
                 return 7;
             }
         }
-        if (t < u - 3 && isAiTag(t + 1, 3))
+        if (t < u - 3 && isAiTag(t + 1, AiTagLength))
         {
-            int num2 = 1704194;
+            int num2 = VariableAi2Code;
             // Reads the length digit of "~aiN"; t + 3 is that digit since t is the tilde.
             switch (rawMessage[t + 3] - '0')
             {
                 case 2:
-                    num2 = 1704194;
+                    num2 = VariableAi2Code;
                     break;
                 case 3:
-                    num2 = 1704195;
+                    num2 = VariableAi3Code;
                     break;
                 case 4:
-                    num2 = 1704196;
+                    num2 = VariableAi4Code;
                     break;
                 case 5:
-                    num2 = 1704197;
+                    num2 = VariableAi5Code;
                     break;
                 case 6:
-                    num2 = 1704198;
+                    num2 = VariableAi6Code;
                     break;
                 case 7:
-                    num2 = 1704199;
+                    num2 = VariableAi7Code;
                     break;
             }
             int[] array5 = new int[]
@@ -705,7 +705,7 @@ internal class Gs1Message
                 int[] array6 = new int[]
                 {
                     1,
-                    2760704
+                    RpCode
                 };
                 Array.Copy(array6, 0, s, 0, array6.Length);
                 return 2;
@@ -715,7 +715,7 @@ internal class Gs1Message
                 int[] array7 = new int[]
                 {
                     1,
-                    2760705
+                    M5Code
                 };
                 Array.Copy(array7, 0, s, 0, array7.Length);
                 return 2;
@@ -725,7 +725,7 @@ internal class Gs1Message
                 int[] array8 = new int[]
                 {
                     1,
-                    2760706
+                    M6Code
                 };
                 Array.Copy(array8, 0, s, 0, array8.Length);
                 return 2;
@@ -743,39 +743,39 @@ internal class Gs1Message
     {
         if (t < u - 5)
         {
-            string a = rawMessage.Substring(t, 6);
-            if (a.CompareTo("[FNC1]") == 0)
+            string a = rawMessage.Substring(t, Fnc1TagLength);
+            if (a.CompareTo(Fnc1Tag) == 0)
             {
                 int[] array = new int[]
                 {
                     1,
-                    2753536
+                    Fnc1Code
                 };
                 Array.Copy(array, 0, s, 0, array.Length);
                 return 5;
             }
             if (t < u - 7)
             {
-                a = rawMessage.Substring(t, 8);
-                if (a.CompareTo("[FNC1-1]") == 0)
+                a = rawMessage.Substring(t, Fnc1PlusTagLength);
+                if (a.CompareTo(Fnc1PlusOneTag) == 0)
                 {
                     int[] array2 = new int[]
                     {
                         1,
-                        2753537
+                        Fnc1PlusOneCode
                     };
                     Array.Copy(array2, 0, s, 0, array2.Length);
                     return 7;
                 }
-                if (a.CompareTo("[FNC1-2]") == 0)
+                if (a.CompareTo(Fnc1PlusTwoTag) == 0)
                 {
-                    if (t < u - 10 && areDigits(t + 8, 3))
+                    if (t < u - 10 && areDigits(t + Fnc1PlusTwoPrefixLength, 3))
                     {
-                        int num = parseNumber(t + 8, 3);
+                        int num = parseNumber(t + Fnc1PlusTwoPrefixLength, 3);
                         int[] array3 = new int[]
                         {
                             2,
-                            2753538,
+                            Fnc1PlusTwoCode,
                             num
                         };
                         Array.Copy(array3, 0, s, 0, array3.Length);
@@ -795,7 +795,7 @@ internal class Gs1Message
         int num = 0;
         for (int i = 0; i < srcValSeq.Length; i++)
         {
-            if (srcValSeq[i] < 2752512)
+            if (srcValSeq[i] < FunctionCodeStart)
             {
                 array[num++] = srcValSeq[i];
             }
@@ -816,7 +816,7 @@ internal class Gs1Message
         int num = 0;
         for (int i = 0; i < srcValSeq.Length; i++)
         {
-            if (srcValSeq[i] < 2752512 || srcValSeq[i] == validFuncCode)
+            if (srcValSeq[i] < FunctionCodeStart || srcValSeq[i] == validFuncCode)
             {
                 array[num++] = srcValSeq[i];
             }
@@ -877,7 +877,7 @@ internal class Gs1Message
         int num = 0;
         for (int i = 0; i < t; i++)
         {
-            num *= 10;
+            num *= Radix;
             num += digitValue(rawMessage[s + i]);
         }
         return num;

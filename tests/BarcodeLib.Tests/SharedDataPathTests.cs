@@ -65,7 +65,7 @@ namespace BarcodeLib.Tests
 
 		[Theory]
 		[InlineData("12", Gs1Message.SupplementaryTwoDigitCode)]
-		[InlineData("12345", Gs1Message.MessageEncoder)]
+		[InlineData("12345", Gs1Message.SupplementaryFiveDigitCode)]
 		[InlineData("123", Gs1Message.SupplementaryOtherCode)]
 		public void TheSupplementFollowsAMarkerChosenByItsLength(string supplement, int marker)
 		{
@@ -98,8 +98,8 @@ namespace BarcodeLib.Tests
 		public void ByteModeWritesTheEciHeaderWhereItsItemStands()
 		{
 			var items = new ControlItemList();
-			items.addCtrlItem(Gs1Message.ControlCodeG, 26, 1);
-			items.addCtrlItem(Gs1Message.ControlCodeG, 1000, 2);
+			items.addCtrlItem(Gs1Message.EciCode, 26, 1);
+			items.addCtrlItem(Gs1Message.EciCode, 1000, 2);
 			var sink = new CodewordSink();
 			ByteModeEncoder.AppendByteSegment(new int[] { 'a', 'b', 'c' }, 0, 3, sink, items, false);
 			Assert.Equal(Bin('a', 8) + "0111" + Bin(26, 8) + Bin('b', 8) + "0111" + "10" + Bin(1000, 14) + Bin('c', 8), Bits(sink));
@@ -118,7 +118,7 @@ namespace BarcodeLib.Tests
 		public void NumericCompactionStartsWithTheEciCodewords()
 		{
 			var items = new ControlItemList();
-			items.addCtrlItem(Gs1Message.ControlCodeG, 1000, 0);
+			items.addCtrlItem(Gs1Message.EciCode, 1000, 0);
 			int[] digits = System.Array.ConvertAll("1234567890123".ToCharArray(), c => (int)c);
 			int[] words = NumericCompaction.convert(digits, 0, digits.Length, items);
 			Assert.Equal(new[] { 8, 926, 0, 100, 17, 110, 836, 811, 223 }, words.Take(9).ToArray());

@@ -1,4 +1,5 @@
 using System.Collections; 
+using Gs1Parsing;
 
 namespace Barcode.Common
 {
@@ -53,7 +54,7 @@ namespace Barcode.Common
             for ( int i = 0; i < codewordList.Count; i++ )
             {
                 ControlItem item = (ControlItem) codewordList[i];
-                if ( item.getType() == 2753024 && item.getPos() == pos )
+                if ( item.getType() == Gs1Message.EciCode && item.getPos() == pos )
                 {
                     return item;
                 }
@@ -68,7 +69,7 @@ namespace Barcode.Common
                 ControlItem item = (ControlItem) codewordList[i];
                 // Any of the three type codes counts, and whichever of them was added first is
                 // returned.
-                if ( item.getType() == 2753538 || item.getType() == 2753537 || item.getType() == 2753536 )
+                if ( item.getType() == Gs1Message.Fnc1PlusTwoCode || item.getType() == Gs1Message.Fnc1PlusOneCode || item.getType() == Gs1Message.Fnc1Code )
                 {
                     return item;
                 }
@@ -81,7 +82,7 @@ namespace Barcode.Common
             for ( int i = 0; i < codewordList.Count; i++ )
             {
                 ControlItem item = (ControlItem) codewordList[i];
-                if ( item.getType() == 2756608 )
+                if ( item.getType() == Gs1Message.MacroCode )
                 {
                     return item;
                 }
@@ -94,7 +95,7 @@ namespace Barcode.Common
             for ( int i = 0; i < codewordList.Count; i++ )
             {
                 ControlItem item = (ControlItem) codewordList[i];
-                if ( item.getType() == 2756609 )
+                if ( item.getType() == Gs1Message.FileIdCode )
                 {
                     return item;
                 }

@@ -20,9 +20,9 @@ namespace Barcode.Isbn
 		/// </summary>
 		public sealed override int[] validate(int[] srcValSeq)
 		{
-			srcValSeq = global::Gs1Parsing.Gs1Message.filterFunctionCharacter(srcValSeq, 2752514);
+			srcValSeq = global::Gs1Parsing.Gs1Message.filterFunctionCharacter(srcValSeq, global::Gs1Parsing.Gs1Message.SupplementaryFiveDigitCode);
 			int[] array = null;
-			if (srcValSeq.Length == primaryLength + 1 + supplementLength && srcValSeq[primaryLength] == 2752514)
+			if (srcValSeq.Length == primaryLength + 1 + supplementLength && srcValSeq[primaryLength] == global::Gs1Parsing.Gs1Message.SupplementaryFiveDigitCode)
 			{
 				array = new int[primaryLength + 1 + supplementLength];
 				global::System.Array.Copy(srcValSeq, 0, array, 0, array.Length);

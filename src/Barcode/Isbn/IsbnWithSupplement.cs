@@ -13,7 +13,7 @@ namespace Barcode.Isbn
 
         private static int SUPPLEMENT_LEN = 5;
 
-        private const int SUPPLEMENT_SEPARATOR = 2752514;
+        private const int SUPPLEMENT_SEPARATOR = Gs1Parsing.Gs1Message.SupplementaryFiveDigitCode;
 
         public IsbnWithSupplement()
         {

@@ -99,7 +99,7 @@ namespace Barcode.Isbn
 		/// </summary>
 		protected static int[] validateWithAddOn(int[] srcValSeq, int primaryLength)
 		{
-			int marker = System.Array.FindIndex(srcValSeq, v => v == global::Gs1Parsing.Gs1Message.SupplementaryTwoDigitCode || v == global::Gs1Parsing.Gs1Message.MessageEncoder);
+			int marker = System.Array.FindIndex(srcValSeq, v => v == global::Gs1Parsing.Gs1Message.SupplementaryTwoDigitCode || v == global::Gs1Parsing.Gs1Message.SupplementaryFiveDigitCode);
 			int[] primary = global::Gs1Parsing.Gs1Message.filterFunctionCharacter(marker < 0 ? srcValSeq : srcValSeq.Take(marker).ToArray());
 			if (primary.Length != primaryLength)
 			{

@@ -1,3 +1,5 @@
+using Gs1Parsing;
+
 namespace Barcode.Utilities
 {
 	internal class AlphanumericEncoder
@@ -29,11 +31,11 @@ namespace Barcode.Utilities
 
 		internal static bool IsAlphanumeric(int value)
 		{
-			if (value >= 1704194 && value <= 1704199)
+			if (value >= Gs1Message.VariableAi2Code && value <= Gs1Message.VariableAi7Code)
 			{
 				return true;
 			}
-			if (value >= 1704210 && value <= 1704215)
+			if (value >= Gs1Message.FixedAi2Code && value <= Gs1Message.FixedAi7Code)
 			{
 				return true;
 			}
@@ -55,7 +57,7 @@ namespace Barcode.Utilities
 				case 45:
 				case 46:
 				case 47:
-				case 1704224:
+				case Gs1Message.SeparatorCode:
 					return true;
 			}
 			return value == 58;
@@ -70,7 +72,7 @@ namespace Barcode.Utilities
 			{
 				for (int i = 0; i < dataLen; i++)
 				{
-					if (srcStream[offset + i] >= 1704194 && srcStream[offset + i] <= 1704199)
+					if (srcStream[offset + i] >= Gs1Message.VariableAi2Code && srcStream[offset + i] <= Gs1Message.VariableAi7Code)
 					{
 						extraCount++;
 					}
@@ -88,7 +90,7 @@ namespace Barcode.Utilities
 			for (int k = 0; k < dataLen; k++)
 			{
 				// Values in this range are written as '%' whether or not gs1Enable is set.
-				if (srcStream[offset + k] >= 1704194 && srcStream[offset + k] <= 1704199)
+				if (srcStream[offset + k] >= Gs1Message.VariableAi2Code && srcStream[offset + k] <= Gs1Message.VariableAi7Code)
 				{
 					values[count++] = IndexOfChar('%');
 				}

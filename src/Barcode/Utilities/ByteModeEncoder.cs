@@ -1,3 +1,5 @@
+using Gs1Parsing;
+
 namespace Barcode.Utilities
 {
 	internal class ByteModeEncoder
@@ -20,15 +22,15 @@ namespace Barcode.Utilities
 		/// </summary>
 		internal static bool IsByteValue(int value)
 		{
-			if (value >= 1704194 && value <= 1704199)
+			if (value >= Gs1Message.VariableAi2Code && value <= Gs1Message.VariableAi7Code)
 			{
 				return true;
 			}
-			if (value >= 1704210 && value <= 1704215)
+			if (value >= Gs1Message.FixedAi2Code && value <= Gs1Message.FixedAi7Code)
 			{
 				return true;
 			}
-			return (value >= 0 && value <= 255) || value == 1704224;
+			return (value >= 0 && value <= 255) || value == Gs1Message.SeparatorCode;
 		}
 
 		internal static void AppendByteSegment(int[] source, int offset, int length, CodewordSink sink, global::Barcode.Common.ControlItemList controlItems, bool gs1Enable)
@@ -43,7 +45,7 @@ namespace Barcode.Utilities
 				}
 				// Values in the first reserved range become byte 29 only when gs1Enable is set and
 				// are dropped otherwise. The second range writes nothing.
-				if (source[offset + i] >= 1704194 && source[offset + i] <= 1704199)
+				if (source[offset + i] >= Gs1Message.VariableAi2Code && source[offset + i] <= Gs1Message.VariableAi7Code)
 				{
 					if (gs1Enable)
 					{
