@@ -212,48 +212,48 @@ internal class Gs1Message
     /// least one AI marker, and starts with "(" or, when tilde processing is on, with "~ai" and a
     /// digit 2 to 7.
     /// </summary>
-    internal bool IsValidMessage(string s)
+    internal bool IsValidMessage(string message)
     {
-        if (s.Length < 3)
+        if (message.Length < 3)
         {
             return false;
         }
-        int t = countAiBrackets(s);
-        if (t < 0)
+        int aiCount = countAiBrackets(message);
+        if (aiCount < 0)
         {
             return false;
         }
         if (featureSupport.IsTilde())
         {
-            for (int u = 0; u < s.Length; u++)
+            for (int i = 0; i < message.Length; i++)
             {
                 // A "~ai" whose length digit is outside 2 to 7 makes the whole message invalid.
-                if (s[u] == '~' && u < s.Length - 3 && s[u + 1] == 'a' && s[u + 2] == 'i')
+                if (message[i] == '~' && i < message.Length - 3 && message[i + 1] == 'a' && message[i + 2] == 'i')
                 {
-                    if (s[u + 3] >= '2' && s[u + 3] <= '7')
+                    if (message[i + 3] >= '2' && message[i + 3] <= '7')
                     {
-                        t++;
+                        aiCount++;
                         continue;
                     }
                     return false;
                 }
             }
         }
-        if (t <= 0)
+        if (aiCount <= 0)
         {
             return false;
         }
-        if (s[0] != '(')
+        if (message[0] != '(')
         {
             if (!featureSupport.IsTilde())
             {
                 return false;
             }
-            if (s.Length < 4)
+            if (message.Length < 4)
             {
                 return false;
             }
-            if (s[0] != '~' || s[1] != 'a' || s[2] != 'i' || s[3] < '2' || s[3] > '7')
+            if (message[0] != '~' || message[1] != 'a' || message[2] != 'i' || message[3] < '2' || message[3] > '7')
             {
                 return false;
             }
@@ -266,43 +266,43 @@ internal class Gs1Message
     /// Returns the number of closed "(...)" pairs, or -1 on a nested "(", a stray ")" or an
     /// unclosed "(".
     /// </summary>
-    private int countAiBrackets(string s)
+    private int countAiBrackets(string message)
     {
-        bool flag = false;
-        int num = 0;
-        for (int i = 0; i < s.Length; i++)
+        bool inBrackets = false;
+        int pairs = 0;
+        for (int i = 0; i < message.Length; i++)
         {
-            if (s[i] == '(')
+            if (message[i] == '(')
             {
-                if (flag)
+                if (inBrackets)
                 {
                     return -1;
                 }
-                flag = !flag;
+                inBrackets = !inBrackets;
             }
-            else if (s[i] == ')')
+            else if (message[i] == ')')
             {
-                if (!flag)
+                if (!inBrackets)
                 {
                     return -1;
                 }
-                flag = !flag;
-                num++;
+                inBrackets = !inBrackets;
+                pairs++;
             }
         }
-        if (flag)
+        if (inBrackets)
         {
             return -1;
         }
-        return num;
+        return pairs;
     }
 
 
-    internal void SetMessage(string s, string t, string u)
+    internal void SetMessage(string message, string supplementary, string composite)
     {
-        rawMessage = s;
-        supplementaryMessage = t;
-        compositeMessage = u;
+        rawMessage = message;
+        supplementaryMessage = supplementary;
+        compositeMessage = composite;
         // The FNC1-in-first-position feature switches to AI parsing, which also inserts separators
         // after variable-length fields.
         if (featureSupport.isFNC1In1stPos())
@@ -322,46 +322,46 @@ internal class Gs1Message
     /// </summary>
     private void parseMessage()
     {
-        int[] array = new int[MaxSequenceLength];
-        int num = 0;
+        int[] values = new int[MaxSequenceLength];
+        int count = 0;
         int length = rawMessage.Length;
         for (int i = 0; i < length; i++)
         {
             char c = rawMessage[i];
-            int num2 = 0;
-            int[] array2 = new int[ControlBufferSize];
-            array2[0] = 0;
+            int used = 0;
+            int[] escape = new int[ControlBufferSize];
+            escape[0] = 0;
             if (featureSupport.IsTilde() && c == TildeChar)
             {
-                num2 = parseTildeSequence(array2, i, length);
+                used = parseTildeSequence(escape, i, length);
             }
             else if (c == '[')
             {
-                num2 = parseFnc1Sequence(array2, i, length);
+                used = parseFnc1Sequence(escape, i, length);
             }
-            if (array2[0] > 0)
+            if (escape[0] > 0)
             {
                 // Skips the escape body; the loop's own increment then steps past the last escape
                 // character.
-                i += ((num2 > 0) ? num2 : 0);
-                if (array2[0] < 2)
+                i += ((used > 0) ? used : 0);
+                if (escape[0] < 2)
                 {
-                    ctrlFuncManager.addCtrlItem(array2[1], 0, num);
+                    ctrlFuncManager.addCtrlItem(escape[1], 0, count);
                 }
                 else
                 {
-                    ctrlFuncManager.addCtrlItem(array2[1], array2[2], num);
+                    ctrlFuncManager.addCtrlItem(escape[1], escape[2], count);
                 }
                 // Only numeric escapes put a value into the sequence; other controls are recorded
                 // but emit nothing.
-                if (array2[1] == NumericControlCode || array2[1] == NumericSeparatorCode)
+                if (escape[1] == NumericControlCode || escape[1] == NumericSeparatorCode)
                 {
-                    array[num++] = array2[2];
+                    values[count++] = escape[2];
                 }
             }
             else
             {
-                array[num++] = c;
+                values[count++] = c;
             }
         }
         // The supplement goes after a marker chosen by its length: one code for 2 characters, one
@@ -371,23 +371,23 @@ internal class Gs1Message
             featureSupport.setSupplementaryLen(supplementaryMessage.Length);
             if (supplementaryMessage.Length == 2)
             {
-                array[num++] = SupplementaryTwoDigitCode;
+                values[count++] = SupplementaryTwoDigitCode;
             }
             else if (supplementaryMessage.Length == 5)
             {
-                array[num++] = SupplementaryFiveDigitCode;
+                values[count++] = SupplementaryFiveDigitCode;
             }
             else
             {
-                array[num++] = SupplementaryOtherCode;
+                values[count++] = SupplementaryOtherCode;
             }
             for (int j = 0; j < supplementaryMessage.Length; j++)
             {
-                array[num++] = supplementaryMessage[j];
+                values[count++] = supplementaryMessage[j];
             }
         }
-        msgValSeq = new int[num];
-        Array.Copy(array, 0, msgValSeq, 0, num);
+        msgValSeq = new int[count];
+        Array.Copy(values, 0, msgValSeq, 0, count);
     }
 
 
@@ -397,102 +397,102 @@ internal class Gs1Message
     /// </summary>
     private void parseAiMessage()
     {
-        int[] array = new int[MaxSequenceLength];
-        int num = 0;
+        int[] values = new int[MaxSequenceLength];
+        int count = 0;
         int length = rawMessage.Length;
         for (int i = 0; i < length; i++)
         {
             char c = rawMessage[i];
-            int num2 = 0;
-            int[] array2 = new int[ControlBufferSize];
-            array2[0] = 0;
+            int used = 0;
+            int[] escape = new int[ControlBufferSize];
+            escape[0] = 0;
             if (featureSupport.IsTilde() && c == TildeChar)
             {
-                num2 = parseTildeSequence(array2, i, length);
+                used = parseTildeSequence(escape, i, length);
             }
-            if (array2[0] > 0)
+            if (escape[0] > 0)
             {
-                i += ((num2 > 0) ? num2 : 0);
-                if (array2[0] < 2)
+                i += ((used > 0) ? used : 0);
+                if (escape[0] < 2)
                 {
-                    ctrlFuncManager.addCtrlItem(array2[1], 0, num);
+                    ctrlFuncManager.addCtrlItem(escape[1], 0, count);
                 }
                 else
                 {
-                    ctrlFuncManager.addCtrlItem(array2[1], array2[2], num);
+                    ctrlFuncManager.addCtrlItem(escape[1], escape[2], count);
                 }
-                if (array2[1] == NumericControlCode || array2[1] == NumericSeparatorCode)
+                if (escape[1] == NumericControlCode || escape[1] == NumericSeparatorCode)
                 {
-                    array[num++] = array2[2];
+                    values[count++] = escape[2];
                 }
-                if (array2[1] >= VariableAi2Code && array2[1] <= VariableAi7Code)
+                if (escape[1] >= VariableAi2Code && escape[1] <= VariableAi7Code)
                 {
                     // The first AI in the sequence gets its code plus 16, which moves it from the
                     // variable into the matching fixed code range, e.g. 1704194 + 16 = 1704210.
-                    if (num != 0)
+                    if (count != 0)
                     {
-                        array[num++] = array2[1];
+                        values[count++] = escape[1];
                     }
                     else
                     {
-                        array[num++] = array2[1] + 16;
+                        values[count++] = escape[1] + 16;
                     }
                 }
             }
             else if (c == '(')
             {
-                int j = 0;
+                int digits = 0;
                 for (int k = i + 1; k < length && rawMessage[k] != ')'; k++)
                 {
-                    j++;
+                    digits++;
                 }
                 // Bracket contents of length outside 2 to 7 fall back to the 2-digit AI code.
-                int num3 = VariableAi2Code;
-                switch (j)
+                int aiCode = VariableAi2Code;
+                switch (digits)
                 {
                     case 2:
-                        num3 = VariableAi2Code;
+                        aiCode = VariableAi2Code;
                         break;
                     case 3:
-                        num3 = VariableAi3Code;
+                        aiCode = VariableAi3Code;
                         break;
                     case 4:
-                        num3 = VariableAi4Code;
+                        aiCode = VariableAi4Code;
                         break;
                     case 5:
-                        num3 = VariableAi5Code;
+                        aiCode = VariableAi5Code;
                         break;
                     case 6:
-                        num3 = VariableAi6Code;
+                        aiCode = VariableAi6Code;
                         break;
                     case 7:
-                        num3 = VariableAi7Code;
+                        aiCode = VariableAi7Code;
                         break;
                 }
-                ctrlFuncManager.addCtrlItem(num3, 0, num);
-                if (num != 0)
+                ctrlFuncManager.addCtrlItem(aiCode, 0, count);
+                if (count != 0)
                 {
-                    array[num++] = num3;
+                    values[count++] = aiCode;
                 }
                 else
                 {
-                    array[num++] = num3 + 16;
+                    values[count++] = aiCode + 16;
                 }
-                for (int k = 0; k < j; k++)
+                for (int k = 0; k < digits; k++)
                 {
-                    array[num++] = rawMessage[i + k + 1];
+                    values[count++] = rawMessage[i + k + 1];
                 }
                 // Advances past the digits and ")", the loop increment then moves past the last
                 // character.
-                i += (j + 1);
+                i += (digits + 1);
             }
             else
             {
-                array[num++] = c;
+                values[count++] = c;
             }
         }
-        msgValSeq = new int[num];
-        Array.Copy(array, 0, msgValSeq, 0, num);
+        msgValSeq = new int[count];
+        Array.Copy(values, 0, msgValSeq, 0, count);
         insertSeparators();
     }
 
@@ -503,231 +503,229 @@ internal class Gs1Message
     /// </summary>
     private void insertSeparators()
     {
-        int[] array = new int[MaxSequenceLength];
-        int num = 0;
-        int num2 = 0;
-        int num3 = 0;
-        int num4 = 0;
+        int[] values = new int[MaxSequenceLength];
+        int count = 0;
+        int ai = 0;
+        int next = 0;
+        int aiDigits = 0;
         // The first value must be one of the fixed AI codes that the first AI receives in
         // parseAiMessage; it sets how many AI digits follow. Anything else, or no value, leaves
         // msgValSeq null.
-        int num5 = msgValSeq.Length > 0 ? msgValSeq[0] : 0;
-        switch (num5)
+        switch (msgValSeq.Length > 0 ? msgValSeq[0] : 0)
         {
             case FixedAi2Code:
-                num4 = 2;
+                aiDigits = 2;
                 break;
             case FixedAi3Code:
-                num4 = 3;
+                aiDigits = 3;
                 break;
             case FixedAi4Code:
-                num4 = 4;
+                aiDigits = 4;
                 break;
             case FixedAi5Code:
-                num4 = 5;
+                aiDigits = 5;
                 break;
             case FixedAi6Code:
-                num4 = 6;
+                aiDigits = 6;
                 break;
             case FixedAi7Code:
-                num4 = 7;
+                aiDigits = 7;
                 break;
         }
-        if (num4 == 0)
+        if (aiDigits == 0)
         {
             msgValSeq = null;
             return;
         }
-        array[num] = msgValSeq[0];
-        num3++;
-        num++;
-        for (int i = 0; i < num4; i++)
+        values[count] = msgValSeq[0];
+        next++;
+        count++;
+        for (int i = 0; i < aiDigits; i++)
         {
-            int num6 = msgValSeq[num3++];
-            array[num++] = num6;
+            int digit = msgValSeq[next++];
+            values[count++] = digit;
             // Builds the AI number from its digit characters, e.g. '0','1' gives 1.
-            num2 *= Radix;
-            num2 += num6 - 48;
+            ai *= Radix;
+            ai += digit - 48;
         }
-        while (num3 < msgValSeq.Length)
+        while (next < msgValSeq.Length)
         {
-            num4 = 0;
-            int num7 = msgValSeq[num3++];
-            array[num++] = num7;
-            int num8 = num7;
-            switch (num8)
+            aiDigits = 0;
+            int value = msgValSeq[next++];
+            values[count++] = value;
+            switch (value)
             {
                 case VariableAi2Code:
-                    num4 = 2;
+                    aiDigits = 2;
                     break;
                 case VariableAi3Code:
-                    num4 = 3;
+                    aiDigits = 3;
                     break;
                 case VariableAi4Code:
-                    num4 = 4;
+                    aiDigits = 4;
                     break;
                 case VariableAi5Code:
-                    num4 = 5;
+                    aiDigits = 5;
                     break;
                 case VariableAi6Code:
-                    num4 = 6;
+                    aiDigits = 6;
                     break;
                 case VariableAi7Code:
-                    num4 = 7;
+                    aiDigits = 7;
                     break;
             }
-            if (num4 > 0)
+            if (aiDigits > 0)
             {
-                if (ApplicationIdentifiers.isVariableLength(num2))
+                if (ApplicationIdentifiers.isVariableLength(ai))
                 {
-                    array[num++] = SeparatorCode;
+                    values[count++] = SeparatorCode;
                 }
-                num2 = 0;
-                for (int j = 0; j < num4; j++)
+                ai = 0;
+                for (int j = 0; j < aiDigits; j++)
                 {
-                    num7 = msgValSeq[num3++];
-                    array[num++] = num7;
-                    num2 *= Radix;
-                    num2 += num7 - 48;
+                    value = msgValSeq[next++];
+                    values[count++] = value;
+                    ai *= Radix;
+                    ai += value - 48;
                 }
             }
         }
-        msgValSeq = new int[num];
-        Array.Copy(array, 0, msgValSeq, 0, num);
+        msgValSeq = new int[count];
+        Array.Copy(values, 0, msgValSeq, 0, count);
     }
 
 
     /// <summary>
-    /// Decodes the escape after the tilde at t into s as {count, code, value} and returns how many
+    /// Decodes the escape after the tilde into escape as {count, code, value} and returns how many
     /// characters it used; 0 means no escape.
     /// </summary>
-    private int parseTildeSequence(int[] s, int t, int u)
+    private int parseTildeSequence(int[] escape, int tilde, int end)
     {
         // Three digits up to 255 form a byte value; larger ones are tried as 6-digit or 7-digit
         // forms by their leading digit.
-        if (t < u - 3 && areDigits(t + 1, 3))
+        if (tilde < end - 3 && areDigits(tilde + 1, 3))
         {
-            int num = parseNumber(t + 1, 3);
-            if (isByteValue(num))
+            int number = parseNumber(tilde + 1, 3);
+            if (isByteValue(number))
             {
-                int[] array = new int[]
+                int[] found = new int[]
                 {
                     2,
                     NumericControlCode,
-                    num
+                    number
                 };
-                Array.Copy(array, 0, s, 0, array.Length);
+                Array.Copy(found, 0, escape, 0, found.Length);
                 return 3;
             }
-            if (t < u - 6 && areDigits(t + 1, 6) && parseNumber(t + 1, 1) == 6)
+            if (tilde < end - 6 && areDigits(tilde + 1, 6) && parseNumber(tilde + 1, 1) == 6)
             {
                 // "~6nnnnn" carries a word value, e.g. "~601234" gives 1234, accepted only up to
                 // 65535.
-                num = parseNumber(t + 1, 6) - 600000;
-                if (isWordValue(num))
+                number = parseNumber(tilde + 1, 6) - 600000;
+                if (isWordValue(number))
                 {
-                    int[] array2 = new int[]
+                    int[] found = new int[]
                     {
                         2,
                         NumericControlCode,
-                        num
+                        number
                     };
-                    Array.Copy(array2, 0, s, 0, array2.Length);
+                    Array.Copy(found, 0, escape, 0, found.Length);
                     return 6;
                 }
             }
-            else if (t < u - 6 && areDigits(t + 1, 6) && parseNumber(t + 1, 1) == 9)
+            else if (tilde < end - 6 && areDigits(tilde + 1, 6) && parseNumber(tilde + 1, 1) == 9)
             {
-                num = parseNumber(t + 1, 6) - 900000;
-                if (isWordValue(num))
+                number = parseNumber(tilde + 1, 6) - 900000;
+                if (isWordValue(number))
                 {
-                    int[] array3 = new int[]
+                    int[] found = new int[]
                     {
                         1,
                         NumericSeparatorCode,
-                        num
+                        number
                     };
-                    Array.Copy(array3, 0, s, 0, array3.Length);
+                    Array.Copy(found, 0, escape, 0, found.Length);
                     return 6;
                 }
             }
-            else if (t < u - 7 && areDigits(t + 1, 7) && parseNumber(t + 1, 1) == 7)
+            else if (tilde < end - 7 && areDigits(tilde + 1, 7) && parseNumber(tilde + 1, 1) == 7)
             {
                 // "~7nnnnnn" has no range check; the value is the number minus 7000000.
-                num = parseNumber(t + 1, 7) - 7000000;
-                int[] array4 = new int[]
+                number = parseNumber(tilde + 1, 7) - 7000000;
+                int[] found = new int[]
                 {
                     2,
                     EciCode,
-                    num
+                    number
                 };
-                Array.Copy(array4, 0, s, 0, array4.Length);
+                Array.Copy(found, 0, escape, 0, found.Length);
                 return 7;
             }
         }
-        if (t < u - 3 && isAiTag(t + 1, AiTagLength))
+        if (tilde < end - 3 && isAiTag(tilde + 1, AiTagLength))
         {
-            int num2 = VariableAi2Code;
+            int aiCode = VariableAi2Code;
             // Reads the length digit of "~aiN"; t + 3 is that digit since t is the tilde.
-            switch (rawMessage[t + 3] - '0')
+            switch (rawMessage[tilde + 3] - '0')
             {
                 case 2:
-                    num2 = VariableAi2Code;
+                    aiCode = VariableAi2Code;
                     break;
                 case 3:
-                    num2 = VariableAi3Code;
+                    aiCode = VariableAi3Code;
                     break;
                 case 4:
-                    num2 = VariableAi4Code;
+                    aiCode = VariableAi4Code;
                     break;
                 case 5:
-                    num2 = VariableAi5Code;
+                    aiCode = VariableAi5Code;
                     break;
                 case 6:
-                    num2 = VariableAi6Code;
+                    aiCode = VariableAi6Code;
                     break;
                 case 7:
-                    num2 = VariableAi7Code;
+                    aiCode = VariableAi7Code;
                     break;
             }
-            int[] array5 = new int[]
+            int[] found = new int[]
             {
                 1,
-                num2
+                aiCode
             };
-            Array.Copy(array5, 0, s, 0, array5.Length);
+            Array.Copy(found, 0, escape, 0, found.Length);
             return 3;
         }
-        if (t < u - 2)
+        if (tilde < end - 2)
         {
-            if (rawMessage[t + 1] == 'r' && rawMessage[t + 2] == 'p')
+            if (rawMessage[tilde + 1] == 'r' && rawMessage[tilde + 2] == 'p')
             {
-                int[] array6 = new int[]
+                int[] found = new int[]
                 {
                     1,
                     RpCode
                 };
-                Array.Copy(array6, 0, s, 0, array6.Length);
+                Array.Copy(found, 0, escape, 0, found.Length);
                 return 2;
             }
-            if (rawMessage[t + 1] == 'm' && rawMessage[t + 2] == '5')
+            if (rawMessage[tilde + 1] == 'm' && rawMessage[tilde + 2] == '5')
             {
-                int[] array7 = new int[]
+                int[] found = new int[]
                 {
                     1,
                     M5Code
                 };
-                Array.Copy(array7, 0, s, 0, array7.Length);
+                Array.Copy(found, 0, escape, 0, found.Length);
                 return 2;
             }
-            if (rawMessage[t + 1] == 'm' && rawMessage[t + 2] == '6')
+            if (rawMessage[tilde + 1] == 'm' && rawMessage[tilde + 2] == '6')
             {
-                int[] array8 = new int[]
+                int[] found = new int[]
                 {
                     1,
                     M6Code
                 };
-                Array.Copy(array8, 0, s, 0, array8.Length);
+                Array.Copy(found, 0, escape, 0, found.Length);
                 return 2;
             }
         }
@@ -736,49 +734,49 @@ internal class Gs1Message
 
 
     /// <summary>
-    /// Matches "[FNC1]", "[FNC1-1]" or "[FNC1-2]" at t and returns the tag length minus one, plus 3
+    /// Matches "[FNC1]", "[FNC1-1]" or "[FNC1-2]" at start and returns the tag length minus one, plus 3
     /// when "[FNC1-2]" has three digits after it.
     /// </summary>
-    private int parseFnc1Sequence(int[] s, int t, int u)
+    private int parseFnc1Sequence(int[] escape, int start, int end)
     {
-        if (t < u - 5)
+        if (start < end - 5)
         {
-            string a = rawMessage.Substring(t, Fnc1TagLength);
-            if (a.CompareTo(Fnc1Tag) == 0)
+            string tag = rawMessage.Substring(start, Fnc1TagLength);
+            if (tag.CompareTo(Fnc1Tag) == 0)
             {
-                int[] array = new int[]
+                int[] found = new int[]
                 {
                     1,
                     Fnc1Code
                 };
-                Array.Copy(array, 0, s, 0, array.Length);
+                Array.Copy(found, 0, escape, 0, found.Length);
                 return 5;
             }
-            if (t < u - 7)
+            if (start < end - 7)
             {
-                a = rawMessage.Substring(t, Fnc1PlusTagLength);
-                if (a.CompareTo(Fnc1PlusOneTag) == 0)
+                tag = rawMessage.Substring(start, Fnc1PlusTagLength);
+                if (tag.CompareTo(Fnc1PlusOneTag) == 0)
                 {
-                    int[] array2 = new int[]
+                    int[] found = new int[]
                     {
                         1,
                         Fnc1PlusOneCode
                     };
-                    Array.Copy(array2, 0, s, 0, array2.Length);
+                    Array.Copy(found, 0, escape, 0, found.Length);
                     return 7;
                 }
-                if (a.CompareTo(Fnc1PlusTwoTag) == 0)
+                if (tag.CompareTo(Fnc1PlusTwoTag) == 0)
                 {
-                    if (t < u - 10 && areDigits(t + Fnc1PlusTwoPrefixLength, 3))
+                    if (start < end - 10 && areDigits(start + Fnc1PlusTwoPrefixLength, 3))
                     {
-                        int num = parseNumber(t + Fnc1PlusTwoPrefixLength, 3);
-                        int[] array3 = new int[]
+                        int number = parseNumber(start + Fnc1PlusTwoPrefixLength, 3);
+                        int[] found = new int[]
                         {
                             2,
                             Fnc1PlusTwoCode,
-                            num
+                            number
                         };
-                        Array.Copy(array3, 0, s, 0, array3.Length);
+                        Array.Copy(found, 0, escape, 0, found.Length);
                         return 10;
                     }
                     return 7;
@@ -791,18 +789,18 @@ internal class Gs1Message
 
     public static int[] filterFunctionCharacter(int[] srcValSeq)
     {
-        int[] array = new int[srcValSeq.Length];
-        int num = 0;
+        int[] values = new int[srcValSeq.Length];
+        int count = 0;
         for (int i = 0; i < srcValSeq.Length; i++)
         {
             if (srcValSeq[i] < FunctionCodeStart)
             {
-                array[num++] = srcValSeq[i];
+                values[count++] = srcValSeq[i];
             }
         }
-        int[] array2 = new int[num];
-        Array.Copy(array, 0, array2, 0, num);
-        return array2;
+        int[] filtered = new int[count];
+        Array.Copy(values, 0, filtered, 0, count);
+        return filtered;
     }
 
 
@@ -812,54 +810,54 @@ internal class Gs1Message
     /// </summary>
     public static int[] filterFunctionCharacter(int[] srcValSeq, int validFuncCode)
     {
-        int[] array = new int[srcValSeq.Length];
-        int num = 0;
+        int[] values = new int[srcValSeq.Length];
+        int count = 0;
         for (int i = 0; i < srcValSeq.Length; i++)
         {
             if (srcValSeq[i] < FunctionCodeStart || srcValSeq[i] == validFuncCode)
             {
-                array[num++] = srcValSeq[i];
+                values[count++] = srcValSeq[i];
             }
         }
-        int[] array2 = new int[num];
-        Array.Copy(array, 0, array2, 0, num);
-        return array2;
+        int[] filtered = new int[count];
+        Array.Copy(values, 0, filtered, 0, count);
+        return filtered;
     }
 
 
-    private bool isByteValue(int s)
+    private bool isByteValue(int value)
     {
-        return s >= 0 && s <= 255;
+        return value >= 0 && value <= 255;
     }
 
 
-    private bool isWordValue(int s)
+    private bool isWordValue(int value)
     {
-        return s >= 0 && s <= 65535;
+        return value >= 0 && value <= 65535;
     }
 
 
-    private bool isDigit(char s)
+    private bool isDigit(char c)
     {
-        return s >= '0' && s <= '9';
+        return c >= '0' && c <= '9';
     }
 
 
-    private int digitValue(char s)
+    private int digitValue(char c)
     {
-        if (!isDigit(s))
+        if (!isDigit(c))
         {
             return -1;
         }
-        return (int)(s - '0');
+        return c - '0';
     }
 
 
-    private bool areDigits(int s, int t)
+    private bool areDigits(int start, int count)
     {
-        for (int i = 0; i < t; i++)
+        for (int i = 0; i < count; i++)
         {
-            if (!isDigit(rawMessage[s + i]))
+            if (!isDigit(rawMessage[start + i]))
             {
                 return false;
             }
@@ -869,24 +867,24 @@ internal class Gs1Message
 
 
     /// <summary>
-    /// Parses count digits from rawMessage at s; callers check them with areDigits first, since a
+    /// Parses count digits from rawMessage at start; callers check them with areDigits first, since a
     /// non-digit would add -1.
     /// </summary>
-    private int parseNumber(int s, int t)
+    private int parseNumber(int start, int count)
     {
-        int num = 0;
-        for (int i = 0; i < t; i++)
+        int number = 0;
+        for (int i = 0; i < count; i++)
         {
-            num *= Radix;
-            num += digitValue(rawMessage[s + i]);
+            number *= Radix;
+            number += digitValue(rawMessage[start + i]);
         }
-        return num;
+        return number;
     }
 
 
-    private bool isAiTag(int s, int t)
+    private bool isAiTag(int start, int count)
     {
-        return rawMessage[s] == 'a' && rawMessage[s + 1] == 'i' && rawMessage[s + 2] >= '2' && rawMessage[s + 2] <= '7';
+        return rawMessage[start] == 'a' && rawMessage[start + 1] == 'i' && rawMessage[start + 2] >= '2' && rawMessage[start + 2] <= '7';
     }
 
 
@@ -922,17 +920,17 @@ internal class Gs1Message
 
     public string getMsgValSeqStr()
     {
-        string text = "";
+        string result = "";
         for (int i = 0; i < msgValSeq.Length; i++)
         {
-            text = string.Concat(new object[]
+            result = string.Concat(new object[]
             {
-                text,
+                result,
                 msgValSeq[i],
                 ", "
             });
         }
-        return text;
+        return result;
     }
 
 
@@ -968,33 +966,33 @@ internal class Gs1Message
 
     public int[] getValidCCMsg()
     {
-        int[] array = new int[compositeMessage.Length];
+        int[] values = new int[compositeMessage.Length];
         for (int i = 0; i < compositeMessage.Length; i++)
         {
-            array[i] = compositeMessage[i];
+            values[i] = compositeMessage[i];
         }
-        return array;
+        return values;
     }
 
 
     public string getValidMsgString(bool isPrime)
     {
         int[] validMsgValSeq = getValidMsgValSeq(isPrime);
-        string text = "";
+        string result = "";
         if (validMsgValSeq != null)
         {
             for (int i = 0; i < validMsgValSeq.Length; i++)
             {
                 // Only the low 7 bits of each value are kept, so marker codes turn into arbitrary
                 // ASCII characters.
-                text = string.Concat(new object[]
+                result = string.Concat(new object[]
                 {
-                    text,
+                    result,
                     (char)(validMsgValSeq[i] & 127)
                 });
             }
         }
-        return text;
+        return result;
     }
 
 
