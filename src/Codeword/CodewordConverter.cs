@@ -5,21 +5,21 @@ internal class CodewordConverter
 {
     public static int[] appendChecksum(int[] srcValSeq, int checkSum)
     {
-        int[] array = new int[srcValSeq.Length + 1];
-        array[srcValSeq.Length] = checkSum;
-        Array.Copy(srcValSeq, 0, array, 0, srcValSeq.Length);
-        return array;
+        int[] withCheck = new int[srcValSeq.Length + 1];
+        withCheck[srcValSeq.Length] = checkSum;
+        Array.Copy(srcValSeq, 0, withCheck, 0, srcValSeq.Length);
+        return withCheck;
     }
 
 
     public static int[] convertToValueSeq(string srcStr)
     {
-        int[] array = new int[srcStr.Length];
+        int[] values = new int[srcStr.Length];
         for (int i = 0; i < srcStr.Length; i++)
         {
-            array[i] = srcStr[i];
+            values[i] = srcStr[i];
         }
-        return array;
+        return values;
     }
 
 
@@ -28,14 +28,14 @@ internal class CodewordConverter
     /// </summary>
     public static string convertToString(int[] srcValSeq)
     {
-        string text = "";
+        string result = "";
         for (int i = 0; i < srcValSeq.Length; i++)
         {
             if (srcValSeq[i] < 127)
             {
-                text = text + (char)srcValSeq[i];
+                result = result + (char)srcValSeq[i];
             }
         }
-        return text;
+        return result;
     }
 }

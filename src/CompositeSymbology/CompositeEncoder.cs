@@ -19,13 +19,13 @@ internal class CompositeEncoder : Barcode.Isbn.Ean8
     public sealed override int[] validate(int[] srcValSeq)
     {
         srcValSeq = Gs1Message.filterFunctionCharacter(srcValSeq, Gs1Message.SupplementaryTwoDigitCode);
-        int[] array = null;
+        int[] valSeq = null;
         if (srcValSeq.Length == primaryLength + 1 + supplementLength && srcValSeq[primaryLength] == Gs1Message.SupplementaryTwoDigitCode)
         {
-            array = new int[primaryLength + 1 + supplementLength];
-            Array.Copy(srcValSeq, 0, array, 0, array.Length);
+            valSeq = new int[primaryLength + 1 + supplementLength];
+            Array.Copy(srcValSeq, 0, valSeq, 0, valSeq.Length);
         }
-        return array;
+        return valSeq;
     }
 
 

@@ -6,13 +6,13 @@ namespace ErrorCorrection
 		private static int[] NCWORDS = { 3, 5, 4, 11, 9, 16, 14, 10 };
 
 		/// <summary>
-		/// Pads to NCWORDS[func] entries with alternating 236 and 17, starting with 236. For func
-		/// 0, 3 and 4 the final slot is 0 instead. For example, func 1 with two codewords gives d0,
-		/// d1, 236, 17, 236. codewords must not be longer than NCWORDS[func].
+		/// Pads to NCWORDS[ver] entries with alternating 236 and 17, starting with 236. For ver
+		/// 0, 3 and 4 the final slot is 0 instead. For example, ver 1 with two codewords gives d0,
+		/// d1, 236, 17, 236. codewords must not be longer than NCWORDS[ver].
 		/// </summary>
-		internal static int[] PadCodewords(int[] codewords, int func)
+		internal static int[] PadCodewords(int[] codewords, int ver)
 		{
-			int ccbNum = NCWORDS[func];
+			int ccbNum = NCWORDS[ver];
 			int[] streamData = new int[ccbNum];
 
 			for (int i = 0; i < codewords.Length; i++)
@@ -24,7 +24,7 @@ namespace ErrorCorrection
 			{
 				if (i == ccbNum - 1)
 				{
-					if (func == 0 || func == 3 || func == 4)
+					if (ver == 0 || ver == 3 || ver == 4)
 					{
 						streamData[i] = 0;
 						continue;
@@ -56,12 +56,12 @@ namespace ErrorCorrection
 
 		public static int[][] getModuleMatrix(int[] codewords, int ver)
 		{
-			global::Barcode.Utilities.MaskEvaluator coreDrawer = new global::Barcode.Utilities.MaskEvaluator();
-			coreDrawer.setSize(COLROW.sizes[ver]);
-			coreDrawer.setCodeword(codewords);
+			global::Barcode.Utilities.MaskEvaluator evaluator = new global::Barcode.Utilities.MaskEvaluator();
+			evaluator.setSize(COLROW.sizes[ver]);
+			evaluator.setCodeword(codewords);
 
-			int min = coreDrawer.evaluate(ver);
-			return coreDrawer.getModuleMatrix(min, ver);
+			int mask = evaluator.evaluate(ver);
+			return evaluator.getModuleMatrix(mask, ver);
 		}
 	}
 }

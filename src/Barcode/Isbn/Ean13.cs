@@ -21,13 +21,13 @@ namespace Barcode.Isbn
 		public sealed override int[] validate(int[] srcValSeq)
 		{
 			srcValSeq = global::Gs1Parsing.Gs1Message.filterFunctionCharacter(srcValSeq, global::Gs1Parsing.Gs1Message.SupplementaryFiveDigitCode);
-			int[] array = null;
+			int[] valSeq = null;
 			if (srcValSeq.Length == primaryLength + 1 + supplementLength && srcValSeq[primaryLength] == global::Gs1Parsing.Gs1Message.SupplementaryFiveDigitCode)
 			{
-				array = new int[primaryLength + 1 + supplementLength];
-				global::System.Array.Copy(srcValSeq, 0, array, 0, array.Length);
+				valSeq = new int[primaryLength + 1 + supplementLength];
+				global::System.Array.Copy(srcValSeq, 0, valSeq, 0, valSeq.Length);
 			}
-			return array;
+			return valSeq;
 		}
 
 		public global::Bars.BarElement[] translate(int[] codewordSeq, int index)

@@ -27,13 +27,13 @@ namespace Barcode.Isbn
 		public override int[] validate(int[] srcValSeq)
 		{
 			srcValSeq = global::Gs1Parsing.Gs1Message.filterFunctionCharacter(srcValSeq);
-			int[] array = null;
+			int[] digits = null;
 			if (srcValSeq.Length == dataLength)
 			{
-				array = new int[dataLength];
-				global::System.Array.Copy(srcValSeq, 0, array, 0, dataLength);
+				digits = new int[dataLength];
+				global::System.Array.Copy(srcValSeq, 0, digits, 0, dataLength);
 			}
-			return array;
+			return digits;
 		}
 
 		/// <summary>
@@ -42,71 +42,69 @@ namespace Barcode.Isbn
 		/// </summary>
 		public sealed override int[] appendCheckSum(int[] codewordSeq)
 		{
-			int num = codewordSeq.Length;
-			int num2 = 0;
-			for (int i = 0; i < num; i++)
+			int length = codewordSeq.Length;
+			int sum = 0;
+			for (int i = 0; i < length; i++)
 			{
-				int num3 = codewordSeq[num - 1 - i];
-				int num4 = ((i % 2 == 0) ? 3 : 1);
-				if (num3 >= 48 && num3 <= 57)
+				int value = codewordSeq[length - 1 - i];
+				int weight = ((i % 2 == 0) ? 3 : 1);
+				if (value >= 48 && value <= 57)
 				{
-					num2 += (num3 - 48) * num4;
+					sum += (value - 48) * weight;
 				}
 			}
 			// The outer % 10 turns a sum already divisible by 10 into 0 instead of 10.
-			num2 = (10 - num2 % 10) % 10;
-			int[] array = new int[codewordSeq.Length + 1];
-			array[codewordSeq.Length] = num2 + 48;
-			global::System.Array.Copy(codewordSeq, 0, array, 0, codewordSeq.Length);
-			return array;
+			sum = (10 - sum % 10) % 10;
+			int[] withCheck = new int[codewordSeq.Length + 1];
+			withCheck[codewordSeq.Length] = sum + 48;
+			global::System.Array.Copy(codewordSeq, 0, withCheck, 0, codewordSeq.Length);
+			return withCheck;
 		}
 
 		public sealed override global::Bars.BarElement[] translate(int[] codewordSeq)
 		{
-			global::Bars.BarElement[] array = new global::Bars.BarElement[GetBarCount(codewordSeq)];
-			for (int i = 0; i < array.Length; i++)
+			global::Bars.BarElement[] bars = new global::Bars.BarElement[GetBarCount(codewordSeq)];
+			for (int i = 0; i < bars.Length; i++)
 			{
-				array[i] = new global::Bars.BarElement();
+				bars[i] = new global::Bars.BarElement();
 			}
-			int num = 0;
-			int num2 = 0;
-			num = appendPattern(array, num, SymbolTables.normalGuard, false, true);
-			// Remembers where the left digits start so that the span from num2 to num can be
+			int index = appendPattern(bars, 0, SymbolTables.normalGuard, false, true);
+			// Remembers where the left digits start so that the span from start to index can be
 			// passed on after the loop.
-			num2 = num;
+			int start = index;
 			for (int j = 0; j < 4; j++)
 			{
-				int num3 = codewordSeq[j] - 48;
-				if (num3 >= 0 && num3 <= 9)
+				int digit = codewordSeq[j] - 48;
+				if (digit >= 0 && digit <= 9)
 				{
-					num = appendPattern(array, num, SymbolTables.oddDigits[num3], false, false);
+					index = appendPattern(bars, index, SymbolTables.oddDigits[digit], false, false);
 				}
 			}
-			setTypeEx(array, num2, num, global::Bars.BarElement.TYPEEX_ASCENDER, digitBarHeightRatio);
-			num = appendPattern(array, num, SymbolTables.centreGuard, false, false);
-			num2 = num;
+			setTypeEx(bars, start, index, global::Bars.BarElement.TYPEEX_ASCENDER, digitBarHeightRatio);
+			index = appendPattern(bars, index, SymbolTables.centreGuard, false, false);
+			start = index;
 			// The right half reads positions 4-7, so codewordSeq must already include the check
 			// digit.
 			for (int k = 4; k < 8; k++)
 			{
-				int num4 = codewordSeq[k] - 48;
-				if (num4 >= 0 && num4 <= 9)
+				int digit = codewordSeq[k] - 48;
+				if (digit >= 0 && digit <= 9)
 				{
-					num = appendPattern(array, num, SymbolTables.rightDigits[num4], false, true);
+					index = appendPattern(bars, index, SymbolTables.rightDigits[digit], false, true);
 				}
 			}
-			setTypeEx(array, num2, num, global::Bars.BarElement.TYPEEX_ASCENDER, digitBarHeightRatio);
-			appendPattern(array, num, SymbolTables.normalGuard, true, true);
-			return array;
+			setTypeEx(bars, start, index, global::Bars.BarElement.TYPEEX_ASCENDER, digitBarHeightRatio);
+			appendPattern(bars, index, SymbolTables.normalGuard, true, true);
+			return bars;
 		}
 
 		public override global::Bars.BarElement[][] encodeCodewordsToBarMatrix(int[] codewordSeq)
 		{
-			global::Bars.BarElement[] array = translate(codewordSeq);
+			global::Bars.BarElement[] bars = translate(codewordSeq);
 			global::Bars.BarElement[][] result = null;
-			if (array != null)
+			if (bars != null)
 			{
-				result = new global::Bars.BarElement[1][] { array };
+				result = new global::Bars.BarElement[1][] { bars };
 			}
 			return result;
 		}
@@ -115,33 +113,33 @@ namespace Barcode.Isbn
 		{
 			// Three guard patterns plus eight digit patterns, seven data digits and one check
 			// digit.
-			int num = SymbolTables.normalGuard.Length + SymbolTables.centreGuard.Length + SymbolTables.normalGuard.Length;
-			num += (dataLength + 1) * SymbolTables.digitElements;
-			return num;
+			int count = SymbolTables.normalGuard.Length + SymbolTables.centreGuard.Length + SymbolTables.normalGuard.Length;
+			count += (dataLength + 1) * SymbolTables.digitElements;
+			return count;
 		}
 
 		public override global::Bars.HumanReadableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
 		{
 			// The check digit is computed here, so msgSeqVal must hold only the seven data digits.
 			// The text is then split four and four under the two halves.
-			int[] array = appendCheckSum(msgSeqVal);
-			string text = Codeword.CodewordConverter.convertToString(array);
-			global::Bars.HumanReadableText[] array2 = new global::Bars.HumanReadableText[2]
+			int[] withCheck = appendCheckSum(msgSeqVal);
+			string text = Codeword.CodewordConverter.convertToString(withCheck);
+			global::Bars.HumanReadableText[] texts = new global::Bars.HumanReadableText[2]
 			{
 				new global::Bars.HumanReadableText(),
 				new global::Bars.HumanReadableText()
 			};
-			array2[0].textStr = text.Substring(0, 4);
-			array2[0].startBarId = SymbolTables.normalGuard.Length;
-			array2[0].stopBarId = array2[0].startBarId + 4 * SymbolTables.digitElements;
-			array2[0].distanceX = 0;
-			array2[0].distanceY = textDistance;
-			array2[1].textStr = text.Substring(4, 4);
-			array2[1].startBarId = SymbolTables.normalGuard.Length + 4 * SymbolTables.digitElements + SymbolTables.centreGuard.Length;
-			array2[1].stopBarId = array2[1].startBarId + 4 * SymbolTables.digitElements;
-			array2[1].distanceX = 0;
-			array2[1].distanceY = textDistance;
-			return array2;
+			texts[0].textStr = text.Substring(0, 4);
+			texts[0].startBarId = SymbolTables.normalGuard.Length;
+			texts[0].stopBarId = texts[0].startBarId + 4 * SymbolTables.digitElements;
+			texts[0].distanceX = 0;
+			texts[0].distanceY = textDistance;
+			texts[1].textStr = text.Substring(4, 4);
+			texts[1].startBarId = SymbolTables.normalGuard.Length + 4 * SymbolTables.digitElements + SymbolTables.centreGuard.Length;
+			texts[1].stopBarId = texts[1].startBarId + 4 * SymbolTables.digitElements;
+			texts[1].distanceX = 0;
+			texts[1].distanceY = textDistance;
+			return texts;
 		}
 	}
 }

@@ -27,29 +27,29 @@ namespace Barcode.Isbn
 
 		public override global::Bars.BarElement[] translate(int[] codewordSeq)
 		{
-			global::Bars.BarElement[] array = new global::Bars.BarElement[normalGuard.Length * 2 + centreGuard.Length + 12 * digitElements];
-			for (int i = 0; i < array.Length; i++)
+			global::Bars.BarElement[] bars = new global::Bars.BarElement[normalGuard.Length * 2 + centreGuard.Length + 12 * digitElements];
+			for (int i = 0; i < bars.Length; i++)
 			{
-				array[i] = new global::Bars.BarElement();
+				bars[i] = new global::Bars.BarElement();
 			}
 			int parity = parities[codewordSeq[0] - '0'];
-			int num = appendPattern(array, 0, normalGuard, false, true);
-			int start = num;
+			int index = appendPattern(bars, 0, normalGuard, false, true);
+			int start = index;
 			for (int j = 1; j < 7; j++)
 			{
 				bool even = ((parity >> (6 - j)) & 1) == 1;
-				num = appendPattern(array, num, (even ? evenDigits : oddDigits)[codewordSeq[j] - '0'], false, false);
+				index = appendPattern(bars, index, (even ? evenDigits : oddDigits)[codewordSeq[j] - '0'], false, false);
 			}
-			setTypeEx(array, start, num, global::Bars.BarElement.TYPEEX_ASCENDER, digitBarHeightRatio);
-			num = appendPattern(array, num, centreGuard, false, false);
-			start = num;
+			setTypeEx(bars, start, index, global::Bars.BarElement.TYPEEX_ASCENDER, digitBarHeightRatio);
+			index = appendPattern(bars, index, centreGuard, false, false);
+			start = index;
 			for (int k = 7; k < 13; k++)
 			{
-				num = appendPattern(array, num, rightDigits[codewordSeq[k] - '0'], false, true);
+				index = appendPattern(bars, index, rightDigits[codewordSeq[k] - '0'], false, true);
 			}
-			setTypeEx(array, start, num, global::Bars.BarElement.TYPEEX_ASCENDER, digitBarHeightRatio);
-			appendPattern(array, num, normalGuard, true, true);
-			return array;
+			setTypeEx(bars, start, index, global::Bars.BarElement.TYPEEX_ASCENDER, digitBarHeightRatio);
+			appendPattern(bars, index, normalGuard, true, true);
+			return bars;
 		}
 
 		/// <summary>

@@ -72,12 +72,12 @@ namespace Barcode.Isbn
 		/// Gives the elements from index on the widths of pattern, bar or space first; isLast says
 		/// the pattern closes the symbol. Returns the index after them.
 		/// </summary>
-		protected int appendPattern(global::Bars.BarElement[] array, int index, int[] pattern, bool isLast, bool firstIsBar)
+		protected int appendPattern(global::Bars.BarElement[] bars, int index, int[] pattern, bool isLast, bool firstIsBar)
 		{
 			for (int i = 0; i < pattern.Length; i++, index++)
 			{
-				array[index].setType((i % 2 == 0) == firstIsBar ? global::Bars.BarElement.TYPE_BAR : global::Bars.BarElement.TYPE_SPACE);
-				array[index].setModuleWidth(pattern[i]);
+				bars[index].setType((i % 2 == 0) == firstIsBar ? global::Bars.BarElement.TYPE_BAR : global::Bars.BarElement.TYPE_SPACE);
+				bars[index].setModuleWidth(pattern[i]);
 			}
 			return index;
 		}
@@ -85,12 +85,12 @@ namespace Barcode.Isbn
 		/// <summary>
 		/// Gives the elements from to to an extended type and its height ratio.
 		/// </summary>
-		protected void setTypeEx(global::Bars.BarElement[] array, int from, int to, int typeEx, float ratio)
+		protected void setTypeEx(global::Bars.BarElement[] bars, int from, int to, int typeEx, float ratio)
 		{
 			for (int i = from; i < to; i++)
 			{
-				array[i].setTypeEx(typeEx);
-				array[i].setHeightRatio(ratio);
+				bars[i].setTypeEx(typeEx);
+				bars[i].setHeightRatio(ratio);
 			}
 		}
 

@@ -59,21 +59,21 @@ namespace Barcode.Isbn
 
 		public override global::Bars.BarElement[] translate(int[] codewordSeq)
 		{
-			global::Bars.BarElement[] array = new global::Bars.BarElement[normalGuard.Length + 6 * digitElements + endGuard.Length];
-			for (int i = 0; i < array.Length; i++)
+			global::Bars.BarElement[] bars = new global::Bars.BarElement[normalGuard.Length + 6 * digitElements + endGuard.Length];
+			for (int i = 0; i < bars.Length; i++)
 			{
-				array[i] = new global::Bars.BarElement();
+				bars[i] = new global::Bars.BarElement();
 			}
 			int parity = numberSystem0Parities[codewordSeq[6] - '0'] ^ (numberSystem == 1 ? 0x3F : 0);
-			int num = appendPattern(array, 0, normalGuard, false, true);
+			int index = appendPattern(bars, 0, normalGuard, false, true);
 			for (int j = 0; j < 6; j++)
 			{
 				bool even = ((parity >> (5 - j)) & 1) == 1;
-				num = appendPattern(array, num, (even ? evenDigits : oddDigits)[codewordSeq[j] - '0'], false, false);
+				index = appendPattern(bars, index, (even ? evenDigits : oddDigits)[codewordSeq[j] - '0'], false, false);
 			}
-			setTypeEx(array, normalGuard.Length, num, global::Bars.BarElement.TYPEEX_ASCENDER, digitBarHeightRatio);
-			appendPattern(array, num, endGuard, true, false);
-			return array;
+			setTypeEx(bars, normalGuard.Length, index, global::Bars.BarElement.TYPEEX_ASCENDER, digitBarHeightRatio);
+			appendPattern(bars, index, endGuard, true, false);
+			return bars;
 		}
 
 		/// <summary>

@@ -63,7 +63,7 @@ namespace Barcode.Utilities
 			return value == 58;
 		}
 
-		public static void convert(int[] srcStream, int offset, int dataLen, CodewordSink bufStream, bool gs1Enable)
+		public static void convert(int[] srcStream, int offset, int dataLen, CodewordSink sink, bool gs1Enable)
 		{
 			// The first pass sizes the output. In GS1 data each '%' is written twice, so each one
 			// adds a slot.
@@ -108,11 +108,11 @@ namespace Barcode.Utilities
 			// and the largest pair 2024 still fits. A leftover single value takes 6 bits.
 			for (int m = 0; m < count / 2; m++)
 			{
-				bufStream.assign(values[m * 2] * 45 + values[m * 2 + 1], 11);
+				sink.assign(values[m * 2] * 45 + values[m * 2 + 1], 11);
 			}
 			if (count % 2 == 1)
 			{
-				bufStream.assign(values[count - 1], 6);
+				sink.assign(values[count - 1], 6);
 			}
 		}
 

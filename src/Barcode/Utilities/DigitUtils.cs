@@ -25,7 +25,7 @@ namespace Barcode.Utilities
         /// Packs ASCII digits three per 10-bit group, then writes a trailing 1 or 2 digits in 4 or
         /// 7 bits. For example, "12345" gives 123 in 10 bits followed by 45 in 7 bits.
         /// </summary>
-        internal static void AssignDigitGroups(int[] valSeq, int offset, int valueLen, CodewordSink localChain)
+        internal static void AssignDigitGroups(int[] valSeq, int offset, int valueLen, CodewordSink sink)
         {
 
             int[] numBuf = encodeNumberToBinary(valSeq, offset, valueLen);
@@ -34,7 +34,7 @@ namespace Barcode.Utilities
             // valueLen is a multiple of 3 that slot is 0 and nothing is written for it.
             for (int i = 0; i < numBuf.Length - 1; i++)
             {
-                localChain.assign(numBuf[i], 10);
+                sink.assign(numBuf[i], 10);
             }
 
             // Last one.
@@ -50,11 +50,11 @@ namespace Barcode.Utilities
 
             if (lastNumberType == 4)
             {
-                localChain.assign(lastNumber, 4);
+                sink.assign(lastNumber, 4);
             }
             else if (lastNumberType == 7)
             {
-                localChain.assign(lastNumber, 7);
+                sink.assign(lastNumber, 7);
             }
         }
 
@@ -89,7 +89,7 @@ namespace Barcode.Utilities
 
         private static int convertToInt(int val)
         {
-            return (int)(val - 48);
+            return val - 48;
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Barcode.Utilities
 
         private int[] codeword;
 
-        private bool[][] mmb;
+        private bool[][] maskBits;
 
         private int[][] posMatrix;
 
@@ -45,7 +45,7 @@ namespace Barcode.Utilities
             size = 0;
 
             codeword = null;
-            mmb = null;
+            maskBits = null;
 
             posMatrix = null;
             modMatrixP = null;
@@ -59,8 +59,8 @@ namespace Barcode.Utilities
         /// </summary>
         public int evaluate(int ver)
         {
-            int modeType = 0;
-            long minScore = -1;
+            int bestMode = 0;
+            long bestScore = -1;
 
             for (int i = 0; i < 4; i++)
             {
@@ -70,16 +70,16 @@ namespace Barcode.Utilities
                 mask();
                 geneFinalMatrix();
                 long score = evaluateMatrix();
-                // The minScore == -1 test lets mask 0 set the first score. On a tie the earlier
+                // The bestScore == -1 test lets mask 0 set the first score. On a tie the earlier
                 // mask is kept.
-                if (score > minScore || minScore == -1)
+                if (score > bestScore || bestScore == -1)
                 {
-                    modeType = i;
-                    minScore = score;
+                    bestMode = i;
+                    bestScore = score;
                 }
             }
 
-            return modeType;
+            return bestMode;
         }
 
         public int[][] getModuleMatrix(int modeType, int ver)
@@ -100,35 +100,35 @@ namespace Barcode.Utilities
         /// </summary>
         private void mask()
         {
-            mmb = new bool[size][];
+            maskBits = new bool[size][];
             for (int r = 0; r < size; r++)
             {
-                mmb[r] = new bool[size];
+                maskBits[r] = new bool[size];
                 for (int c = 0; c < size; c++)
                 {
                     if (posMatrix[r][c] < 2)
                     {
-                        mmb[r][c] = false;
+                        maskBits[r][c] = false;
                     }
                     else
                     {
                         if (mode == 0)
                         {
-                            mmb[r][c] = (r % 2 == 0);
+                            maskBits[r][c] = (r % 2 == 0);
                         }
                         else if (mode == 1)
                         {
                             // Checkerboard of 2x3 blocks. For example, r=2, c=3 gives (1+1)%2 = 0,
                             // so that module is masked.
-                            mmb[r][c] = ((r / 2 + c / 3) % 2 == 0);
+                            maskBits[r][c] = ((r / 2 + c / 3) % 2 == 0);
                         }
                         else if (mode == 2)
                         {
-                            mmb[r][c] = (((r * c % 2) + (r * c % 3)) % 2 == 0);
+                            maskBits[r][c] = (((r * c % 2) + (r * c % 3)) % 2 == 0);
                         }
                         else if (mode == 3)
                         {
-                            mmb[r][c] = (((r * c % 3) + ((r + c) % 2)) % 2 == 0);
+                            maskBits[r][c] = (((r * c % 3) + ((r + c) % 2)) % 2 == 0);
                         }
                     }
                 }
@@ -161,9 +161,9 @@ namespace Barcode.Utilities
                             int i = pVal / 10 - 1;
                             int j = pVal % 10;
 
-                            int ww = codeword[i] >> (j - 1) & 1;
+                            int bit = codeword[i] >> (j - 1) & 1;
 
-                            modMatrixP[r][c] = (ww == 1) ? 1 : 0;
+                            modMatrixP[r][c] = (bit == 1) ? 1 : 0;
                         }
                         else
                         {
@@ -187,7 +187,7 @@ namespace Barcode.Utilities
                 {
                     // Only data positions (10 and above) whose mask bit is set are inverted. Every
                     // other position keeps its value from modMatrixP.
-                    modMatrixM[r][c] = posMatrix[r][c] < 2 ? this.modMatrixP[r][c] : (posMatrix[r][c] >= 10 ? (mmb[r][c] ? (this.modMatrixP[r][c] == 1 ? 0 : 1) : this.modMatrixP[r][c]) : this.modMatrixP[r][c]);
+                    modMatrixM[r][c] = posMatrix[r][c] < 2 ? this.modMatrixP[r][c] : (posMatrix[r][c] >= 10 ? (maskBits[r][c] ? (this.modMatrixP[r][c] == 1 ? 0 : 1) : this.modMatrixP[r][c]) : this.modMatrixP[r][c]);
                 }
             }
         }

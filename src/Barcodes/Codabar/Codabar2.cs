@@ -70,23 +70,22 @@ namespace Barcodes.Codabar
 		{
 			// Element count is (data length + 2) × 7, the two extra characters being start and
 			// stop; 5 data characters give 49 elements.
-			global::Bars.BarElement[] array = new global::Bars.BarElement[GetBarCount(codewordSeq)];
-			for (int i = 0; i < array.Length; i++)
+			global::Bars.BarElement[] bars = new global::Bars.BarElement[GetBarCount(codewordSeq)];
+			for (int i = 0; i < bars.Length; i++)
 			{
-				array[i] = new global::Bars.BarElement();
+				bars[i] = new global::Bars.BarElement();
 			}
-			int num = 0;
-			num = AppendPattern(array, num, patterns[IndexOf(startCharacter)], false);
+			int index = AppendPattern(bars, 0, patterns[IndexOf(startCharacter)], false);
 			for (int j = 0; j < codewordSeq.Length; j++)
 			{
-				int num2 = IndexOf(codewordSeq[j]);
-				if (num2 < 20)
+				int charIndex = IndexOf(codewordSeq[j]);
+				if (charIndex < 20)
 				{
-					num = AppendPattern(array, num, patterns[num2], false);
+					index = AppendPattern(bars, index, patterns[charIndex], false);
 				}
 			}
-			AppendPattern(array, num, patterns[IndexOf(stopCharacter)], true);
-			return array;
+			AppendPattern(bars, index, patterns[IndexOf(stopCharacter)], true);
+			return bars;
 		}
 
 		public override global::Bars.BarElement[][] encodeCodewordsToBarMatrix(int[] codewordSeq)
@@ -108,9 +107,7 @@ namespace Barcodes.Codabar
 
 		private int GetBarCount(int[] codewords)
 		{
-			int num = 0;
-			num += (codewords.Length + 2) * elementsPerChar;
-			return num;
+			return (codewords.Length + 2) * elementsPerChar;
 		}
 
 		/// <summary>
@@ -119,33 +116,32 @@ namespace Barcodes.Codabar
 		/// </summary>
 		private int AppendPattern(global::Bars.BarElement[] segments, int position, int[] pattern, bool isLast)
 		{
-			int num = position;
 			for (int i = 0; i < pattern.Length; i++)
 			{
 				if (i % 2 == 0)
 				{
-					segments[num].setType(0);
+					segments[position].setType(global::Bars.BarElement.TYPE_BAR);
 				}
 				else
 				{
-					segments[num].setType(1);
+					segments[position].setType(global::Bars.BarElement.TYPE_SPACE);
 				}
-				segments[num].setModuleWidth(pattern[i]);
-				segments[num].setInterval(i == pattern.Length - 1 && !isLast);
-				num++;
+				segments[position].setModuleWidth(pattern[i]);
+				segments[position].setInterval(i == pattern.Length - 1 && !isLast);
+				position++;
 			}
-			return num;
+			return position;
 		}
 
 		public override global::Bars.HumanReadableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
 		{
-			global::Bars.HumanReadableText[] array = new global::Bars.HumanReadableText[1]
+			global::Bars.HumanReadableText[] texts = new global::Bars.HumanReadableText[1]
 			{
 				new global::Bars.HumanReadableText()
 			};
-			array[0].textStr = Codeword.CodewordConverter.convertToString(FilterValidChars(msgSeqVal));
-			array[0].distanceY = textDistance;
-			return array;
+			texts[0].textStr = Codeword.CodewordConverter.convertToString(FilterValidChars(msgSeqVal));
+			texts[0].distanceY = textDistance;
+			return texts;
 		}
 
 		/// <summary>
@@ -154,24 +150,24 @@ namespace Barcodes.Codabar
 		/// </summary>
 		private int[] FilterValidChars(int[] values)
 		{
-			int num = 0;
+			int count = 0;
 			for (int i = 0; i < values.Length; i++)
 			{
 				if (validate(values[i]))
 				{
-					num++;
+					count++;
 				}
 			}
-			int[] array = new int[num];
-			num = 0;
+			int[] valid = new int[count];
+			count = 0;
 			for (int j = 0; j < values.Length; j++)
 			{
 				if (validate(values[j]))
 				{
-					array[num++] = values[j];
+					valid[count++] = values[j];
 				}
 			}
-			return array;
+			return valid;
 		}
 
 		/// <summary>

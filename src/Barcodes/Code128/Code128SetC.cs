@@ -25,36 +25,36 @@ namespace Barcodes.Code128
 		/// </summary>
 		public sealed override int[] validate(int[] srcValSeq)
 		{
-			int[] array = global::Gs1Parsing.Gs1Message.filterFunctionCharacter(srcValSeq);
-			int[] array2 = array;
-			if (array.Length % 2 != 0)
+			int[] values = global::Gs1Parsing.Gs1Message.filterFunctionCharacter(srcValSeq);
+			int[] digits = values;
+			if (values.Length % 2 != 0)
 			{
-				array2 = new int[array.Length + 1];
-				global::System.Array.Copy(array, 0, array2, 0, array.Length);
-				array2[array.Length] = 48;
+				digits = new int[values.Length + 1];
+				global::System.Array.Copy(values, 0, digits, 0, values.Length);
+				digits[values.Length] = 48;
 			}
-			return array2;
+			return digits;
 		}
 
 		public sealed override int[] convertCodeword(global::Gs1Parsing.Gs1Message userInput)
 		{
-			int[] validMsgValSeq = userInput.getValidMsgValSeq(isPrime: true);
+			int[] digits = userInput.getValidMsgValSeq(isPrime: true);
 			// One slot per digit pair plus a leading slot for 105; five digits give 3 + 1 = 4
 			// slots.
-			int[] array = new int[(validMsgValSeq.Length + 1) / 2 + 1];
-			array[0] = 105;
-			for (int i = 0; i < validMsgValSeq.Length; i += 2)
+			int[] codewords = new int[(digits.Length + 1) / 2 + 1];
+			codewords[0] = 105;
+			for (int i = 0; i < digits.Length; i += 2)
 			{
-				int num2 = validMsgValSeq[i] - 48;
-				int num3 = 0;
-				if (i + 1 < validMsgValSeq.Length)
+				int high = digits[i] - 48;
+				int low = 0;
+				if (i + 1 < digits.Length)
 				{
-					num3 = validMsgValSeq[i + 1] - 48;
+					low = digits[i + 1] - 48;
 				}
 				// Two digits form one codeword, e.g. '4','7' gives 47.
-				array[i / 2 + 1] = num2 * 10 + num3;
+				codewords[i / 2 + 1] = high * 10 + low;
 			}
-			return array;
+			return codewords;
 		}
 	}
 }

@@ -10,8 +10,7 @@ namespace Barcodes.Code93
 
 		public sealed override int[] appendCheckSum(int[] codewordSeq)
 		{
-			int[] array = appendCheckC(codewordSeq);
-			return appendCheckK(array);
+			return appendCheckK(appendCheckC(codewordSeq));
 		}
 
 		public override global::Bars.HumanReadableText[] convertToHRI(int[] msgSeqVal, bool hasChecksum)
@@ -21,13 +20,13 @@ namespace Barcodes.Code93
 			{
 				msgSeqVal = appendCheckSum(msgSeqVal);
 			}
-			global::Bars.HumanReadableText[] array = new global::Bars.HumanReadableText[1]
+			global::Bars.HumanReadableText[] texts = new global::Bars.HumanReadableText[1]
 			{
 				new global::Bars.HumanReadableText()
 			};
-			array[0].textStr = Codeword.CodewordConverter.convertToString(msgSeqVal);
-			array[0].distanceY = textDistance;
-			return array;
+			texts[0].textStr = Codeword.CodewordConverter.convertToString(msgSeqVal);
+			texts[0].distanceY = textDistance;
+			return texts;
 		}
 	}
 }
