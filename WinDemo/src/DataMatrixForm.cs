@@ -498,7 +498,7 @@ namespace WinDemo
 			dataMatrix.Refresh();
 		}       
 
-		private void ctrDrawBarcode_Click(object sender, EventArgs e){ bool RetVal = verifyInputs(); if (RetVal) { drawBarcode(); } }
+		private void ctrDrawBarcode_Click(object sender, EventArgs e){ if (verifyInputs()) { drawBarcode(); } }
 
 		private bool verifyInputs()
 		{
@@ -599,9 +599,8 @@ namespace WinDemo
 
 		private void ctrSaveImage_Click(object sender, EventArgs e)
 		{
-			bool RetVal = verifyInputs();
 			// Nothing is drawn or written when an input fails validation.
-			if (!RetVal) { return; }
+			if (!verifyInputs()) { return; }
 
 			// The chosen filter does not set the encoder; the saved format comes from the Image
 			// Format combo, so a ".jpg" name can hold GIF data.

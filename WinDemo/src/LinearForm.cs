@@ -402,7 +402,7 @@ namespace WinDemo
 			linear.Refresh();
 		}
 
-		private void ctrDrawBarcode_Click(object sender, EventArgs e){ bool RetVal = verifyInputs(); if (RetVal) { drawBarcode(); } }
+		private void ctrDrawBarcode_Click(object sender, EventArgs e){ if (verifyInputs()) { drawBarcode(); } }
 
 		private bool verifyInputs()
 		{
@@ -482,8 +482,7 @@ namespace WinDemo
 
 		private void ctrSaveImage_Click(object sender, EventArgs e)
 		{
-			bool RetVal = verifyInputs();
-			if (!RetVal) { return; }
+			if (!verifyInputs()) { return; }
 
 			saveFileDialog1.Filter = "GIF (*.gif)|*.gif|JPEG (*.jpg)|*.jpg|BMP (*.bmp)|*.bmp";
 			saveFileDialog1.FilterIndex = 1;

@@ -28,8 +28,8 @@ namespace Bars
 		/// </summary>
 		public BarElement()
 		{
-			barType = 0;
-			barTypeEx = 0;
+			barType = TYPE_BAR;
+			barTypeEx = TYPEEX_NONE;
 			barModuleWidth = 1F;
 			barHeightRatio = 1F;
 			barInterval = false;

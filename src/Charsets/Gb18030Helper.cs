@@ -3,11 +3,11 @@ namespace Charsets
 	internal class Gb18030Helper
 	{
 		private static int baseValue = 0x91f;
-		internal static bool AllInRange(int[] qrstr)
+		internal static bool AllInRange(int[] values)
 		{
-			for (int i = 0;i < qrstr.Length;i++)
+			for (int i = 0;i < values.Length;i++)
 			{
-				if (!IsTwoByteRange(qrstr[i]))
+				if (!IsTwoByteRange(values[i]))
 				{
 					return false;
 				}
@@ -26,11 +26,11 @@ namespace Charsets
 			// value.
 			return ((val >> 8) & 0xff) * 0xc0 + (val & 0xff);
 		}
-		internal static void EncodeSequence(int[] qrstr, int offset, int length, global::Barcode.Utilities.CodewordSink input)
+		internal static void EncodeSequence(int[] values, int offset, int length, global::Barcode.Utilities.CodewordSink sink)
 		{
 			for (int i = 0;i < length;i++)
 			{
-				input.assign(ToCompactValue(qrstr[offset + i]), 13);
+				sink.assign(ToCompactValue(values[offset + i]), 13);
 			}
 		}
 	}

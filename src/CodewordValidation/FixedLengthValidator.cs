@@ -5,7 +5,7 @@ namespace CodewordValidation
 	internal class FixedLengthValidator : Barcode.Isbn.ModuleEncoderBase
 	{
 		private static int HEADINGDATALEN = 12;
-		private static int SYMBOLLEN = 5;
+		private static int SUPPLEMENTLEN = 5;
 
 		public FixedLengthValidator()
 		{
@@ -24,12 +24,12 @@ namespace CodewordValidation
 			srcValSeq = Gs1Parsing.Gs1Message.filterFunctionCharacter(srcValSeq, Gs1Parsing.Gs1Message.SupplementaryFiveDigitCode);
 			int[] validatedSeq = null;
 
-			if (srcValSeq.Length == HEADINGDATALEN + 1 + SYMBOLLEN)
+			if (srcValSeq.Length == HEADINGDATALEN + 1 + SUPPLEMENTLEN)
 			{
 
 				if (srcValSeq[HEADINGDATALEN] == Gs1Parsing.Gs1Message.SupplementaryFiveDigitCode)
 				{
-					validatedSeq = new int[HEADINGDATALEN + 1 + SYMBOLLEN];
+					validatedSeq = new int[HEADINGDATALEN + 1 + SUPPLEMENTLEN];
 					Array.Copy(srcValSeq, 0, validatedSeq, 0, validatedSeq.Length);
 				}
 			}

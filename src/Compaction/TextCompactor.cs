@@ -30,8 +30,8 @@ namespace Compaction
 			for (r = 0; r < regLen / 3; r++)
 			{
 				s = reg[r * 3] * 1600 + reg[r * 3 + 1] * 40 + reg[r * 3 + 2] + 1;
-				dataWd[k = k + 1] = s / 256;
-				dataWd[k = k + 1] = s % 256;
+				dataWd[++k] = s / 256;
+				dataWd[++k] = s % 256;
 			}
 
 			// Leftover characters follow the unlatch 254 in ASCII, each as its code mod 128 plus 1.
@@ -39,18 +39,18 @@ namespace Compaction
 
 			if (mod == 1)
 			{
-				dataWd[k = k + 1] = 254;
-				dataWd[k = k + 1] = srcStream[offset + dataLen - 1] % 128 + 1;
+				dataWd[++k] = 254;
+				dataWd[++k] = srcStream[offset + dataLen - 1] % 128 + 1;
 			}
 			else if (mod == 2)
 			{
-				dataWd[k = k + 1] = 254;
-				dataWd[k = k + 1] = srcStream[offset + dataLen - 2] % 128 + 1;
-				dataWd[k = k + 1] = srcStream[offset + dataLen - 1] % 128 + 1;
+				dataWd[++k] = 254;
+				dataWd[++k] = srcStream[offset + dataLen - 2] % 128 + 1;
+				dataWd[++k] = srcStream[offset + dataLen - 1] % 128 + 1;
 			}
 			else
 			{
-				dataWd[k = k + 1] = 254;
+				dataWd[++k] = 254;
 			}
 
 			dataWd[0] = k;

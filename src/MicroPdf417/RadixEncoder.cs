@@ -23,11 +23,11 @@ namespace MicroPdf417
 
 			// Reserves 7 slots per chunk plus one spare chunk.
 			int[] result = new int[(bStr.Length / 69 + 2) * 7];
-			int resultValue = manipulation(bStr, result, bStr.Length);
-			int[] result2 = new int[resultValue];
-			Array.Copy(result, 0, result2, 0, resultValue);
+			int digitTotal = convertChunks(bStr, result, bStr.Length);
+			int[] digits = new int[digitTotal];
+			Array.Copy(result, 0, digits, 0, digitTotal);
 
-			return result2;
+			return digits;
 		}
 
 		private static int[][] base928Powers = new int[69][];
@@ -73,57 +73,57 @@ namespace MicroPdf417
 			}
 		}
 
-		// Perform Base Conversion for the input character string.
-		private static int manipulation(byte[] bStr, int[] targetArray, int inputStrAreaLen)
+		// Converts the bit stream chunk by chunk into base-928 digits; returns how many it wrote.
+		private static int convertChunks(byte[] bStr, int[] targetArray, int inputStrAreaLen)
 		{
 			int count = 0;
 			int i, j;
-			int ib = count;
-			int dataCountArrIndex, reg2ArrIndex, machineRadixTNLen;
+			int bitIndex = count;
+			int chunkLength, targetIndex, digitCount;
 
-			int tNStrLen = count;
-			reg2ArrIndex = count;
+			int totalDigits = count;
+			targetIndex = count;
 
-			while (ib < inputStrAreaLen)
+			while (bitIndex < inputStrAreaLen)
 			{
-				dataCountArrIndex = Math.Min(inputStrAreaLen - ib, 69);
-				tNStrLen += machineRadixTNLen = dataCountArrIndex / 10 + 1;
+				chunkLength = Math.Min(inputStrAreaLen - bitIndex, 69);
+				totalDigits += digitCount = chunkLength / 10 + 1;
 
 				j = 0;
-				for (; j < machineRadixTNLen; j++)
+				for (; j < digitCount; j++)
 				{
-					targetArray[reg2ArrIndex + j] = 0;
+					targetArray[targetIndex + j] = 0;
 				}
 
 				j = 0;
-				for (; j < dataCountArrIndex; j++)
+				for (; j < chunkLength; j++)
 				{
 					// The chunk's last bit weighs 2^0, so its first bit is the most significant.
-					if (bStr[ib + dataCountArrIndex - j - 1] == 1)
+					if (bStr[bitIndex + chunkLength - j - 1] == 1)
 					{
-						for (i = 0; i < machineRadixTNLen; i++)
+						for (i = 0; i < digitCount; i++)
 						{
-							// Only the low machineRadixTNLen digits of each power are added,
+							// Only the low digitCount digits of each power are added,
 							// because the higher digits of 2^j are zero for j below the chunk
 							// length.
-							targetArray[reg2ArrIndex + i] += base928Powers[j][i + 7 - machineRadixTNLen];
+							targetArray[targetIndex + i] += base928Powers[j][i + 7 - digitCount];
 						}
 					}
 				}
 
 				// Carries run from the least significant digit toward the most significant.
-				j = machineRadixTNLen - 1;
+				j = digitCount - 1;
 				for (; j > 0; j--)
 				{
-					targetArray[reg2ArrIndex + j - 1] += targetArray[reg2ArrIndex + j] / 928;
-					targetArray[reg2ArrIndex + j] %= 928;
+					targetArray[targetIndex + j - 1] += targetArray[targetIndex + j] / 928;
+					targetArray[targetIndex + j] %= 928;
 				}
 
-				ib += 69;
-				reg2ArrIndex += 7;
+				bitIndex += 69;
+				targetIndex += 7;
 			}
 
-			return tNStrLen;
+			return totalDigits;
 		}
 
 		#endregion
@@ -146,8 +146,8 @@ namespace MicroPdf417
 			}
 
 			int[] errorCorrectCode = generateErrorCorrectionCodewords(codewordSeqCopy, ver);
-			int mulCount = 0;
-			int addCount = 0;
+			int ecIndex = 0;
+			int dataIndex = 0;
 			int[][] symbolCodewords = new int[nRow][];
 
 			for (int i = 0; i < nRow; i++)
@@ -159,13 +159,13 @@ namespace MicroPdf417
 			{
 				for (int j = 0; j < nCol; j++)
 				{
-					if (mulCount < errorCorrectOut[ver])
+					if (ecIndex < errorCorrectOut[ver])
 					{
-						symbolCodewords[nRow - 1 - i][nCol - 1 - j] = errorCorrectCode[mulCount++];
+						symbolCodewords[nRow - 1 - i][nCol - 1 - j] = errorCorrectCode[ecIndex++];
 					}
-					else if (addCount < codewordSeqCopy.Length)
+					else if (dataIndex < codewordSeqCopy.Length)
 					{
-						symbolCodewords[nRow - 1 - i][nCol - 1 - j] = codewordSeqCopy[addCount++];
+						symbolCodewords[nRow - 1 - i][nCol - 1 - j] = codewordSeqCopy[dataIndex++];
 					}
 				}
 			}
@@ -206,15 +206,15 @@ namespace MicroPdf417
 
 			for (int i = 0; i < realDataWord.Length; i++)
 			{
-				int tp = (realDataWord[realDataWord.Length - 1 - i] + ec[errCorNum - 1]) % BaseConv;
+				int feedback = (realDataWord[realDataWord.Length - 1 - i] + ec[errCorNum - 1]) % BaseConv;
 
 				for (int j = 0; j < ec.Length - 1; j++)
 				{
-					int te = BaseConv - tp * ecCoe[ec.Length - 1 - j] % BaseConv;
-					ec[ec.Length - 1 - j] = (ec[ec.Length - 2 - j] + te) % BaseConv;
+					int term = BaseConv - feedback * ecCoe[ec.Length - 1 - j] % BaseConv;
+					ec[ec.Length - 1 - j] = (ec[ec.Length - 2 - j] + term) % BaseConv;
 				}
 
-				ec[0] = (BaseConv - tp * ecCoe[0] % BaseConv) % BaseConv;
+				ec[0] = (BaseConv - feedback * ecCoe[0] % BaseConv) % BaseConv;
 			}
 
 			// Each nonzero remainder becomes 929 minus itself, its negative mod 929.

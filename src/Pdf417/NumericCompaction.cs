@@ -75,9 +75,9 @@ namespace Pdf417
 					cw[h] = global::BigMath.BigNumber.mod(val, 900);
 					val = global::BigMath.BigNumber.div(val, 900);
 				}
-				for (int @in = 0;@in < cwLen;@in++)
+				for (int m = 0;m < cwLen;m++)
 				{
-					dest[++size] = cw[cwLen - 1 - @in];
+					dest[++size] = cw[cwLen - 1 - m];
 				}
 			}
 

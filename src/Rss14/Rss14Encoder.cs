@@ -29,17 +29,17 @@ namespace Rss14
                 // low 16 bits.
                 bitsString = bitsString + (char)codewordSeq[i];
             }
-            BigMath.BigNumber bi = new BigMath.BigNumber(bitsString);
+            BigMath.BigNumber value = new BigMath.BigNumber(bitsString);
             if (isComposit)
             {
                 // The composite flag adds G1 before the split.
-                bi = BigMath.BigNumber.add(bi, new BigMath.BigNumber(G1));
+                value = BigMath.BigNumber.add(value, new BigMath.BigNumber(G1));
             }
 
             // result[0] comes from div and result[1] from mod by checksumModulo. Each value is
             // then looked up in dbc_outsideChecksum, whose ranges cover 0 to 2013570.
-            BigMath.BigNumber r1 = BigMath.BigNumber.div(bi, new BigMath.BigNumber(checksumModulo));
-            BigMath.BigNumber r2 = BigMath.BigNumber.mod(bi, new BigMath.BigNumber(checksumModulo));
+            BigMath.BigNumber r1 = BigMath.BigNumber.div(value, new BigMath.BigNumber(checksumModulo));
+            BigMath.BigNumber r2 = BigMath.BigNumber.mod(value, new BigMath.BigNumber(checksumModulo));
             long[] result = new long[binaryShapes];
             result[0] = r1.longValue();
             result[1] = r2.longValue();
@@ -48,10 +48,10 @@ namespace Rss14
 
         private static int[][] toRSSwidths(long[] checksum)
         {
-            int[][] iw = new int[binaryShapes][];
+            int[][] widths = new int[binaryShapes][];
             for (int i = 0; i < binaryShapes; i++)
             {
-                iw[i] = new int[dataCharacterRows];
+                widths[i] = new int[dataCharacterRows];
             }
             for (int k = 0; k < binaryShapes; k++)
             {
@@ -61,27 +61,27 @@ namespace Rss14
 
                 // Example: 100 selects row 0, where g is 0, giving val = 100 / 28 = 3 and val1 =
                 // 100 % 28 = 16.
-                int oc = getRSS14outsideCharacter(checksum[k]);
-                int g = (int)dbc_outsideChecksum[oc][checksumC];
-                val = (checksum[k] - g) / dbc_outsideChecksum[oc][dataWidth];
-                val1 = (checksum[k] - g) % dbc_outsideChecksum[oc][dataWidth];
+                int row = getRSS14outsideCharacter(checksum[k]);
+                int g = (int)dbc_outsideChecksum[row][checksumC];
+                val = (checksum[k] - g) / dbc_outsideChecksum[row][dataWidth];
+                val1 = (checksum[k] - g) % dbc_outsideChecksum[row][dataWidth];
                 r1 = RssWidthCalculator.getRSSwidths(
-                    (int)val, (int)dbc_outsideChecksum[oc][n1], numElements,
-                    (int)dbc_outsideChecksum[oc][widestOdd], true
+                    (int)val, (int)dbc_outsideChecksum[row][n1], numElements,
+                    (int)dbc_outsideChecksum[row][widestOdd], true
                 );
-                r2 = RssWidthCalculator.getRSSwidths((int)val1, (int)dbc_outsideChecksum[oc][n2], numElements,
-                    (int)dbc_outsideChecksum[oc][widestEven], false
+                r2 = RssWidthCalculator.getRSSwidths((int)val1, (int)dbc_outsideChecksum[row][n2], numElements,
+                    (int)dbc_outsideChecksum[row][widestEven], false
                 );
 
                 // Odd-set widths go to even indices and even-set widths to odd indices, giving 14
                 // alternating elements.
                 for (int i = 0; i < numElements; i++)
                 {
-                    iw[k][i * 2] = r1[i];
-                    iw[k][i * 2 + 1] = r2[i];
+                    widths[k][i * 2] = r1[i];
+                    widths[k][i * 2 + 1] = r2[i];
                 }
             }
-            return iw;
+            return widths;
         }
 
         private static int getRSS14outsideCharacter(long val)
@@ -99,7 +99,7 @@ namespace Rss14
         /// The weight starts at 1 and triples modulo 89 across all 28 elements: 1, 3, 9, 27, 81, 65
         /// and so on. The result lies in 0..88.
         /// </summary>
-        private static int checksumWeighting(int[][] iw)
+        private static int checksumWeighting(int[][] widths)
         {
             int c = 0;
             int pos = 1;
@@ -108,7 +108,7 @@ namespace Rss14
             {
                 for (int i = 0; i < dataCharacterRows; i++)
                 {
-                    c += iw[k][i] * pos;
+                    c += widths[k][i] * pos;
                     pos *= 3;
                     pos = pos % 89;
                     c = c % 89;
@@ -117,36 +117,35 @@ namespace Rss14
             return c;
         }
 
-        private static int[] combine(int[][] iw, int checksumChar)
+        private static int[] combine(int[][] widths, int checksumChar)
         {
             int[] bitSequence = new int[symbolWidth];
 
             int idx = 0;
-            int yy;
-            for (yy = 0; yy < dataCharacterRows; yy++)
+            for (int i = 0; i < dataCharacterRows; i++)
             {
-                bitSequence[idx++] = iw[0][yy];
+                bitSequence[idx++] = widths[0][i];
             }
             // The finder sits between the two halves, so 14 + 14 + 14 fills symbolWidth.
             int[] periphery = getFinder(checksumChar);
-            for (int vv = 0; vv < finderPatternWidth; vv++)
+            for (int i = 0; i < finderPatternWidth; i++)
             {
-                bitSequence[idx++] = periphery[vv];
+                bitSequence[idx++] = periphery[i];
             }
-            for (int yz = 0; yz < dataCharacterRows; yz++)
+            for (int i = 0; i < dataCharacterRows; i++)
             {
-                bitSequence[idx++] = iw[1][yz];
+                bitSequence[idx++] = widths[1][i];
             }
             return bitSequence;
         }
 
         private static int[] getFinder(int checksumChar)
         {
-            int lh = shortFinder[checksumChar];
-            // lh is split in base 21; for example, 52 gives 2 and 10. Each part yields 6 widths,
+            int finderValue = shortFinder[checksumChar];
+            // finderValue is split in base 21; for example, 52 gives 2 and 10. Each part yields 6 widths,
             // which are interleaved.
-            int l1 = lh / 21;
-            int l2 = lh % 21;
+            int l1 = finderValue / 21;
+            int l2 = finderValue % 21;
             int[] b1 = RssWidthCalculator.getRSSwidths(l1, 8, 6, 3, true);
             int[] b2 = RssWidthCalculator.getRSSwidths(l2, 8, 6, 3, true);
 

@@ -29,8 +29,7 @@ internal class RssExpandedStacked : LinearEncoder
 
     public override int[] validate(int[] srcValSeq)
     {
-        srcValSeq = Gs1Message.filterFunctionCharacter(srcValSeq);
-        return srcValSeq;
+        return Gs1Message.filterFunctionCharacter(srcValSeq);
     }
 
 
@@ -232,13 +231,13 @@ internal class RssExpandedStacked : LinearEncoder
         int index = start;
         for (int m = 0; m < rowModules.Length; m++)
         {
-            if (rowModules[m] == 1)
+            if (rowModules[m] == darkModule)
             {
-                bars[index].setType(0);
+                bars[index].setType(BarElement.TYPE_BAR);
             }
             else
             {
-                bars[index].setType(1);
+                bars[index].setType(BarElement.TYPE_SPACE);
             }
             bars[index].setModuleWidth(1f);
             if (fullHeight)

@@ -26,7 +26,7 @@ namespace BarcodeLib.Barcode.ReportingService05
         /// Preview model. OnPaint draws from it, and every stored custom property string is read
         /// back from it.
         /// </summary>
-        private LinearRS barcodergn = new LinearRS();
+        private LinearRS barcode = new LinearRS();
 
         /// <summary>
         /// Looks the service up on the first call and caches it. Site must already be set by then.
@@ -52,50 +52,50 @@ namespace BarcodeLib.Barcode.ReportingService05
         /// </summary>
         public override void InitializeNewComponent()
         {
-            barcodergn = new LinearRS();
-            CustomProperties.Add("Type", barcodergn.Type.ToString());
-            CustomProperties.Add("Data", barcodergn.Data);
-            CustomProperties.Add("AddCheckSum", barcodergn.AddCheckSum.ToString());
+            barcode = new LinearRS();
+            CustomProperties.Add("Type", barcode.Type.ToString());
+            CustomProperties.Add("Data", barcode.Data);
+            CustomProperties.Add("AddCheckSum", barcode.AddCheckSum.ToString());
             // Here UOM, BearerBars and the Codabar characters are stored as their integer values,
             // while Type is stored by name. Whatever reads these keys must parse each one in the
             // matching form.
-            CustomProperties.Add("UOM", ((int)barcodergn.UOM).ToString());
-            CustomProperties.Add("BarWidth", barcodergn.BarWidth.ToString());
-            CustomProperties.Add("BarHeight", barcodergn.BarHeight.ToString());
-            CustomProperties.Add("LeftMargin", barcodergn.LeftMargin.ToString());
-            CustomProperties.Add("TopMargin", barcodergn.TopMargin.ToString());
-            CustomProperties.Add("Resolution", barcodergn.Resolution.ToString());
-            CustomProperties.Add("Rotate", barcodergn.Rotate.ToString());
-            CustomProperties.Add("ShowText", barcodergn.ShowText.ToString());
+            CustomProperties.Add("UOM", ((int)barcode.UOM).ToString());
+            CustomProperties.Add("BarWidth", barcode.BarWidth.ToString());
+            CustomProperties.Add("BarHeight", barcode.BarHeight.ToString());
+            CustomProperties.Add("LeftMargin", barcode.LeftMargin.ToString());
+            CustomProperties.Add("TopMargin", barcode.TopMargin.ToString());
+            CustomProperties.Add("Resolution", barcode.Resolution.ToString());
+            CustomProperties.Add("Rotate", barcode.Rotate.ToString());
+            CustomProperties.Add("ShowText", barcode.ShowText.ToString());
             // The font is split into five keys. The TextFont setter rewrites all five together, so
             // they stay in step.
-            CustomProperties.Add("TextFontName", barcodergn.TextFont.Name);
-            CustomProperties.Add("TextFontSize", barcodergn.TextFont.Size.ToString());
-            CustomProperties.Add("TextFontBold", barcodergn.TextFont.Bold.ToString());
-            CustomProperties.Add("TextFontItalic", barcodergn.TextFont.Italic.ToString());
-            CustomProperties.Add("TextFontUnderline", barcodergn.TextFont.Underline.ToString());
-            CustomProperties.Add("SData", barcodergn.SData);
-            CustomProperties.Add("SSeparation", barcodergn.SSeparation.ToString());
-            CustomProperties.Add("UPCENumber", barcodergn.UPCENumber.ToString());
-            CustomProperties.Add("InterGap", barcodergn.InterGap.ToString());
-            CustomProperties.Add("N", barcodergn.N.ToString());
-            CustomProperties.Add("ShowStartStopChar", barcodergn.ShowStartStopChar.ToString());
-            CustomProperties.Add("BearerBars", ((int)barcodergn.BearerBars).ToString());
-            CustomProperties.Add("BearerBarWidth", barcodergn.BearerBarWidth.ToString());
-            CustomProperties.Add("ProcessTilde", barcodergn.ProcessTilde.ToString());
-            CustomProperties.Add("CodabarStartChar", ((int)barcodergn.CodabarStartChar).ToString());
-            CustomProperties.Add("CodabarStopChar", ((int)barcodergn.CodabarStopChar).ToString());
-            CustomProperties.Add("BarHeightRatio", barcodergn.BarHeightRatio.ToString());
-            CustomProperties.Add("ResizeImage", barcodergn.ResizeImage.ToString());
-            CustomProperties.Add("ImageWidth",barcodergn.ImageWidth.ToString());
-            CustomProperties.Add("ImageHeight",barcodergn.ImageHeight.ToString());
+            CustomProperties.Add("TextFontName", barcode.TextFont.Name);
+            CustomProperties.Add("TextFontSize", barcode.TextFont.Size.ToString());
+            CustomProperties.Add("TextFontBold", barcode.TextFont.Bold.ToString());
+            CustomProperties.Add("TextFontItalic", barcode.TextFont.Italic.ToString());
+            CustomProperties.Add("TextFontUnderline", barcode.TextFont.Underline.ToString());
+            CustomProperties.Add("SData", barcode.SData);
+            CustomProperties.Add("SSeparation", barcode.SSeparation.ToString());
+            CustomProperties.Add("UPCENumber", barcode.UPCENumber.ToString());
+            CustomProperties.Add("InterGap", barcode.InterGap.ToString());
+            CustomProperties.Add("N", barcode.N.ToString());
+            CustomProperties.Add("ShowStartStopChar", barcode.ShowStartStopChar.ToString());
+            CustomProperties.Add("BearerBars", ((int)barcode.BearerBars).ToString());
+            CustomProperties.Add("BearerBarWidth", barcode.BearerBarWidth.ToString());
+            CustomProperties.Add("ProcessTilde", barcode.ProcessTilde.ToString());
+            CustomProperties.Add("CodabarStartChar", ((int)barcode.CodabarStartChar).ToString());
+            CustomProperties.Add("CodabarStopChar", ((int)barcode.CodabarStopChar).ToString());
+            CustomProperties.Add("BarHeightRatio", barcode.BarHeightRatio.ToString());
+            CustomProperties.Add("ResizeImage", barcode.ResizeImage.ToString());
+            CustomProperties.Add("ImageWidth",barcode.ImageWidth.ToString());
+            CustomProperties.Add("ImageHeight",barcode.ImageHeight.ToString());
         }
 
         public override void OnPaint(PaintEventArgs e)
         {
             // Paints straight from the model, so a property change shows in the preview on the
             // next paint.
-            barcodergn.drawBarcode(e.Graphics);
+            barcode.drawBarcode(e.Graphics);
         }
 
         /// <summary>
@@ -123,14 +123,14 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.Type;
+                return barcode.Type;
             }
             set
             {
                 // The model is set first and the stored string is read back from it. The saved
                 // value is then whatever the model actually kept.
-                barcodergn.Type = value;
-                setProperty(CustomProperties, "Type", barcodergn.Type.ToString());
+                barcode.Type = value;
+                setProperty(CustomProperties, "Type", barcode.Type.ToString());
             }
         }
         [Category("Core Settings")]
@@ -139,14 +139,14 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.Data;
+                return barcode.Data;
             }
             set
             {
-                barcodergn.Data = value;
+                barcode.Data = value;
                 // Concatenating with "" turns a null Data into an empty string before it is
                 // stored.
-                setProperty(CustomProperties, "Data", barcodergn.Data + "");
+                setProperty(CustomProperties, "Data", barcode.Data + "");
             }
         }
         [Category("Core Settings")]
@@ -155,12 +155,12 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.AddCheckSum;
+                return barcode.AddCheckSum;
             }
             set
             {
-                barcodergn.AddCheckSum = value;
-                setProperty(CustomProperties, "AddCheckSum", barcodergn.AddCheckSum + "");
+                barcode.AddCheckSum = value;
+                setProperty(CustomProperties, "AddCheckSum", barcode.AddCheckSum + "");
             }
         }
         [Category("Barcode Size")]
@@ -169,14 +169,14 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.UOM;
+                return barcode.UOM;
             }
             set
             {
-                barcodergn.UOM = value;
+                barcode.UOM = value;
                 // Stored as the enum's integer value, the same form InitializeNewComponent uses
                 // for this key.
-                setProperty(CustomProperties, "UOM", ((int)barcodergn.UOM) + "");
+                setProperty(CustomProperties, "UOM", ((int)barcode.UOM) + "");
             }
         }
         [Category("Barcode Size")]
@@ -185,12 +185,12 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.BarWidth;
+                return barcode.BarWidth;
             }
             set
             {
-                barcodergn.BarWidth = value;
-                setProperty(CustomProperties, "BarWidth", barcodergn.BarWidth + "");
+                barcode.BarWidth = value;
+                setProperty(CustomProperties, "BarWidth", barcode.BarWidth + "");
             }
         }
         [Category("Barcode Size")]
@@ -199,12 +199,12 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.BarHeight;
+                return barcode.BarHeight;
             }
             set
             {
-                barcodergn.BarHeight = value;
-                setProperty(CustomProperties, "BarHeight", barcodergn.BarHeight + "");
+                barcode.BarHeight = value;
+                setProperty(CustomProperties, "BarHeight", barcode.BarHeight + "");
             }
         }
         [Category("Barcode Size")]
@@ -213,12 +213,12 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.LeftMargin;
+                return barcode.LeftMargin;
             }
             set
             {
-                barcodergn.LeftMargin = value;
-                setProperty(CustomProperties, "LeftMargin", barcodergn.LeftMargin + "");
+                barcode.LeftMargin = value;
+                setProperty(CustomProperties, "LeftMargin", barcode.LeftMargin + "");
             }
         }
         [Category("Barcode Size")]
@@ -227,12 +227,12 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.TopMargin;
+                return barcode.TopMargin;
             }
             set
             {
-                barcodergn.TopMargin = value;
-                setProperty(CustomProperties, "TopMargin", barcodergn.TopMargin + "");
+                barcode.TopMargin = value;
+                setProperty(CustomProperties, "TopMargin", barcode.TopMargin + "");
             }
         }
         [Category("Barcode Size")]
@@ -241,12 +241,12 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.Resolution;
+                return barcode.Resolution;
             }
             set
             {
-                barcodergn.Resolution = value;
-                setProperty(CustomProperties, "Resolution", barcodergn.Resolution + "");
+                barcode.Resolution = value;
+                setProperty(CustomProperties, "Resolution", barcode.Resolution + "");
             }
         }
         [Category("Others")]
@@ -255,12 +255,12 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.Rotate;
+                return barcode.Rotate;
             }
             set
             {
-                barcodergn.Rotate = value;
-                setProperty(CustomProperties, "Rotate", barcodergn.Rotate + "");
+                barcode.Rotate = value;
+                setProperty(CustomProperties, "Rotate", barcode.Rotate + "");
             }
         }
         [Category("Text Style")]
@@ -269,12 +269,12 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.ShowText;
+                return barcode.ShowText;
             }
             set
             {
-                barcodergn.ShowText = value;
-                setProperty(CustomProperties, "ShowText", barcodergn.ShowText + "");
+                barcode.ShowText = value;
+                setProperty(CustomProperties, "ShowText", barcode.ShowText + "");
             }
         }
         [Category("Text Style")]
@@ -283,18 +283,18 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.TextFont;
+                return barcode.TextFont;
             }
             set
             {
                 // The model is assigned before the five keys are written, so the keys describe the
                 // font the model holds.
-                barcodergn.TextFont = value;
-                setProperty(CustomProperties, "TextFontName", barcodergn.TextFont.Name + "");
-                setProperty(CustomProperties, "TextFontSize", barcodergn.TextFont.Size + "");
-                setProperty(CustomProperties, "TextFontBold", barcodergn.TextFont.Bold + "");
-                setProperty(CustomProperties, "TextFontItalic", barcodergn.TextFont.Italic + "");
-                setProperty(CustomProperties, "TextFontUnderline", barcodergn.TextFont.Underline + "");
+                barcode.TextFont = value;
+                setProperty(CustomProperties, "TextFontName", barcode.TextFont.Name + "");
+                setProperty(CustomProperties, "TextFontSize", barcode.TextFont.Size + "");
+                setProperty(CustomProperties, "TextFontBold", barcode.TextFont.Bold + "");
+                setProperty(CustomProperties, "TextFontItalic", barcode.TextFont.Italic + "");
+                setProperty(CustomProperties, "TextFontUnderline", barcode.TextFont.Underline + "");
             }
         }
         [Category("Others")]
@@ -303,12 +303,12 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.SData;
+                return barcode.SData;
             }
             set
             {
-                barcodergn.SData = value;
-                setProperty(CustomProperties, "SData", barcodergn.SData);
+                barcode.SData = value;
+                setProperty(CustomProperties, "SData", barcode.SData);
             }
         }
         [Category("Others")]
@@ -317,12 +317,12 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.SSeparation;
+                return barcode.SSeparation;
             }
             set
             {
-                barcodergn.SSeparation = value;
-                setProperty(CustomProperties, "SSeparation", barcodergn.SSeparation + "");
+                barcode.SSeparation = value;
+                setProperty(CustomProperties, "SSeparation", barcode.SSeparation + "");
             }
         }
         [Category("Others")]
@@ -331,12 +331,12 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.UPCENumber;
+                return barcode.UPCENumber;
             }
             set
             {
-                barcodergn.UPCENumber = value;
-                setProperty(CustomProperties, "UPCENumber", barcodergn.UPCENumber + "");
+                barcode.UPCENumber = value;
+                setProperty(CustomProperties, "UPCENumber", barcode.UPCENumber + "");
             }
         }
 
@@ -346,12 +346,12 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.InterGap;
+                return barcode.InterGap;
             }
             set
             {
-                barcodergn.InterGap = value;
-                setProperty(CustomProperties, "InterGap", barcodergn.InterGap + "");
+                barcode.InterGap = value;
+                setProperty(CustomProperties, "InterGap", barcode.InterGap + "");
             }
         }
         [Category("Others")]
@@ -360,12 +360,12 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.N;
+                return barcode.N;
             }
             set
             {
-                barcodergn.N = value;
-                setProperty(CustomProperties, "N", barcodergn.N + "");
+                barcode.N = value;
+                setProperty(CustomProperties, "N", barcode.N + "");
             }
         }
         [Category("Others")]
@@ -374,12 +374,12 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.ShowStartStopChar;
+                return barcode.ShowStartStopChar;
             }
             set
             {
-                barcodergn.ShowStartStopChar = value;
-                setProperty(CustomProperties, "ShowStartStopChar", barcodergn.ShowStartStopChar + "");
+                barcode.ShowStartStopChar = value;
+                setProperty(CustomProperties, "ShowStartStopChar", barcode.ShowStartStopChar + "");
             }
         }
         [Category("ITF14")]
@@ -388,12 +388,12 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.BearerBars;
+                return barcode.BearerBars;
             }
             set
             {
-                barcodergn.BearerBars = value;
-                setProperty(CustomProperties, "BearerBars", barcodergn.BearerBars + "");
+                barcode.BearerBars = value;
+                setProperty(CustomProperties, "BearerBars", barcode.BearerBars + "");
             }
         }
         [Category("Code128")]
@@ -402,12 +402,12 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.ProcessTilde;
+                return barcode.ProcessTilde;
             }
             set
             {
-                barcodergn.ProcessTilde = value;
-                setProperty(CustomProperties, "ProcessTilde", barcodergn.ProcessTilde + "");
+                barcode.ProcessTilde = value;
+                setProperty(CustomProperties, "ProcessTilde", barcode.ProcessTilde + "");
             }
         }
         [Category("Codabar")]
@@ -416,12 +416,12 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.CodabarStartChar;
+                return barcode.CodabarStartChar;
             }
             set
             {
-                barcodergn.CodabarStartChar = value;
-                setProperty(CustomProperties, "CodabarStartChar", barcodergn.CodabarStartChar + "");
+                barcode.CodabarStartChar = value;
+                setProperty(CustomProperties, "CodabarStartChar", barcode.CodabarStartChar + "");
             }
         }
         [Category("Codabar")]
@@ -430,12 +430,12 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.CodabarStopChar;
+                return barcode.CodabarStopChar;
             }
             set
             {
-                barcodergn.CodabarStopChar = value;
-                setProperty(CustomProperties, "CodabarStopChar", barcodergn.CodabarStopChar + "");
+                barcode.CodabarStopChar = value;
+                setProperty(CustomProperties, "CodabarStopChar", barcode.CodabarStopChar + "");
             }
         }
         [Category("Others")]
@@ -444,12 +444,12 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.BarHeightRatio;
+                return barcode.BarHeightRatio;
             }
             set
             {
-                barcodergn.BarHeightRatio = value;
-                setProperty(CustomProperties, "BarHeightRatio", barcodergn.BarHeightRatio + "");
+                barcode.BarHeightRatio = value;
+                setProperty(CustomProperties, "BarHeightRatio", barcode.BarHeightRatio + "");
             }
         }
         /// <summary>
@@ -460,48 +460,48 @@ namespace BarcodeLib.Barcode.ReportingService05
         {
             get
             {
-                return barcodergn.ResizeImage;
+                return barcode.ResizeImage;
             }
             set
             {
-                barcodergn.ResizeImage = value;
-                setProperty(CustomProperties, "ResizeImage", barcodergn.ResizeImage + "");
+                barcode.ResizeImage = value;
+                setProperty(CustomProperties, "ResizeImage", barcode.ResizeImage + "");
             }
         }
         public float ImageWidth
         {
             get
             {
-                return barcodergn.ImageWidth;
+                return barcode.ImageWidth;
             }
             set
             {
-                barcodergn.ImageWidth = value;
-                setProperty(CustomProperties, "ImageWidth", barcodergn.ImageWidth + "");
+                barcode.ImageWidth = value;
+                setProperty(CustomProperties, "ImageWidth", barcode.ImageWidth + "");
             }
         }
         public float ImageHeight
         {
             get
             {
-                return barcodergn.ImageHeight;
+                return barcode.ImageHeight;
             }
             set
             {
-                barcodergn.ImageHeight = value;
-                setProperty(CustomProperties, "ImageHeight", barcodergn.ImageHeight + "");
+                barcode.ImageHeight = value;
+                setProperty(CustomProperties, "ImageHeight", barcode.ImageHeight + "");
             }
         }
         public float BearerBarWidth
         {
             get
             {
-                return barcodergn.BearerBarWidth;
+                return barcode.BearerBarWidth;
             }
             set 
             {
-                barcodergn.BearerBarWidth = value;
-                setProperty(CustomProperties, "BearerBarWidth", barcodergn.BearerBarWidth + "");
+                barcode.BearerBarWidth = value;
+                setProperty(CustomProperties, "BearerBarWidth", barcode.BearerBarWidth + "");
             }
         }
          
