@@ -15,7 +15,7 @@ namespace BarcodeLib.Barcode.ReportingService05CRI
 	public class LinearReportServiceCRI : ICustomReportItem
 	{
 		private LinearRS linear = new LinearRS();
-		private CustomReportItem uciContext;
+		private CustomReportItem customReportItem;
 		private Image generatedImage;
 		private ImageMapAreasCollection maps;
 		/// <summary>
@@ -51,7 +51,7 @@ namespace BarcodeLib.Barcode.ReportingService05CRI
 		[SqlClientPermissionAttribute(SecurityAction.Assert, Unrestricted = true)]
 		public ChangeType Process()
 		{
-			CustomPropertyCollection customProperties = uciContext.CustomProperties;
+			CustomPropertyCollection customProperties = customReportItem.CustomProperties;
 			// Properties are read in this order, and the first parse failure throws out of
 			// Process.
 			linear.Type = (BarcodeType)this.GetProperty(customProperties, "Type", LinearRS.DefaultType, typeof(BarcodeType));
@@ -119,7 +119,7 @@ namespace BarcodeLib.Barcode.ReportingService05CRI
 
 			// Created only after all properties are parsed, so a bad value leaves generatedImage
 			// null and the next RenderItem read tries again.
-			generatedImage = new Image(uciContext.Name, uciContext.ID);
+			generatedImage = new Image(customReportItem.Name, customReportItem.ID);
 			MemoryStream ms = new MemoryStream();
 			linear.drawBarcode(ms);
 			generatedImage.ImageData = new byte[ms.Length];
@@ -150,7 +150,7 @@ namespace BarcodeLib.Barcode.ReportingService05CRI
 		{
 			set
 			{
-				uciContext = value;
+				customReportItem = value;
 			}
 		}
 		/// <summary>

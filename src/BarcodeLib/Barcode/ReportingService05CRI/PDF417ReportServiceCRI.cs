@@ -13,7 +13,7 @@ namespace BarcodeLib.Barcode.ReportingService05CRI
 	public class PDF417ReportServiceCRI : ICustomReportItem
 	{
 		private PDF417RS pdf417 = new PDF417RS();
-		private CustomReportItem uciContext;
+		private CustomReportItem customReportItem;
 		private Image generatedImage;
 		private ImageMapAreasCollection maps;
 		/// <summary>
@@ -46,7 +46,7 @@ namespace BarcodeLib.Barcode.ReportingService05CRI
 		[SqlClientPermissionAttribute(SecurityAction.Assert, Unrestricted = true)]
 		public ChangeType Process()
 		{
-			CustomPropertyCollection customProperties = uciContext.CustomProperties;
+			CustomPropertyCollection customProperties = customReportItem.CustomProperties;
 			pdf417.Data = this.GetProperty(customProperties, "Data", PDF417RS.DefaultData);
 			pdf417.ProcessTilde = bool.Parse(this.GetProperty(customProperties, "ProcessTilde", PDF417RS.DefaultProcessTilde.ToString()));
 			pdf417.Encoding = (PDF417Encoding)this.GetProperty(customProperties, "Encoding", PDF417RS.DefaultEncoding, typeof(PDF417Encoding));
@@ -75,7 +75,7 @@ namespace BarcodeLib.Barcode.ReportingService05CRI
 			// PNG keeps the image bytes in step with the MIME type set below.
 			pdf417.ImageFormat = System.Drawing.Imaging.ImageFormat.Png;
 
-			generatedImage = new Image(uciContext.Name, uciContext.ID);
+			generatedImage = new Image(customReportItem.Name, customReportItem.ID);
 			MemoryStream ms = new MemoryStream();
 			pdf417.drawBarcode(ms);
 			generatedImage.ImageData = new byte[ms.Length];
@@ -108,7 +108,7 @@ namespace BarcodeLib.Barcode.ReportingService05CRI
 		{
 			set
 			{
-				uciContext = value;
+				customReportItem = value;
 			}
 		}
 		/// <summary>

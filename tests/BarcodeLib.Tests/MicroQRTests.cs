@@ -5,9 +5,9 @@ using Xunit;
 namespace BarcodeLib.Tests
 {
 	/// <summary>
-	/// The Micro QR error correction and mask stage: M1 is index 0, M4-L index 5.
+	/// The Micro QR error correction and masks: M1 is index 0, M4-L index 5.
 	/// </summary>
-	public class MicroQRStageTests
+	public class MicroQRTests
 	{
 		[Fact]
 		public void PadCodewordsAlternates236And17()
