@@ -1,4 +1,5 @@
 using System;
+using System.Numerics;
 
 namespace Pdf417
 {
@@ -30,18 +31,18 @@ namespace Pdf417
 			for (int i = 0;i < div44;i++)
 			{
 				// The leading 1 keeps leading zeros from being lost in the base-900 conversion.
-				global::BigMath.BigNumber val = new global::BigMath.BigNumber("1");
+				BigInteger val = BigInteger.One;
 				int j;
 				for (j = 0;j < 44;j++)
 				{
-					val = global::BigMath.BigNumber.mul(val, new global::BigMath.BigNumber(10L));
-					val = global::BigMath.BigNumber.add(val, new global::BigMath.BigNumber(asc(srcStream[offset + (i * 44 + j)])));
+					val = BigInteger.Multiply(val, 10);
+					val = BigInteger.Add(val, asc(srcStream[offset + (i * 44 + j)]));
 				}
 				int[] cw = new int[15];
 				for (int k = 0;k < 15;k++)
 				{
-					cw[k] = global::BigMath.BigNumber.mod(val, 900);
-					val = global::BigMath.BigNumber.div(val, 900);
+					cw[k] = (int)BigInteger.Remainder(val, 900);
+					val = BigInteger.Divide(val, 900);
 				}
 
 				for (int l = 0;l < 15;l++)
@@ -61,19 +62,19 @@ namespace Pdf417
 
 			if (mod44 > 0)
 			{
-				global::BigMath.BigNumber val = new global::BigMath.BigNumber("1");
+				BigInteger val = BigInteger.One;
 				int g;
 				for (g = 0;g < mod44;g++)
 				{
-					val = global::BigMath.BigNumber.mul(val, new global::BigMath.BigNumber(10L));
-					val = global::BigMath.BigNumber.add(val, new global::BigMath.BigNumber(asc(srcStream[offset + (div44 * 44 + g)])));
+					val = BigInteger.Multiply(val, 10);
+					val = BigInteger.Add(val, asc(srcStream[offset + (div44 * 44 + g)]));
 				}
 				int cwLen = (mod44 / 3) + 1;
 				int[] cw = new int[cwLen];
 				for (int h = 0;h < cwLen;h++)
 				{
-					cw[h] = global::BigMath.BigNumber.mod(val, 900);
-					val = global::BigMath.BigNumber.div(val, 900);
+					cw[h] = (int)BigInteger.Remainder(val, 900);
+					val = BigInteger.Divide(val, 900);
 				}
 				for (int m = 0;m < cwLen;m++)
 				{

@@ -1,4 +1,5 @@
 using System.Drawing.Imaging;
+using System.Numerics;
 
 namespace Rss14
 {
@@ -29,20 +30,20 @@ namespace Rss14
                 // low 16 bits.
                 bitsString = bitsString + (char)codewordSeq[i];
             }
-            BigMath.BigNumber value = new BigMath.BigNumber(bitsString);
+            BigInteger value = BigInteger.Parse(bitsString);
             if (isComposit)
             {
                 // The composite flag adds G1 before the split.
-                value = BigMath.BigNumber.add(value, new BigMath.BigNumber(G1));
+                value = BigInteger.Add(value, BigInteger.Parse(G1));
             }
 
             // result[0] comes from div and result[1] from mod by checksumModulo. Each value is
             // then looked up in dbc_outsideChecksum, whose ranges cover 0 to 2013570.
-            BigMath.BigNumber r1 = BigMath.BigNumber.div(value, new BigMath.BigNumber(checksumModulo));
-            BigMath.BigNumber r2 = BigMath.BigNumber.mod(value, new BigMath.BigNumber(checksumModulo));
+            BigInteger r1 = BigInteger.Divide(value, BigInteger.Parse(checksumModulo));
+            BigInteger r2 = BigInteger.Remainder(value, BigInteger.Parse(checksumModulo));
             long[] result = new long[binaryShapes];
-            result[0] = r1.longValue();
-            result[1] = r2.longValue();
+            result[0] = (long)r1;
+            result[1] = (long)r2;
             return result;
         }
 
