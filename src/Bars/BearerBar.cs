@@ -33,22 +33,7 @@ internal class BearerBar : BorderBase
 
     protected string BuildDescription()
     {
-        return string.Concat(new object[]
-        {
-            "[Bearer Bar]: W=",
-            width,
-            "; H=",
-            height,
-            "; Color=",
-            color.ToString(),
-            "; L=",
-            leftWidth,
-            "; R=",
-            rightWidth,
-            "; T=",
-            topWidth,
-            "; B=",
-            bottomWidth
-        });
+        return "[Bearer Bar]: W=" + width + "; H=" + height + "; Color=" + color.ToString()
+            + "; L=" + leftWidth + "; R=" + rightWidth + "; T=" + topWidth + "; B=" + bottomWidth;
     }
 }

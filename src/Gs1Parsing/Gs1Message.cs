@@ -923,12 +923,7 @@ internal class Gs1Message
         string result = "";
         for (int i = 0; i < msgValSeq.Length; i++)
         {
-            result = string.Concat(new object[]
-            {
-                result,
-                msgValSeq[i],
-                ", "
-            });
+            result += msgValSeq[i] + ", ";
         }
         return result;
     }
@@ -985,11 +980,7 @@ internal class Gs1Message
             {
                 // Only the low 7 bits of each value are kept, so marker codes turn into arbitrary
                 // ASCII characters.
-                result = string.Concat(new object[]
-                {
-                    result,
-                    (char)(validMsgValSeq[i] & 127)
-                });
+                result += (char)(validMsgValSeq[i] & 127);
             }
         }
         return result;
